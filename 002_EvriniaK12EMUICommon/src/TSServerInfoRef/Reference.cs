@@ -1,0 +1,5 @@
+namespace Evrinia.K12EM.UICommon.TSServerInfoRef {
+    /// <remarks/>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Web.Services", "4.0.30319.1")]
+    public delegate void ListServerInfoCompletedEventHandler(object sender, ListServerInfoCompletedEventArgs e);
+}

@@ -1,0 +1,108 @@
+namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
+{
+    partial class LessonDirectFm
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.shadowButtonGroup1 = new TorsaRen.Extend.ControlEx.ShadowButtonGroup();
+            this.shadowButtonGroup2 = new TorsaRen.Extend.ControlEx.ShadowButtonGroup();
+            this.SuspendLayout();
+            // 
+            // CloseBtn
+            // 
+            this.CloseBtn.Location = new System.Drawing.Point(704, 25);
+            // 
+            // shadowButtonGroup1
+            // 
+            this.shadowButtonGroup1.ButtonHeight = 29;
+            this.shadowButtonGroup1.ButtonWidth_Group = 150;
+            this.shadowButtonGroup1.ButtonWidth_Item = 150;
+            this.shadowButtonGroup1.Distance_GroupItem = 45;
+            this.shadowButtonGroup1.Distance_ItemItem = 6;
+            this.shadowButtonGroup1.FillColor = System.Drawing.SystemColors.Control;
+            this.shadowButtonGroup1.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.shadowButtonGroup1.Image = null;
+            this.shadowButtonGroup1.ImageLeft = -5;
+            this.shadowButtonGroup1.ImageTop = -15;
+            this.shadowButtonGroup1.Items.Add("年级课务安排&全年级一致的正课");
+            this.shadowButtonGroup1.Items.Add("年级固定课");
+            this.shadowButtonGroup1.Items.Add("安排教师");
+            this.shadowButtonGroup1.Items.Add("安排场地");
+            this.shadowButtonGroup1.Items.Add("年级课务导出");
+            this.shadowButtonGroup1.Items.Add("年级课务导入");
+            this.shadowButtonGroup1.Location = new System.Drawing.Point(113, 56);
+            this.shadowButtonGroup1.Name = "shadowButtonGroup1";
+            this.shadowButtonGroup1.Size = new System.Drawing.Size(414, 257);
+            this.shadowButtonGroup1.TabIndex = 53;
+            this.shadowButtonGroup1.Text = "年级课务";
+            this.shadowButtonGroup1.ItemClick += new System.EventHandler<TorsaRen.Extend.ControlEx.ButtonGroupEventArgs>(this.ItemClick);
+            // 
+            // shadowButtonGroup2
+            // 
+            this.shadowButtonGroup2.ButtonHeight = 29;
+            this.shadowButtonGroup2.ButtonWidth_Group = 150;
+            this.shadowButtonGroup2.ButtonWidth_Item = 150;
+            this.shadowButtonGroup2.Distance_GroupItem = 45;
+            this.shadowButtonGroup2.Distance_ItemItem = 6;
+            this.shadowButtonGroup2.FillColor = System.Drawing.SystemColors.Control;
+            this.shadowButtonGroup2.ForeColor = System.Drawing.SystemColors.ControlText;
+            this.shadowButtonGroup2.Image = null;
+            this.shadowButtonGroup2.ImageLeft = -5;
+            this.shadowButtonGroup2.ImageTop = -15;
+            this.shadowButtonGroup2.Items.Add("特殊课务安排&辅导课、合班课、多教师、多场地、同年级课时不同等");
+            this.shadowButtonGroup2.Items.Add("特殊课务导出");
+            this.shadowButtonGroup2.Location = new System.Drawing.Point(113, 318);
+            this.shadowButtonGroup2.Name = "shadowButtonGroup2";
+            this.shadowButtonGroup2.Size = new System.Drawing.Size(414, 111);
+            this.shadowButtonGroup2.TabIndex = 54;
+            this.shadowButtonGroup2.Text = "特殊课务";
+            this.shadowButtonGroup2.ItemClick += new System.EventHandler<TorsaRen.Extend.ControlEx.ButtonGroupEventArgs>(this.ItemClick);
+            // 
+            // LessonDirectFm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(836, 557);
+            this.Controls.Add(this.shadowButtonGroup2);
+            this.Controls.Add(this.shadowButtonGroup1);
+            this.Name = "LessonDirectFm";
+            this.Text = "课务安排";
+            this.Controls.SetChildIndex(this.CloseBtn, 0);
+            this.Controls.SetChildIndex(this.shadowButtonGroup1, 0);
+            this.Controls.SetChildIndex(this.shadowButtonGroup2, 0);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private TorsaRen.Extend.ControlEx.ShadowButtonGroup shadowButtonGroup1;
+        private TorsaRen.Extend.ControlEx.ShadowButtonGroup shadowButtonGroup2;
+    }
+}

@@ -1,0 +1,36 @@
+namespace Evrinia.SimpleVC.ClientApp.ProcessMng
+{
+    partial class ActExchangeEditFm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region Windows 窗体设计器生成的代码
+
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // ActExchangeEditFm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(614, 466);
+            this.Name = "ActExchangeEditFm";
+            this.Text = "ActExchangeEditFm";
+            this.Load += new System.EventHandler(this.ActExchangeEditFm_Load);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,165 @@
+namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
+{
+    partial class TeacherScheduleViewFm
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(TeacherScheduleViewFm));
+            this.splitContainer1 = new System.Windows.Forms.SplitContainer();
+            this.SquadLsnGrid = new System.Windows.Forms.DataGridView();
+            this.techerDataGrid1 = new TeacherScheduleViewGrid();
+            this.MTool = new System.Windows.Forms.ToolStrip();
+            this.CloseOtherScheduleFmTs = new System.Windows.Forms.ToolStripButton();
+            this.LockTs = new System.Windows.Forms.ToolStripButton();
+            this.unLockTs = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator2 = new System.Windows.Forms.ToolStripSeparator();
+            this.RuleTs = new System.Windows.Forms.ToolStripButton();
+            this.splitContainer1.Panel1.SuspendLayout();
+            this.splitContainer1.Panel2.SuspendLayout();
+            this.splitContainer1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.SquadLsnGrid)).BeginInit();
+            this.MTool.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // splitContainer1
+            // 
+            this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
+            this.splitContainer1.Location = new System.Drawing.Point(0, 39);
+            this.splitContainer1.Name = "splitContainer1";
+            this.splitContainer1.Orientation = System.Windows.Forms.Orientation.Horizontal;
+            this.splitContainer1.Panel1.Controls.Add(this.SquadLsnGrid);
+            this.splitContainer1.Panel2.Controls.Add(this.techerDataGrid1);
+            this.splitContainer1.Size = new System.Drawing.Size(472, 314);
+            this.splitContainer1.SplitterDistance = 108;
+            this.splitContainer1.TabIndex = 1;
+            // 
+            // SquadLsnGrid
+            // 
+            this.SquadLsnGrid.AllowUserToAddRows = false;
+            this.SquadLsnGrid.AllowUserToDeleteRows = false;
+            this.SquadLsnGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.SquadLsnGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.SquadLsnGrid.Location = new System.Drawing.Point(0, 0);
+            this.SquadLsnGrid.Name = "SquadLsnGrid";
+            this.SquadLsnGrid.ReadOnly = true;
+            this.SquadLsnGrid.Size = new System.Drawing.Size(472, 108);
+            this.SquadLsnGrid.TabIndex = 0;
+            this.SquadLsnGrid.DoubleClick += new System.EventHandler(this.SquadLsnGrid_DoubleClick);
+            // 
+            // techerDataGrid1
+            // 
+            this.techerDataGrid1.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.techerDataGrid1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.techerDataGrid1.Location = new System.Drawing.Point(0, 0);
+            this.techerDataGrid1.Name = "techerDataGrid1";
+            this.techerDataGrid1.Size = new System.Drawing.Size(472, 202);
+            this.techerDataGrid1.TabIndex = 0;
+            // 
+            // MTool
+            // 
+            this.MTool.BackColor = System.Drawing.SystemColors.Control;
+            this.MTool.ImageScalingSize = new System.Drawing.Size(32, 32);
+            this.MTool.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.CloseOtherScheduleFmTs,
+            this.LockTs,
+            this.unLockTs,
+            this.toolStripSeparator2,
+            this.RuleTs});
+            this.MTool.Location = new System.Drawing.Point(0, 0);
+            this.MTool.Name = "MTool";
+            this.MTool.Size = new System.Drawing.Size(472, 39);
+            this.MTool.TabIndex = 6;
+            this.MTool.Text = "toolStrip1";
+            // 
+            // CloseOtherScheduleFmTs
+            // 
+            this.CloseOtherScheduleFmTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.CloseOtherScheduleFmTs.Image = ((System.Drawing.Image)(resources.GetObject("CloseOtherScheduleFmTs.Image")));
+            this.CloseOtherScheduleFmTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.CloseOtherScheduleFmTs.Name = "CloseOtherScheduleFmTs";
+            this.CloseOtherScheduleFmTs.Size = new System.Drawing.Size(36, 36);
+            this.CloseOtherScheduleFmTs.Text = "其它全部关闭";
+            this.CloseOtherScheduleFmTs.Click += new System.EventHandler(this.CloseOtherScheduleFmTs_Click);
+            // 
+            // LockTs
+            // 
+            this.LockTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.LockTs.Image = ((System.Drawing.Image)(resources.GetObject("LockTs.Image")));
+            this.LockTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.LockTs.Name = "LockTs";
+            this.LockTs.Size = new System.Drawing.Size(36, 36);
+            this.LockTs.Text = "课表锁定";
+            this.LockTs.Click += new System.EventHandler(this.LockTs_Click);
+            // 
+            // unLockTs
+            // 
+            this.unLockTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.unLockTs.Image = ((System.Drawing.Image)(resources.GetObject("unLockTs.Image")));
+            this.unLockTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.unLockTs.Name = "unLockTs";
+            this.unLockTs.Size = new System.Drawing.Size(36, 36);
+            this.unLockTs.Text = "课表解锁";
+            this.unLockTs.Click += new System.EventHandler(this.unLockTs_Click);
+            // 
+            // toolStripSeparator2
+            // 
+            this.toolStripSeparator2.Name = "toolStripSeparator2";
+            this.toolStripSeparator2.Size = new System.Drawing.Size(6, 39);
+            // 
+            // RuleTs
+            // 
+            this.RuleTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
+            this.RuleTs.Image = ((System.Drawing.Image)(resources.GetObject("RuleTs.Image")));
+            this.RuleTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.RuleTs.Name = "RuleTs";
+            this.RuleTs.Size = new System.Drawing.Size(36, 36);
+            this.RuleTs.Text = "规则";
+            this.RuleTs.ToolTipText = "规则";
+            this.RuleTs.Click += new System.EventHandler(this.RuleTs_Click);
+            // 
+            // TeacherScheduleViewFm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(472, 353);
+            this.Controls.Add(this.splitContainer1);
+            this.Controls.Add(this.MTool);
+            this.Icon = ((System.Drawing.Icon)(resources.GetObject("$this.Icon")));
+            this.MinimizeBox = false;
+            this.MinimumSize = new System.Drawing.Size(480, 380);
+            this.Name = "TeacherScheduleViewFm";
+            this.Text = "教师课表";
+            this.Load += new System.EventHandler(this.TchScheduleFm_Load);
+            this.splitContainer1.Panel1.ResumeLayout(false);
+            this.splitContainer1.Panel2.ResumeLayout(false);
+            this.splitContainer1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.SquadLsnGrid)).EndInit();
+            this.MTool.ResumeLayout(false);
+            this.MTool.PerformLayout();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        private TeacherScheduleViewGrid techerDataGrid1;
+        private System.Windows.Forms.SplitContainer splitContainer1;
+        private System.Windows.Forms.DataGridView SquadLsnGrid;
+        private System.Windows.Forms.ToolStrip MTool;
+        private System.Windows.Forms.ToolStripButton LockTs;
+        private System.Windows.Forms.ToolStripButton unLockTs;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
+        private System.Windows.Forms.ToolStripButton RuleTs;
+        private System.Windows.Forms.ToolStripButton CloseOtherScheduleFmTs;
+    }
+}

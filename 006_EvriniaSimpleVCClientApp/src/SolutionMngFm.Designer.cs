@@ -1,0 +1,197 @@
+namespace Evrinia.SimpleVC.ClientApp
+{
+    partial class SolutionMngFm
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(SolutionMngFm));
+            this.MainGrid = new System.Windows.Forms.DataGridView();
+            this.MainTs = new System.Windows.Forms.ToolStrip();
+            this.AddTs = new System.Windows.Forms.ToolStripButton();
+            this.EditTs = new System.Windows.Forms.ToolStripButton();
+            this.DeleteTs = new System.Windows.Forms.ToolStripButton();
+            this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
+            this.CleanUpTs = new System.Windows.Forms.ToolStripButton();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.CancelBtn = new System.Windows.Forms.Button();
+            this.OpenBtn = new System.Windows.Forms.Button();
+            this.DeliverTs = new System.Windows.Forms.ToolStripButton();
+            ((System.ComponentModel.ISupportInitialize)(this.MainGrid)).BeginInit();
+            this.MainTs.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // MainGrid
+            // 
+            this.MainGrid.AllowUserToAddRows = false;
+            this.MainGrid.AllowUserToDeleteRows = false;
+            this.MainGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this.MainGrid.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.MainGrid.Location = new System.Drawing.Point(0, 25);
+            this.MainGrid.MultiSelect = false;
+            this.MainGrid.Name = "MainGrid";
+            this.MainGrid.ReadOnly = true;
+            this.MainGrid.RowTemplate.Height = 23;
+            this.MainGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.MainGrid.Size = new System.Drawing.Size(458, 311);
+            this.MainGrid.TabIndex = 15;
+            this.MainGrid.DoubleClick += new System.EventHandler(this.MainGrid_DoubleClick);
+            // 
+            // MainTs
+            // 
+            this.MainTs.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.AddTs,
+            this.EditTs,
+            this.DeleteTs,
+            this.toolStripSeparator1,
+            this.DeliverTs,
+            this.CleanUpTs});
+            this.MainTs.Location = new System.Drawing.Point(0, 0);
+            this.MainTs.Name = "MainTs";
+            this.MainTs.Size = new System.Drawing.Size(458, 25);
+            this.MainTs.TabIndex = 16;
+            this.MainTs.Text = "toolStrip1";
+            // 
+            // AddTs
+            // 
+            this.AddTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.AddTs.Image = ((System.Drawing.Image)(resources.GetObject("AddTs.Image")));
+            this.AddTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.AddTs.Name = "AddTs";
+            this.AddTs.Size = new System.Drawing.Size(33, 22);
+            this.AddTs.Text = "新增";
+            this.AddTs.Click += new System.EventHandler(this.AddTs_Click);
+            // 
+            // EditTs
+            // 
+            this.EditTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.EditTs.Image = ((System.Drawing.Image)(resources.GetObject("EditTs.Image")));
+            this.EditTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.EditTs.Name = "EditTs";
+            this.EditTs.Size = new System.Drawing.Size(33, 22);
+            this.EditTs.Text = "编辑";
+            this.EditTs.ToolTipText = "编辑所选排课方案";
+            this.EditTs.Click += new System.EventHandler(this.EditTs_Click);
+            // 
+            // DeleteTs
+            // 
+            this.DeleteTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.DeleteTs.Image = ((System.Drawing.Image)(resources.GetObject("DeleteTs.Image")));
+            this.DeleteTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.DeleteTs.Name = "DeleteTs";
+            this.DeleteTs.Size = new System.Drawing.Size(33, 22);
+            this.DeleteTs.Text = "删除";
+            this.DeleteTs.ToolTipText = "删除所选排课方案";
+            this.DeleteTs.Click += new System.EventHandler(this.DeleteTs_Click);
+            // 
+            // toolStripSeparator1
+            // 
+            this.toolStripSeparator1.Name = "toolStripSeparator1";
+            this.toolStripSeparator1.Size = new System.Drawing.Size(6, 25);
+            // 
+            // CleanUpTs
+            // 
+            this.CleanUpTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.CleanUpTs.Image = ((System.Drawing.Image)(resources.GetObject("CleanUpTs.Image")));
+            this.CleanUpTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.CleanUpTs.Name = "CleanUpTs";
+            this.CleanUpTs.Size = new System.Drawing.Size(33, 22);
+            this.CleanUpTs.Text = "清理";
+            this.CleanUpTs.ToolTipText = "修复因为数据错误而导致不能打开的排课方案";
+            this.CleanUpTs.Click += new System.EventHandler(this.CleanUpTs_Click);
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.CancelBtn);
+            this.panel1.Controls.Add(this.OpenBtn);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.panel1.Location = new System.Drawing.Point(0, 336);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(458, 53);
+            this.panel1.TabIndex = 27;
+            // 
+            // CancelBtn
+            // 
+            this.CancelBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.CancelBtn.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.CancelBtn.Location = new System.Drawing.Point(380, 18);
+            this.CancelBtn.Name = "CancelBtn";
+            this.CancelBtn.Size = new System.Drawing.Size(66, 23);
+            this.CancelBtn.TabIndex = 1;
+            this.CancelBtn.Text = "取消";
+            this.CancelBtn.UseVisualStyleBackColor = true;
+            // 
+            // OpenBtn
+            // 
+            this.OpenBtn.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.OpenBtn.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.OpenBtn.Location = new System.Drawing.Point(308, 18);
+            this.OpenBtn.Name = "OpenBtn";
+            this.OpenBtn.Size = new System.Drawing.Size(66, 23);
+            this.OpenBtn.TabIndex = 0;
+            this.OpenBtn.Text = "打开";
+            this.OpenBtn.UseVisualStyleBackColor = true;
+            // 
+            // DeliverTs
+            // 
+            this.DeliverTs.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Text;
+            this.DeliverTs.Image = ((System.Drawing.Image)(resources.GetObject("DeliverTs.Image")));
+            this.DeliverTs.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.DeliverTs.Name = "DeliverTs";
+            this.DeliverTs.Size = new System.Drawing.Size(33, 22);
+            this.DeliverTs.Text = "转交";
+            this.DeliverTs.Click += new System.EventHandler(this.DeliverTs_Click);
+            // 
+            // SolutionMngFm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.ClientSize = new System.Drawing.Size(458, 389);
+            this.Controls.Add(this.MainGrid);
+            this.Controls.Add(this.panel1);
+            this.Controls.Add(this.MainTs);
+            this.MinimizeBox = false;
+            this.MinimumSize = new System.Drawing.Size(466, 416);
+            this.Name = "SolutionMngFm";
+            this.Text = "排课方案管理";
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.SolutionMngFm_FormClosing);
+            this.Load += new System.EventHandler(this.SolutionMngFm_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.MainGrid)).EndInit();
+            this.MainTs.ResumeLayout(false);
+            this.MainTs.PerformLayout();
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        protected System.Windows.Forms.DataGridView MainGrid;
+        protected System.Windows.Forms.ToolStrip MainTs;
+        protected System.Windows.Forms.ToolStripButton AddTs;
+        protected System.Windows.Forms.ToolStripButton EditTs;
+        protected System.Windows.Forms.ToolStripButton DeleteTs;
+        private System.Windows.Forms.Panel panel1;
+        protected System.Windows.Forms.Button CancelBtn;
+        protected System.Windows.Forms.Button OpenBtn;
+        private System.Windows.Forms.ToolStripSeparator toolStripSeparator1;
+        private System.Windows.Forms.ToolStripButton CleanUpTs;
+        private System.Windows.Forms.ToolStripButton DeliverTs;
+    }
+}
