@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TorsaRen.Extend;
 using Evrinia.K12EM.Model;
-using TorsaRen.Pub;
 using TorsaRen.BizStruts;
 
 namespace Evrinia.SimpleVC.Model

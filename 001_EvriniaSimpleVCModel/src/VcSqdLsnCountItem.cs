@@ -1,4 +1,3 @@
-using TorsaRen.Pub;
 using TorsaRen.BizStruts;
 using TorsaRen.Extend;
 using TorsaRen.Framework.GridBind;

@@ -11,7 +11,6 @@ using Evrinia.K12EM.UICommon.TSServerInfoRef;
 using System.Windows.Forms;
 using System.Reflection;
 using System.Deployment.Application;
-using TorsaRen.Framework.BaseModel;
 using EnServiceInfo = Evrinia.K12EM.Model.EnServiceInfo;
 
 namespace Evrinia.K12EM.UICommon

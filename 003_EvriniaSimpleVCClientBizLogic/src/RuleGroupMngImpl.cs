@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using TorsaRen.Extend;
-using TorsaRen.Framework.ClientData;
 using TorsaRen.Framework.Criterion;
 using Evrinia.SimpleVC.Model;
 

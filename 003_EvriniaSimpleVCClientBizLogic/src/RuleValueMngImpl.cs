@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evrinia.SimpleVC.Model;
-using TorsaRen.Framework.Serialization;
 using Evrinia.SimpleVC.WSAdapter;
 using TorsaRen.Extend;
 

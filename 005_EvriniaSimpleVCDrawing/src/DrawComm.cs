@@ -1,5 +1,4 @@
 using System.Drawing;
-using SG.Pub.Base;
 using System.Media;
 using Evrinia.SimpleVC.Model;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Evrinia.SimpleVC.Model;
-using SG.Pub.Base;
 
 namespace Evrinia.SimpleVC.Drawing
 {

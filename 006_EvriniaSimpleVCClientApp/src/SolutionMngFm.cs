@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using TorsaRen;
-using TorsaRen.Framework.TableFilter;
-using TorsaRen.Extend.Schema;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Extend;
 using TorsaRen.Framework.Criterion;

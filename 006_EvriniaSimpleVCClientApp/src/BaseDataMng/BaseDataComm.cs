@@ -1,22 +1,14 @@
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using TorsaRen.MacrodefMng;
-using TorsaRen.ClientApp;
-using TorsaRen.DBUtility;
 using TorsaRen;
 using Evrinia.SimpleVC.Model;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.ClientApp;
-using WinMatrix.Print;
 using System.Collections;
-using WinMatrix;
 using Evrinia.SimpleVC.Drawing;
-using TorsaRen.UICfgMng;
 using TorsaRen.Extend;
 using TorsaRen.ExcelImportExport;
-using WinMatrix.Common;
-using TorsaRen.ViewStyle;
 
 namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 {

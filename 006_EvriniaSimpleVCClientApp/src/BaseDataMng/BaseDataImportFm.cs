@@ -9,7 +9,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using Evrinia.K12EM.Model;
-using Evrinia.K12EM.Model.EMCommon;
+using static Evrinia.K12EM.Model.EMCommon;
 using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.Model;
 using TorsaRen.Extend;

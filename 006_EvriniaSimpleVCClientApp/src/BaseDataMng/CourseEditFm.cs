@@ -5,7 +5,6 @@ using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.ClientBizLogic;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Pub;
 using Evrinia.SimpleVC.Model;
 
 namespace Evrinia.SimpleVC.ClientApp.BaseDataMng

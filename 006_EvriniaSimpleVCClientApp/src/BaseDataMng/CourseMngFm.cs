@@ -8,10 +8,8 @@ using TorsaRen.Extend.ControlEx;
 using Evrinia.SimpleVC.Drawing;
 using TorsaRen.Framework.GridBind.WinForm;
 using Evrinia.K12EM.Model;
-using TorsaRen.ExcelImportExportImpl;
 using TorsaRen.ExcelImportExport;
 using Evrinia.SimpleVC.Model;
-using TorsaRen.Pub;
 namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 {
     /// <summary>

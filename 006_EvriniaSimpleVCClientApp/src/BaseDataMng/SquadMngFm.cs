@@ -1,10 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-using Evrinia.SimpleVC.ClientApp.BuilderMng;
 using Evrinia.SimpleVC.Drawing;
-using Evrinia.SimpleVC.Drawing.BaseDataMng;
-using Evrinia.SimpleVC.Drawing.SolutionMng;
 using Evrinia.SimpleVC.Model;
 using System.Collections.Generic;
 using TorsaRen.Framework.GridBind.WinForm;
@@ -13,7 +10,6 @@ using Evrinia.K12EM.UICommon;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Extend;
 using TorsaRen;
-using Evrinia.SimpleVC.ClientBizLogic.BaseDataMng;
 
 namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 {

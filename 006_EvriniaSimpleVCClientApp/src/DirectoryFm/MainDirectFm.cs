@@ -5,7 +5,6 @@ using TorsaRen.Extend;
 using Evrinia.SimpleVC.ClientApp.RuleMng;
 using Evrinia.SimpleVC.Model;
 using Evrinia.SimpleVC.ClientApp.BaseDataMng;
-using Evrinia.SimpleVC.ClientApp.ImportExport;
 using Evrinia.K12EM.Model;
 
 namespace Evrinia.SimpleVC.ClientApp.DirectoryFm

@@ -1,12 +1,8 @@
 using System;
 using System.Windows.Forms;
 using TorsaRen;
-using Evrinia.SimpleVC.Drawing.FormCommon;
 using TorsaRen.Extend.ControlEx;
 using Evrinia.SimpleVC.ClientBizLogic;
-using Evrinia.SimpleVC.ClientWSAdapter;
-using TorsaRen.Framework.Business;
-using Evrinia.SimpleVC.ClientAppDirectory;
 
 namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
 {

@@ -8,8 +8,6 @@ using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Extend;
 using Evrinia.K12EM.UICommon;
-using Evrinia.K12EM.EnumDef;
-using TorsaRen.Forms;
 using Evrinia.SimpleVC.Drawing;
 using Evrinia.SimpleVC.Model;
 

@@ -5,14 +5,11 @@ using System.Windows.Forms;
 using Evrinia.SimpleVC.Model;
 using Evrinia.SimpleVC.ClientBizLogic;
 using TorsaRen;
-using TorsaRen.Framework.Business;
 using TorsaRen.Framework.GridBind.WinForm;
-using Evrinia.SimpleVC.ClientAppDirectory;
 using TorsaRen.ExcelImportExport;
 using TorsaRen.Extend.ControlEx;
 using Evrinia.SimpleVC.Drawing;
 using Evrinia.K12EM.UICommon;
-using TorsaRen.Pub;
 using TorsaRen.Extend;
 using Evrinia.K12EM.Model;
 

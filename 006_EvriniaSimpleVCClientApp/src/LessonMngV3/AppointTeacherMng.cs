@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using TorsaRen.Extend;
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.Model.Extend;
 using TorsaRen;
 
 namespace Evrinia.SimpleVC.ClientApp.LessonMngV3

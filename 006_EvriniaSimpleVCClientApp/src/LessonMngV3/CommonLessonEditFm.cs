@@ -2,17 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Evrinia.K12EM.UICommon;
-using MiscTools;
 using TorsaRen;
-using TorsaRen.DbServices;
 
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.BizLogic;
 using Evrinia.SimpleVC.Drawing;
 
 using Evrinia.SimpleVC.ClientApp.BaseDataSelect;
 using TorsaRen.Extend;
-using TorsaRen.SelectData;
 using Evrinia.K12EM.Model;
 using TorsaRen.Extend.ControlEx;
 

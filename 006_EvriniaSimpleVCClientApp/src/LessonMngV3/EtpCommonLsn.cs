@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using TorsaRen.BindToExcel;
 using TorsaRen.ExcelImportExport;
 using TorsaRen.Extend;
 using TorsaRen.Framework.GridBind;
@@ -7,7 +6,6 @@ using TorsaRen.Framework.GridBind.WinForm;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Drawing;
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.WSAdapter.Data;
 
 namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 {

@@ -1,31 +1,13 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
-using Evrinia.Kqqr.ClientBizLogic;
-using Evrinia.SimpleVC.BizLogic;
 using Evrinia.SimpleVC.Drawing;
-using Evrinia.SimpleVC.Drawing.Print;
-using Evrinia.SimpleVC.ExcelDayFixedSquares;
-using Evrinia.SimpleVC.ExcelWeekLesson;
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.Protocol;
-using Evrinia.SimpleVC.ClientApp.LsnAdjMng;
-using Evrinia.SimpleVC.BizLogic.DaySegmentMng;
-using Evrinia.SimpleVC.BizLogic.DaySegmentMng.DaySegAdjuster;
-using Evrinia.SimpleVC.ClientApp.BaseInfoMng;
 
-using TorsaRen.Excel;
 using TorsaRen.ExcelImportExport;
 using Evrinia.SimpleVC.ClientApp.BaseDataMng;
-using Evrinia.Station.Adapter.SimpleUIWs435;
 using TorsaRen.Extend;
-using Evrinia.SimpleVC.ClientApp.ClassMng;
-using Evrinia.SimpleVC.ClientApp.UncertainSquadTeacher;
 using TorsaRen.Extend.DB;
-using Evrinia.Kqqr.Model.SignDataSrc;
-using TorsaRen.Extend.DB.CSV;
-using SGWinFormLib;
-using Evrinia.SimpleVC.ClientApp.SelectService;
 
 namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 {

@@ -8,7 +8,7 @@ using TorsaRen;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.GridBind.WinForm;
-using Evrinia.K12EM.Model.EMCommon;
+using static Evrinia.K12EM.Model.EMCommon;
 using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.Model;
 

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.Model;
 using TorsaRen.Extend;
-using Evrinia.SimpleVC.Model.Entity;
 
 namespace Evrinia.SimpleVC.ClientApp.RuleMng
 {

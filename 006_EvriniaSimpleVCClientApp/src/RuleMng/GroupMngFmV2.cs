@@ -5,7 +5,6 @@ using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.Framework.GridBind.WinForm;
 using Evrinia.K12EM.UICommon;
-using Evrinia.SimpleVC.ClientBizLogic.DataBinding;
 using Evrinia.SimpleVC.Model;
 
 namespace Evrinia.SimpleVC.ClientApp.RuleMng

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.BizLogic;
 
 using TorsaRen.Framework.GridBind;
 

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.ClientModel;
 using Evrinia.SimpleVC.Drawing;
 
 namespace Evrinia.SimpleVC.ClientApp.ScheduleV1

@@ -3,16 +3,12 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.BizLogic;
 using Evrinia.SimpleVC.ClientBizLogic;
-using Evrinia.SimpleVC.MessageHelper;
-using Evrinia.SimpleVC.ClientModel;
 using Evrinia.SimpleVC.ClientApp.RuleMng;
 using Evrinia.SimpleVC.Drawing;
 using Evrinia.K12EM.UICommon;
 
 using TorsaRen.Extend;
-using TorsaRen.Framework.Store;
 using TorsaRen.Framework.GridBind.WinForm;
 using TorsaRen.Extend.ControlEx;
 

@@ -2,11 +2,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using Conv = System.Convert;
-using ASID = System.Collections.Generic.IList<TorsaRen.Extend.ActionStrategy.IActionStrategy<Evrinia.SimpleVC.Model.EnVCSquadLesson>>;
 using Event = System.EventArgs;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
-using TorsaRen.Extend.ActionStrategy;
 using TorsaRen.ExcelImportExport;
 using Evrinia.SimpleVC.Drawing;
 using Evrinia.SimpleVC.Model;
@@ -110,7 +108,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             // At design time only the control name is drawn as a placeholder.
             if (DesignMode || Ex.DesignMode)
                 e.Graphics.DrawString(Name, new Drawing::Font("宋体", 12.0f, FontStyle.Regular),
-                    new SolidBrush(Drawing.Color.Black),
+                    new SolidBrush(Drawing::Color.Black),
                     ClientRectangle, DrawComm.PrintTextFormat);
             base.OnPaint(e);
         }

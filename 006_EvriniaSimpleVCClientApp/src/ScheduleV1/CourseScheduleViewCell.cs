@@ -69,7 +69,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             base.OnSizeChanged(e);
             // The font is rebuilt from the new height on every resize so the count scales with the
             // cell.
-            Font = new Drawing.Font(Font.FontFamily, DrawComm.SuitFontSize(Height, 1), Drawing.FontStyle.Bold);
+            Font = new Drawing::Font(Font.FontFamily, DrawComm.SuitFontSize(Height, 1), Drawing::FontStyle.Bold);
         }
 
         #region IScheduleCell O

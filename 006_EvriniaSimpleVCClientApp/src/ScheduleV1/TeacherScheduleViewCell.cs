@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Evrinia.SimpleVC.Drawing;
-using Evrinia.SimpleVC.WSAdapter.Data;
 using Evrinia.SimpleVC.Model;
 
 namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
