@@ -1,0 +1,43 @@
+using System;
+using System.Collections.Generic;
+using TorsaRen.Extend;
+
+namespace TorsaRen.Framework.Log
+{
+    public interface ISimpleLog
+    {
+        void WriteStr(string text);
+    }
+}
+
+namespace TorsaRen.BizStruts.BizLog
+{
+    /// <summary>
+    /// 业务日志管理
+    /// </summary>
+    public interface IBizLogMng
+    {
+    }
+}
+
+namespace TorsaRen.Framework.WSModelConvert
+{
+    /// <summary>
+    /// Web Service代理类型与模型类型之间按同名属性转换
+    /// </summary>
+    public class WSModelConverterImpl
+    {
+        public List<TTarget> ToList<TSource, TTarget>(IEnumerable<TSource> source) where TTarget : new()
+        {
+            var rt = new List<TTarget>();
+            if (source == null) return rt;
+            foreach (TSource item in source)
+            {
+                var target = new TTarget();
+                item.CopyProperty(target);
+                rt.Add(target);
+            }
+            return rt;
+        }
+    }
+}
