@@ -18,6 +18,37 @@ namespace Aspose.Cells
             Worksheets.Add();
         }
 
+        /// <summary>
+        /// Opens the file (.xls or .xlsx) and copies its sheets and cell values in.
+        /// </summary>
+        public Workbook(string fileName)
+        {
+            IWorkbook book;
+            using (var file = File.OpenRead(fileName))
+                book = WorkbookFactory.Create(file);
+            for (int i = 0; i < book.NumberOfSheets; i++)
+            {
+                var source = book.GetSheetAt(i);
+                var sheet = Worksheets[Worksheets.Add()];
+                sheet.Name = source.SheetName;
+                foreach (IRow row in source)
+                    foreach (var cell in row)
+                        sheet.Cells[cell.RowIndex, cell.ColumnIndex].Value = ValueOf(cell);
+            }
+        }
+
+        private static object ValueOf(ICell cell)
+        {
+            var type = cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType;
+            switch (type)
+            {
+                case CellType.Numeric: return cell.NumericCellValue;
+                case CellType.String: return cell.StringCellValue == "" ? null : cell.StringCellValue;
+                case CellType.Boolean: return cell.BooleanCellValue;
+                default: return null;
+            }
+        }
+
         public WorksheetCollection Worksheets { get; } = new WorksheetCollection();
 
         public void Save(string fileName)
@@ -63,6 +94,11 @@ namespace Aspose.Cells
 
         public Worksheet this[int index] => sheets[index];
 
+        /// <summary>
+        /// The sheet of that name, or null.
+        /// </summary>
+        public Worksheet this[string name] => sheets.Find(x => x.Name == name);
+
         public int Add()
         {
             sheets.Add(new Worksheet());
@@ -85,6 +121,21 @@ namespace Aspose.Cells
     {
         internal readonly Dictionary<Tuple<int, int>, Cell> Items = new Dictionary<Tuple<int, int>, Cell>();
 
+        /// <summary>
+        /// The last row and column holding a value (-1 when there is none).
+        /// </summary>
+        public int MaxDataRow => MaxData(true);
+        public int MaxDataColumn => MaxData(false);
+
+        private int MaxData(bool row)
+        {
+            int max = -1;
+            foreach (var item in Items)
+                if (item.Value.Value != null)
+                    max = Math.Max(max, row ? item.Key.Item1 : item.Key.Item2);
+            return max;
+        }
+
         public Cell this[int row, int column]
         {
             get
@@ -100,7 +151,9 @@ namespace Aspose.Cells
 
     public class Cell
     {
-        public object Value { get; private set; }
+        public object Value { get; internal set; }
+
+        public string StringValue => Convert.ToString(Value, CultureInfo.InvariantCulture) ?? "";
 
         public void PutValue(string value)
         {
