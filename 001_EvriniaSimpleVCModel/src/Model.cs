@@ -450,6 +450,8 @@ namespace Evrinia.SimpleVC.Model
         ViewStyleChanged = 8,
         FocuseActChanged = 9,
         ReferenceEntityChanged = 10,
+        ScheduleReset = 11,
+        LsnActChanged = 12,
     }
 
     /// <summary>
