@@ -89,7 +89,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {            
             // A new container replaces the old one and discards local changes. The provider is
             // cleared so the next read wraps the new container, and the modified flag is reset.
-            BaseDataCtn = ThisModule.ServerAdapter.DataPacket.GetBaseDataCtn(ThisModule.NowSolution);
+            BaseDataCtn = ThisModule.ServerAdapter.SolutionDataPacket.GetBaseDataCtn(ThisModule.NowSolution);
             _BaseDataProvider = null;
             IsModified = false;
         }

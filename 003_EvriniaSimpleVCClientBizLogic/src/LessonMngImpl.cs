@@ -187,7 +187,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             {
                 // The act list is refreshed before the server call, so the loop below patches the
                 // current list and not one made stale by common-lesson changes.
-                LessonCtn.LessonActList = ThisModule.ServerAdapter.DataPacket.ListLessonActs(ThisModule.NowSolution).ToList();
+                LessonCtn.LessonActList = ThisModule.ServerAdapter.SolutionDataPacket.ListLessonActs(ThisModule.NowSolution).ToList();
                 ActListIsModified = false;
             }
             var vvReturn = ThisModule.ServerAdapter.LessonMng.ModifyLessonActStateAndTime(ThisModule.NowSolution, values);
@@ -259,7 +259,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             }
             foreach (var vv in LessonCtn.SquadLessonList)
             {
-                if (vv.LessonKind == LessonKind.NormalLesson)
+                if (vv.LessonKind == LessonKind.Normal)
                 {
                     // A lesson shared by several classes counts in full for each one. For example,
                     // LessonActCount 3 with Squad1Id and Squad2Id set adds 3 to each class and 3×4
@@ -316,7 +316,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             }
             foreach (var vv in LessonCtn.SquadLessonList)
             {
-                if (vv.LessonKind == LessonKind.NormalLesson)
+                if (vv.LessonKind == LessonKind.Normal)
                 {
                     countDict[0][vv.Teacher1Id] += vv.LessonActCount;
                     countDict[0][vv.Teacher2Id] += vv.LessonActCount;
@@ -388,7 +388,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {
             // Replaces the container object itself. Lists handed out earlier keep pointing at the
             // old data.
-            LessonCtn = ThisModule.ServerAdapter.DataPacket.GetLessonData(ThisModule.NowSolution);
+            LessonCtn = ThisModule.ServerAdapter.SolutionDataPacket.GetLessonData(ThisModule.NowSolution);
             _LessonProvider = null;
             IsModified = false;
             ActListIsModified = false;
@@ -424,7 +424,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             // this class's own common-lesson changes.
             if (ActListIsModified)
             {
-                LessonCtn.LessonActList = ThisModule.ServerAdapter.DataPacket.ListLessonActs(ThisModule.NowSolution).ToList();
+                LessonCtn.LessonActList = ThisModule.ServerAdapter.SolutionDataPacket.ListLessonActs(ThisModule.NowSolution).ToList();
                 ActListIsModified = false;
             }
             return new List<EnVCLessonAct>(LessonCtn.LessonActList);

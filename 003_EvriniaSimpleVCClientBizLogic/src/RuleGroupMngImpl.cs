@@ -165,7 +165,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             // Replaces the whole container for NowSolution, then drops the provider and clears the
             // flag.
             RuleGroupCtn =
-                ThisModule.ServerAdapter.DataPacket.GetRuleGroupDatam(ThisModule.NowSolution);
+                ThisModule.ServerAdapter.SolutionDataPacket.GetRuleGroupDatam(ThisModule.NowSolution);
             _RuleGroupProvider = null;
             IsModified = false;
         }

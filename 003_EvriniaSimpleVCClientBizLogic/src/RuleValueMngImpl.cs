@@ -35,7 +35,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 		/// </summary>
 		public void ReLoadBuf()
 		{
-			this.RuleValueCtn = this.ThisModule.ServerAdapter.DataPacket.GetRuleValueData(this.ThisModule.NowSolution);
+			this.RuleValueCtn = this.ThisModule.ServerAdapter.SolutionDataPacket.GetRuleValueData(this.ThisModule.NowSolution);
 			// The provider wrapped the old container, so it is dropped and rebuilt on next use.
 			this._RuleValueProvider = null;
 			this.IsModified = false;

@@ -172,12 +172,11 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         public ValueText<byte[]> ExportSolution_Excel(EnVCSolution solution,
             IList<EnVCLessonAct> transientActs)
         {
-            // Display options come from the user's config. If no entry is stored, the description
-            // of the class view kind is parsed instead.
+            // Display options come from the user's config entry for the export view kind.
             IConfig config = ThisModule.GetUserConfig();
             string strScheduleViewCfg = config.ReadString(
                 typeof(ScheduleViewCfg).Name,
-                ScheduleViewKind.Squad.GetDescription());
+                ScheduleViewKind.Export.GetDescription());
             ScheduleViewCfg cfg = new ScheduleViewCfg(strScheduleViewCfg);
             DataSet ds = ExportSolution_DataSet(solution, transientActs, cfg);
             return new ValueText<byte[]>(new BindToExcelImpl().DataSetToExcel(ds).ToArray());

@@ -156,10 +156,10 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 			// either way.
 			if (IsScheduleChanged)
 			{
-				this.Engine.ModuleMessageHandler(Message_Module.Solution, this.NowSolution);
+				this.Engine.ModuleMessageHandler(Message_Module.NowSlnScheduleChanged, this.NowSolution);
 				this.LessonMng.ReLoadBuf();
 			}
-			this.UI.UIMessageHandler(Message_UI.Solution, this.NowSolution);
+			this.UI.UIMessageHandler(Message_UI.SolutionChanged, this.NowSolution);
 		}
 		/// <summary>
 		/// 删除当前方案后的处理逻辑
@@ -188,8 +188,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 				this.LessonMng.ReLoadBuf();
 				this.RuleGroupMng.ReLoadBuf();
 				this.RuleValueMng.ReLoadBuf();
-				this.Engine.ModuleMessageHandler(Message_Module.BaseData, this.NowSolution);
-				this.UI.UIMessageHandler(Message_UI.BaseData, this.NowSolution);
+				this.Engine.ModuleMessageHandler(Message_Module.BaseDataChanged, this.NowSolution);
+				this.UI.UIMessageHandler(Message_UI.BaseDataChanged, this.NowSolution);
 				return;
 			}
 			if (this.LessonMng.IsModified)
@@ -197,23 +197,23 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 				this.LessonMng.ReLoadBuf();
 				this.RuleGroupMng.ReLoadBuf();
 				this.RuleValueMng.ReLoadBuf();
-				this.Engine.ModuleMessageHandler(Message_Module.Lesson, this.NowSolution);
-				this.UI.UIMessageHandler(Message_UI.Lesson, this.NowSolution);
+				this.Engine.ModuleMessageHandler(Message_Module.LessonChanged, this.NowSolution);
+				this.UI.UIMessageHandler(Message_UI.LessonChanged, this.NowSolution);
 				return;
 			}
 			if (this.RuleGroupMng.IsModified)
 			{
 				this.RuleGroupMng.ReLoadBuf();
 				this.RuleValueMng.ReLoadBuf();
-				this.Engine.ModuleMessageHandler(Message_Module.RuleGroup, this.NowSolution);
-				this.UI.UIMessageHandler(Message_UI.RuleGroup, this.NowSolution);
+				this.Engine.ModuleMessageHandler(Message_Module.RuleGroupChanged, this.NowSolution);
+				this.UI.UIMessageHandler(Message_UI.RuleGroupChanged, this.NowSolution);
 				return;
 			}
 			if (this.RuleValueMng.IsModified)
 			{
 				this.RuleValueMng.ReLoadBuf();
-				this.Engine.ModuleMessageHandler(Message_Module.RuleValue, this.NowSolution);
-				this.UI.UIMessageHandler(Message_UI.RuleValue, this.NowSolution);
+				this.Engine.ModuleMessageHandler(Message_Module.RuleValueChanged, this.NowSolution);
+				this.UI.UIMessageHandler(Message_UI.RuleValueChanged, this.NowSolution);
 				return;
 			}
 		}
@@ -238,7 +238,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 			this.Engine =  new AI.Engine3A.EngineImpl3A(this);
 
 			// The UI is told only after every manager and the engine exist.
-			this.UI.UIMessageHandler(Message_UI.Open, this.NowSolution);
+			this.UI.UIMessageHandler(Message_UI.SolutionChanged, this.NowSolution);
 			return new ValueText<bool>(true);
 		}
 		/// <summary>
@@ -256,7 +256,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 				this.Engine.Close();
 			this.Engine = null;
 			if (this.UI != null)
-				this.UI.UIMessageHandler(Message_UI.Open, null);
+				this.UI.UIMessageHandler(Message_UI.SolutionChanged, null);
 		}
 
 		#endregion
@@ -345,12 +345,12 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 
 		public string BuileWebPublishTempKey(long solutionId)
 		{
-			return ServerAdapter.VCWebPublishAdapter.BuileWebPublishTempKey(solutionId);
+			return ServerAdapter.BuileWebPublishTempKey(solutionId);
 		}
 
 		public ValueText<bool> TestGetContainerSolution(long solutionId, string publishKey, string tempKey)
 		{
-			return ServerAdapter.VCWebPublishAdapter.TestGetDataContainerSln(solutionId, publishKey, tempKey);
+			return ServerAdapter.TestGetSolutionContainer(solutionId, publishKey, tempKey);
 		}
 
 		/// <summary>

@@ -844,7 +844,7 @@ namespace Evrinia.SimpleVC.ClientApp
         {
             // A focus change only updates the floating schedule. It returns before
             // SetControlEnabled because it does not affect menu state.
-            if (message == Message_UI.FocusEntityChanged)
+            if (message == Message_UI.ReferenceEntityChanged)
             {
                 if (TopFm != null && !TopFm.IsDisposed)
                     TopFm.Entity = (ISlnEntity)data;
@@ -853,7 +853,7 @@ namespace Evrinia.SimpleVC.ClientApp
 
             switch (message)
             {
-                case Message_UI.NowSolutionChanged:
+                case Message_UI.SolutionChanged:
                     // When the solution closes, every other MDI window except the home page is
                     // closed here. RefreshGroupGrid then closes the schedule windows.
                     if (VCApp.BizLogic.NowSolution == null)
@@ -888,12 +888,8 @@ namespace Evrinia.SimpleVC.ClientApp
                     RefreshFailActBind();
                     RefreshScheduleFm(message, data);
                     break;
-                case Message_UI.SquadLessonChanged:
-                    RefreshGroupGrid();
-                    RefreshFailActBind();
-                    RefreshScheduleFm(message, data);
-                    break;
-                case Message_UI.RuleChanged:
+                case Message_UI.RuleGroupChanged:
+                case Message_UI.RuleValueChanged:
                     RefreshFailActBind();
                     RefreshScheduleFm(message, data);
                     break;
@@ -904,7 +900,7 @@ namespace Evrinia.SimpleVC.ClientApp
                 case Message_UI.ViewStyleChanged:
                     RefreshScheduleFm(message, data);
                     break;
-                case Message_UI.FocusTimeChanged:
+                case Message_UI.FocuseActChanged:
                     RefreshScheduleFm(message, data);
                     break;
             }
@@ -919,11 +915,11 @@ namespace Evrinia.SimpleVC.ClientApp
             {
                 // The floating schedule reacts only to whole-schedule changes, lesson changes and
                 // focus time. Base data, rule and style changes leave it as it is.
-                if (message == Message_UI.NowSolutionChanged || message == Message_UI.ScheduleReset || message == Message_UI.ScheduleChanged)
+                if (message == Message_UI.SolutionChanged || message == Message_UI.ScheduleReset || message == Message_UI.ScheduleChanged)
                     TopFm.ReLoadSchedule();
                 else if (message == Message_UI.LsnActChanged)
                     TopFm.ReLoadScheduleData();
-                else if (message == Message_UI.FocusTimeChanged)
+                else if (message == Message_UI.FocuseActChanged)
                     TopFm.SetFocuseTime((VcTime)data);
             }
 
@@ -935,20 +931,20 @@ namespace Evrinia.SimpleVC.ClientApp
                     // only reload the schedule data.
                     switch (message)
                     {
-                        case Message_UI.NowSolutionChanged:
+                        case Message_UI.SolutionChanged:
                         case Message_UI.ScheduleChanged:
                         case Message_UI.ScheduleReset:
                             scheduleFm.ReLoadSchedule();
                             break;
                         case Message_UI.BaseDataChanged:
                         case Message_UI.LessonChanged:
-                        case Message_UI.SquadLessonChanged:
-                        case Message_UI.RuleChanged:
+                        case Message_UI.RuleGroupChanged:
+                        case Message_UI.RuleValueChanged:
                         case Message_UI.LsnActChanged:
                         case Message_UI.ViewStyleChanged:
                             scheduleFm.ReLoadScheduleData();
                             break;
-                        case Message_UI.FocusTimeChanged:
+                        case Message_UI.FocuseActChanged:
                             scheduleFm.SetFocuseTime((VcTime)data);
                             break;
                     }

@@ -381,7 +381,7 @@ namespace Evrinia.SimpleVC.ClientApp
                         // only when the dialog returns OK.
                         if (new ScheduleConfigFm().ShowDialog() == DialogResult.OK)
                         {
-                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.EditScheduleViewCfg, null);
+                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.ViewStyleChanged, null);
                         }
 
                         break;
@@ -390,7 +390,7 @@ namespace Evrinia.SimpleVC.ClientApp
                     {
                         if (new ColorConfigFm().ShowDialog() == DialogResult.OK)
                         {
-                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.EditScheduleViewCfg, null);
+                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.ViewStyleChanged, null);
                         }
 
                         break;

@@ -33,7 +33,7 @@ namespace Evrinia.SimpleVC.ClientApp
                 ScheduleViewKind.Export.GetDescription()));
 
             PublishCfg = new ScheduleViewCfg(Config.ReadString(typeof(ScheduleViewCfg).Name,
-                ScheduleViewKind.AutoPublish.GetDescription()));
+                ScheduleViewKind.Publish.GetDescription()));
         }
 
         public IConfig Config { get; set; }
@@ -109,7 +109,7 @@ namespace Evrinia.SimpleVC.ClientApp
                 ScheduleViewKind.Export.GetDescription(), ExportCfg.ValueStr);
 
             Config.WriteString(typeof(ScheduleViewCfg).Name,
-                ScheduleViewKind.AutoPublish.GetDescription(), PublishCfg.ValueStr);
+                ScheduleViewKind.Publish.GetDescription(), PublishCfg.ValueStr);
         }
     }    
 }

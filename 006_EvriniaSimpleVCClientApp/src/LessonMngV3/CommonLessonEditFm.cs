@@ -34,12 +34,12 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         {
             //取出Value成员
             if (Value == null)
-                TmpValue = new EnVCSquadLesson { LessonKind = LessonKind.NORM, LessonActCount = 4 };
+                TmpValue = new EnVCSquadLesson { LessonKind = LessonKind.Normal, LessonActCount = 4 };
             else
                 TmpValue = Value.Clone();
 
             //取出TmpValue成员
-            LsnKind_NormalRbtn.Checked = TmpValue.LessonKind == LessonKind.NORM;
+            LsnKind_NormalRbtn.Checked = TmpValue.LessonKind == LessonKind.Normal;
             // There are only two kinds, so anything other than regular shows as self-study.
             LsnKind_SelfStudyRbtn.Checked = !LsnKind_NormalRbtn.Checked;
             LessonActCountNud.Value = TmpValue.LessonActCount;
@@ -155,7 +155,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 // lesson just stored. The kind, count and remark controls are not reset, so the
                 // next lesson starts from the values just saved.
                 Value = null;
-                TmpValue = new EnVCSquadLesson { LessonKind = LessonKind.NORM, LessonActCount = 4 };
+                TmpValue = new EnVCSquadLesson { LessonKind = LessonKind.Normal, LessonActCount = 4 };
 
                 SetViewValue(TmpValue);
             }
@@ -172,13 +172,13 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         private bool Save()
         {
             //取出临时的特殊课务，并且检查数据是否合法
-            TmpValue.LessonKind = LsnKind_NormalRbtn.Checked ? LessonKind.NORM : LessonKind.SLFSTD;
+            TmpValue.LessonKind = LsnKind_NormalRbtn.Checked ? LessonKind.Normal : LessonKind.SelfStudy;
             // The designer limits these controls to 1–30 periods and 0–15 doubles.
             TmpValue.LessonActCount = (int)LessonActCountNud.Value;
             TmpValue.DblLessonActCount = (int)DblLsnActCountNud.Value;
             TmpValue.Remark = RemarkTb.Text.Trim();
 
-            if (TmpValue.LessonKind == LessonKind.NORM && TmpValue.CourseId == 0)
+            if (TmpValue.LessonKind == LessonKind.Normal && TmpValue.CourseId == 0)
             { ExUI.ShowErrInfo("正课必须指定课程"); return false; }
 
             if (!TmpValue.HasSquad) { ExUI.ShowErrInfo("课务必须指定班级"); return false; }
