@@ -18,16 +18,14 @@ namespace Evrinia.SimpleVC.Model
         public ColorConfig(IConfig config)
         {
             Config = config;
-            Load("Rule_" + AbsRule.Free, Color.White);
+            Load("Rule_" + AbsRule.无课安排, Color.White);
+            Load("Rule_" + AbsRule.Free, Color.Beige);
             Load("Rule_" + AbsRule.L, Color.PaleGreen);
-            Load("Rule_" + AbsRule.Dislike, Color.Khaki);
             Load("Rule_" + AbsRule.ILLEGALITY, Color.LightPink);
-            Load("Rule_" + AbsRule.无课安排, Color.LightGray);
+            Load("Advantage_" + AbsRule.无课安排, Color.Black);
             Load("Advantage_" + AbsRule.Free, Color.Black);
             Load("Advantage_" + AbsRule.L, Color.DarkGreen);
-            Load("Advantage_" + AbsRule.Dislike, Color.DarkOrange);
             Load("Advantage_" + AbsRule.ILLEGALITY, Color.Red);
-            Load("Advantage_" + AbsRule.无课安排, Color.Gray);
             Load(nameof(ClashColor), Color.Red);
             Load(nameof(FocusedBackColor), Color.LightSkyBlue);
             Load(nameof(LikeFocusedBackColor), Color.LightCyan);

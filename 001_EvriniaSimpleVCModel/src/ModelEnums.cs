@@ -3,20 +3,18 @@ using System.ComponentModel;
 namespace Evrinia.SimpleVC.Model
 {
     /// <summary>
-    /// 某时间的规则，按顺序由宽到严：Free(默认，无约束) &lt; L(优先) &lt; Dislike(尽量不排) &lt; ILLEGALITY(禁排) &lt; 无课安排
+    /// 某时间的规则；缺省值无课安排表示此时间未设规则，ILLEGALITY为禁排
     /// </summary>
     public enum AbsRule
     {
+        [Description("无课安排")]
+        无课安排 = 0,
         [Description("可排")]
-        Free = 0,
+        Free = 1,
         [Description("优先")]
-        L = 1,
-        [Description("尽量不排")]
-        Dislike = 2,
+        L = 2,
         [Description("禁排")]
         ILLEGALITY = 3,
-        [Description("无课安排")]
-        无课安排 = 4,
     }
 
     public enum EntityRuleItemKind

@@ -29,7 +29,7 @@ namespace TorsaRen.Extend
         /// <summary>
         /// 第一个符合条件的位置，没有时为-1
         /// </summary>
-        public static int IndexOf<T>(IList<T> source, Func<T, bool> predicate)
+        public static int IndexOf<T>(this IList<T> source, Func<T, bool> predicate)
         {
             for (int i = 0; i < source.Count; i++)
                 if (predicate(source[i])) return i;
