@@ -32,9 +32,9 @@ namespace Evrinia.SimpleVC.ClientApp
                         if (VCApp.BizLogic.Engine != null && VCApp.BizLogic.Engine.IsModified)
                         {
                             DialogResult r = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");//在关闭方案的时候询问用户是否要保存已经改变的数据
-                            // Only OK saves. Cancel aborts the whole command so no new plan is
+                            // Yes saves. Cancel aborts the whole command so no new plan is
                             // made; any other answer continues without saving.
-                            if (r == DialogResult.OK)
+                            if (r == DialogResult.Yes)
                             {
                                 VCApp.BizLogic.Engine.Save();
                             }
@@ -77,7 +77,7 @@ namespace Evrinia.SimpleVC.ClientApp
                                 if (VCApp.BizLogic.Engine != null && VCApp.BizLogic.Engine.IsModified)
                                 {
                                     DialogResult r = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");//在打开新方案的时候询问用户是否要保存旧方案
-                                    if (r == DialogResult.OK)
+                                    if (r == DialogResult.Yes)
                                     {
                                         VCApp.BizLogic.Engine.Save();
                                     }
