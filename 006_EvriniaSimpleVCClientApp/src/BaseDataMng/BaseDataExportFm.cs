@@ -51,7 +51,11 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
             ClassroomBind.Binding(VCApp.BizLogic.BaseDataMng.ClassroomMng.ListClassroom());
             CourseBind.Binding(VCApp.BizLogic.BaseDataMng.CourseMng.ListCourse());
-            SquadBind.Binding(VCApp.BizLogic.BaseDataMng.SquadMng.ListSquad());
+            // 班级的年级名称按GradeId填写，导出后再导入时班级仍归其年级
+            IList<EnVCSquad> squads = VCApp.BizLogic.BaseDataMng.SquadMng.ListSquad();
+            IDictionary<long, EnVCGrade> grades = VCApp.BizLogic.BaseDataMng.GradeMng.ListGrade().ToDictionary(x => x.AutoId);
+            foreach (EnVCSquad sqd in squads) if (grades.ContainsKey(sqd.GradeId)) sqd.GradeName = grades[sqd.GradeId].Name;
+            SquadBind.Binding(squads);
             TeacherBind.Binding(VCApp.BizLogic.BaseDataMng.TeacherMng.ListTeacher());
 
             new FormMemoryImpl(this, EMClientApp.ClientConfig);

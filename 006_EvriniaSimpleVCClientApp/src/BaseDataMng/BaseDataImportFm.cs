@@ -440,25 +440,26 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 return;
             }
             // Imports run in a fixed order: classrooms, courses, squads, then teachers. Null lists
-            // are skipped, but empty ones are still passed on.
+            // are skipped, but empty ones are still passed on. Each result is shown.
+            string info = "";
             if (EtpClassroomList != null)
             {
-                BaseDataComm.ImportClassroom(EtpClassroomList);
+                info += "\n场地：" + BaseDataComm.ImportClassroom(EtpClassroomList).Text;
             }
             if (EtpCourseList != null)
             {
-                BaseDataComm.ImportCourse(EtpCourseList);
+                info += "\n课程：" + BaseDataComm.ImportCourse(EtpCourseList).Text;
             }
             if (EtpSquadList != null)
             {
-                BaseDataComm.ImportSquad(EtpSquadList);
+                info += "\n班级：" + BaseDataComm.ImportSquad(EtpSquadList).Text;
             }
             if (EtpTeacherList != null)
             {
-                BaseDataComm.ImportTeacher(EtpTeacherList);
+                info += "\n教师：" + BaseDataComm.ImportTeacher(EtpTeacherList).Text;
             }
 
-            ExUI.ShowInfo("基础数据导入");
+            ExUI.ShowInfo("基础数据导入" + info);
         }
     }
 }
