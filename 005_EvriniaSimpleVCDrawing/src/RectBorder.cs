@@ -19,6 +19,6 @@ namespace Evrinia.SimpleVC.Drawing
 
         Bottom = 0x00000008,
 
-        Full = Left | Top | Right | Bottom
+        Full = 15
     }
 }

@@ -32,9 +32,9 @@ namespace Evrinia.SimpleVC.ClientApp
                         if (VCApp.BizLogic.Engine != null && VCApp.BizLogic.Engine.IsModified)
                         {
                             DialogResult r = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");//在关闭方案的时候询问用户是否要保存已经改变的数据
-                            // Only OK saves. Cancel aborts the whole command so no new plan is
+                            // Yes saves. Cancel aborts the whole command so no new plan is
                             // made; any other answer continues without saving.
-                            if (r == DialogResult.OK)
+                            if (r == DialogResult.Yes)
                             {
                                 VCApp.BizLogic.Engine.Save();
                             }
@@ -77,7 +77,7 @@ namespace Evrinia.SimpleVC.ClientApp
                                 if (VCApp.BizLogic.Engine != null && VCApp.BizLogic.Engine.IsModified)
                                 {
                                     DialogResult r = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");//在打开新方案的时候询问用户是否要保存旧方案
-                                    if (r == DialogResult.OK)
+                                    if (r == DialogResult.Yes)
                                     {
                                         VCApp.BizLogic.Engine.Save();
                                     }
@@ -381,7 +381,7 @@ namespace Evrinia.SimpleVC.ClientApp
                         // only when the dialog returns OK.
                         if (new ScheduleConfigFm().ShowDialog() == DialogResult.OK)
                         {
-                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.EditScheduleViewCfg, null);
+                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.ViewStyleChanged, null);
                         }
 
                         break;
@@ -390,7 +390,7 @@ namespace Evrinia.SimpleVC.ClientApp
                     {
                         if (new ColorConfigFm().ShowDialog() == DialogResult.OK)
                         {
-                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.EditScheduleViewCfg, null);
+                            VCApp.BizLogic.UI.UIMessageHandler(Message_UI.ViewStyleChanged, null);
                         }
 
                         break;
