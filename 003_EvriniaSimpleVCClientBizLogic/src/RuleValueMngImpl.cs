@@ -162,6 +162,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 				RuleValueCtn.LessonRuleList_Normal = values.ToList();
 			else
 				RuleValueCtn.LessonRuleList_SelfStudy = values.ToList();
+			IsModified = true;
 		}
 
 		#endregion 课时种类级的定时规则模型
