@@ -111,7 +111,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     {
         public SquadMultiSltFm() { Text = "班级多选"; }
         protected override string DataName => "班级";
-        protected override IList<EnVCSquad> Query(string name) => VCApp.BizLogic.BaseDataMng.SquadMng.Query(name);
+        protected override IList<EnVCSquad> Query(string name) => SquadSingleSltFm.WithGradeName(VCApp.BizLogic.BaseDataMng.SquadMng.Query(name));
     }
 
     /// <summary>

@@ -111,7 +111,18 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     {
         public SquadSingleSltFm() { Text = "选择班级"; }
         protected override string DataName => "班级";
-        protected override IList<EnVCSquad> Query(string name) => VCApp.BizLogic.BaseDataMng.SquadMng.Query(name);
+        protected override IList<EnVCSquad> Query(string name) => WithGradeName(VCApp.BizLogic.BaseDataMng.SquadMng.Query(name));
+
+        /// <summary>
+        /// 按GradeId填写显示用的年级名称
+        /// </summary>
+        internal static IList<EnVCSquad> WithGradeName(IList<EnVCSquad> squads)
+        {
+            IDictionary<long, EnVCGrade> grades = VCApp.BizLogic.BaseDataMng.GradeMng.ListGrade().ToDictionary(x => x.AutoId);
+            foreach (EnVCSquad sqd in squads)
+                sqd.GradeName = grades.ContainsKey(sqd.GradeId) ? grades[sqd.GradeId].Name : null;
+            return squads;
+        }
     }
 
     /// <summary>
