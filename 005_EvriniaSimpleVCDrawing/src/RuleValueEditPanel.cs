@@ -10,7 +10,7 @@ namespace Evrinia.SimpleVC.Drawing
 {
     /// <summary>
     /// 规则值编辑面板：上方为规则色板，下方为排课方案的周课表格子（RuleValueEditCell）；
-    /// 选定规则后按住左键涂刷，右键清除为 Free
+    /// 选定规则后按住左键涂刷，右键清除为无课安排（未设规则）
     /// </summary>
     public class RuleValueEditPanel : UserControl
     {
@@ -63,7 +63,7 @@ namespace Evrinia.SimpleVC.Drawing
         }
 
         /// <summary>
-        /// 非 Free 的格子的时间与规则；设定 null 即全部为 Free，方案未启用的时间略过
+        /// 设了规则（非无课安排）的格子的时间与规则；设定 null 即全部清除，方案未启用的时间略过
         /// </summary>
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public IList<VcTimeValue<AbsRule>> Values
@@ -73,7 +73,7 @@ namespace Evrinia.SimpleVC.Drawing
                 List<VcTimeValue<AbsRule>> values = new List<VcTimeValue<AbsRule>>();
                 if (Grid != null)
                     foreach (RuleValueEditCell cell in Grid.EachCell())
-                        if (cell.Value != AbsRule.Free)
+                        if (cell.Value != AbsRule.无课安排)
                             values.Add(new VcTimeValue<AbsRule>() { Time = cell.Time, Value = cell.Value });
                 return values;
             }
@@ -87,7 +87,7 @@ namespace Evrinia.SimpleVC.Drawing
                 foreach (RuleValueEditCell cell in Grid.EachCell())
                 {
                     AbsRule rule;
-                    cell.Value = dict.TryGetValue(cell.Time, out rule) ? rule : AbsRule.Free;
+                    cell.Value = dict.TryGetValue(cell.Time, out rule) ? rule : AbsRule.无课安排;
                 }
             }
         }
@@ -108,8 +108,8 @@ namespace Evrinia.SimpleVC.Drawing
                 };
                 rb.CheckedChanged += (s, e) => { if (rb.Checked) BrushRule = (AbsRule)rb.Tag; };
                 PalettePanel.Controls.Add(rb);
-                // 默认选中第一个非 Free 的规则
-                if (rule != AbsRule.Free && BrushRule == AbsRule.Free) rb.Checked = true;
+                // 默认选中第一个非无课安排的规则
+                if (rule != AbsRule.无课安排 && BrushRule == AbsRule.无课安排) rb.Checked = true;
             }
         }
 
@@ -136,7 +136,7 @@ namespace Evrinia.SimpleVC.Drawing
         {
             if (ReadOnly || cell == null) return;
             if (button == MouseButtons.Left) cell.Value = BrushRule;
-            else if (button == MouseButtons.Right) cell.Value = AbsRule.Free;
+            else if (button == MouseButtons.Right) cell.Value = AbsRule.无课安排;
         }
 
         void LayoutGrid()
