@@ -273,12 +273,13 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 			// Changes are saved only when the form closes with OK; SaveBtn saves without closing.
 			if (DialogResult != DialogResult.OK)
 				return;
-			Mng.Save();
+			SaveBtn_Click(null, null);
 		}
 
         private void SaveBtn_Click(object sender, EventArgs e)
         {
-            Mng.Save();
+            ValueText<bool> vt = Mng.Save();
+            if (!vt.Value) this.ShowErrInfo("保存失败, 信息: " + vt.Text);
         }
 
         private void ClassroomGrid_DoubleClick(object sender, EventArgs e)

@@ -59,14 +59,15 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 
         private void SaveBtn_Click(object sender, EventArgs e)
         {
-            Mng.Save();
+            ValueText<bool> vt = Mng.Save();
+            if (!vt.Value) this.ShowErrInfo("保存失败, 信息: " + vt.Text);
         }
 
         private void AppointTeacherFm_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Only an OK close saves here. Cancel discards unsaved edits, but anything already
             // saved with the Save button stays.
-            if(DialogResult == DialogResult.OK) Mng.Save();
+            if(DialogResult == DialogResult.OK) SaveBtn_Click(null, null);
         }
 
         private void GradeWc_LoadItems(object sender, TorsaRen.Framework.Criterion.WhereCodeEventArgsInt e)

@@ -557,12 +557,13 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             BaseDataComm.ImportTeacher(teachers);
 
             // Re-read after the base-data import so entities created just above have AutoIds.
-            // ToDictionary throws on duplicate names, so grade, class, course and teacher names
-            // must each be unique.
-            Dictionary<string, EnVCGrade> gradeSetter = VCApp.BizLogic.BaseDataMng.BaseDataProvider.ListGrade().ToDictionary(x => x.Name);
-            Dictionary<string, EnVCSquad> squadSetter = VCApp.BizLogic.BaseDataMng.BaseDataProvider.ListSquad().ToDictionary(x => x.Name);
-            Dictionary<string, EnVCCourse> courseSetter = VCApp.BizLogic.BaseDataMng.BaseDataProvider.ListCourse().ToDictionary(x => x.Name);
-            Dictionary<string, EnVCTeacher> teacherSetter = VCApp.BizLogic.BaseDataMng.BaseDataProvider.ListTeacher().ToDictionary(x => x.Name);
+            // The managers are read, not BaseDataProvider, which is refused once base data was
+            // added. ToDictionary throws on duplicate names, so grade, class, course and teacher
+            // names must each be unique.
+            Dictionary<string, EnVCGrade> gradeSetter = VCApp.BizLogic.BaseDataMng.GradeMng.ListGrade().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCSquad> squadSetter = VCApp.BizLogic.BaseDataMng.SquadMng.ListSquad().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCCourse> courseSetter = VCApp.BizLogic.BaseDataMng.CourseMng.ListCourse().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCTeacher> teacherSetter = VCApp.BizLogic.BaseDataMng.TeacherMng.ListTeacher().ToDictionary(x => x.Name);
 
             // 导入年级课时
             List<EnVCGradeLesson> gradelessons = new List<EnVCGradeLesson>();
@@ -577,7 +578,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                         SolutionId = VCApp.BizLogic.NowSolution.AutoId
                     });
                 }
-            VCApp.BizLogic.LessonMng.SetGradeLesson(gradelessons);
+            var setResult = VCApp.BizLogic.LessonMng.SetGradeLesson(gradelessons);
+            if (setResult.Value == null) return new ValueText<bool>(false, setResult.Text);
 
             // 导入班级教师
             foreach (var item in SquadCorseTeacherData)
@@ -616,11 +618,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 
 
 
-            VCApp.BizLogic.LessonMng.AppointLessonTeacher(squadlsons2);
-
-
-
-            return new ValueText<bool>(true);
+            return VCApp.BizLogic.LessonMng.AppointLessonTeacher(squadlsons2);
         }
         #endregion
     }

@@ -656,7 +656,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             // reuses the earlier results.
             if (!Mng.SourceDataIsChecked)
             {
-                Mng.CheckSourceData();
+                ValueText<bool> r = Mng.CheckSourceData();
+                if (!r.Value) ExUI.ShowErrInfo("数据检查失败，信息： " + r.Text);
                 if (Mng.SourceDataIsChecked)
                 {
                     // The result grids are bound only when the check passes. After a failed check

@@ -116,7 +116,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             // course and total(doubles).
             if (ret_CheckAll.Count > 0)
             {
-                var txt = ExString.Combination(", ", ret_CheckAll, x => x.GradeName + " " + x.Course + " 课节数 " + x.LessonActCount+"("+x.DblLessonActCount+")");
+                var txt = ExString.Combination(", ", ret_CheckAll, x => x.GradeName + " " + x.CourseName + " 课节数 " + x.LessonActCount+"("+x.DblLessonActCount+")");
 
                 return new ValueText<bool>(false, "课时数有错误: " + txt);
             }
@@ -141,7 +141,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             }
 
             var ret = VCApp.BizLogic.LessonMng.SetGradeLesson(changedOne);
-            return new ValueText<bool>(true);
+            return new ValueText<bool>(ret.Value != null, ret.Text);
         }
     }
 

@@ -43,6 +43,31 @@ namespace TorsaRen.Framework.Criterion
     /// </summary>
     public class WhereControlPanel : UserControl
     {
+        /// <summary>
+        /// 面板上各条件控件的当前条件
+        /// </summary>
+        public WhereList WhereList
+        {
+            get
+            {
+                var rt = new WhereList();
+                foreach (Control c in Controls)
+                    if (c is WhereCtlCodeIntCb) rt.Add(((WhereCtlCodeIntCb)c).WhereAtom);
+                return rt;
+            }
+        }
+
+        /// <summary>
+        /// 任一条件控件的条件改变
+        /// </summary>
+        public event EventHandler WhereChanged;
+
+        protected override void OnControlAdded(ControlEventArgs e)
+        {
+            base.OnControlAdded(e);
+            var where = e.Control as WhereCtlCodeIntCb;
+            if (where != null) where.WhereChanged += (s, a) => { if (WhereChanged != null) WhereChanged(this, EventArgs.Empty); };
+        }
     }
 
     /// <summary>
