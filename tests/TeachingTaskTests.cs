@@ -100,6 +100,7 @@ namespace SimpleVC.Tests
         {
             SaveGradeLesson();
 
+            Assert.True(Biz.LessonMng.IsModified);
             var lessons = Biz.LessonMng.ListNotCommonLsn();
             Assert.Equal(2, lessons.Count);
             Assert.All(lessons, x => Assert.Equal(5, x.LessonActCount));

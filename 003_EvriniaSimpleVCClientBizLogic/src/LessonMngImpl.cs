@@ -52,8 +52,9 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 foreach (var vv in values) vv.SolutionId = ThisModule.NowSolution.AutoId;
             var v1 = ThisModule.ServerAdapter.LessonMng.SetGradeLesson(ThisModule.NowSolution, values);
             // The whole buffer is reloaded rather than patched because the server reassigns
-            // OrderIndex. This also clears IsModified and discards the cached LessonProvider.
-            if (v1.Value != null) ReLoadBuf();
+            // OrderIndex. IsModified is set again after the reload, so the engine and the screens
+            // hear of the change.
+            if (v1.Value != null) { ReLoadBuf(); IsModified = true; }
             return v1;
         }
         #endregion
@@ -235,7 +236,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             // On success the full buffer is reloaded, because the server clears and rewrites this
             // grade's fixed lessons and reassigns ids and order.
             var v1 = ThisModule.ServerAdapter.LessonMng.SetGradeFixedLesson(grade ,values);
-            if (v1.Value) ReLoadBuf();
+            if (v1.Value) { ReLoadBuf(); IsModified = true; }
             return v1;
         }
         #endregion
