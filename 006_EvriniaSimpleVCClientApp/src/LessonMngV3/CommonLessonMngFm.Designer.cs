@@ -33,12 +33,12 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             this.MainGrid.AllowUserToDeleteRows = false;
             this.MainGrid.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
             this.MainGrid.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.MainGrid.Location = new System.Drawing.Point(0, 135);
+            this.MainGrid.Location = new System.Drawing.Point(0, 160);
             this.MainGrid.Name = "MainGrid";
             this.MainGrid.ReadOnly = true;
             this.MainGrid.RowTemplate.Height = 23;
             this.MainGrid.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this.MainGrid.Size = new System.Drawing.Size(632, 318);
+            this.MainGrid.Size = new System.Drawing.Size(632, 293);
             this.MainGrid.TabIndex = 11;
             this.MainGrid.SelectionChanged += new System.EventHandler(this.MainGrid_SelectionChanged);
             this.MainGrid.DoubleClick += new System.EventHandler(this.MainGrid_DoubleClick);
@@ -49,7 +49,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             this.AddTs,
             this.EditTs,
             this.DeleteTs});
-            this.MainTs.Location = new System.Drawing.Point(0, 110);
+            this.MainTs.Location = new System.Drawing.Point(0, 135);
             this.MainTs.Name = "MainTs";
             this.MainTs.Size = new System.Drawing.Size(632, 25);
             this.MainTs.TabIndex = 14;
@@ -80,7 +80,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             this.QueryUc.Dock = System.Windows.Forms.DockStyle.Top;
             this.QueryUc.Location = new System.Drawing.Point(0, 0);
             this.QueryUc.Name = "QueryUc";
-            this.QueryUc.Size = new System.Drawing.Size(632, 110);
+            this.QueryUc.Size = new System.Drawing.Size(632, 135);
             this.QueryUc.TabIndex = 15;
             this.QueryUc.WhereChanged += new System.EventHandler(this.QueryUc_WhereChanged);
             // 

@@ -78,15 +78,15 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 
                 // A double lesson covers two cells. The cell at the lesson's own Time drops the
                 // edge toward the next one, and the other drops the edge facing back, so the pair
-                // draws as one box. That edge is bottom/top when sections run in a column,
-                // right/left otherwise.
+                // draws as one box. That edge is right/left when the periods are columns (节次为列),
+                // bottom/top otherwise.
                 if (actTime == this.Time)
                 {
-                    border = this.StyleMng.UICfg.SectionsOrderIsColumn ? RectBorder.Full & ~RectBorder.Bottom : RectBorder.Full & ~RectBorder.Right;
+                    border = this.StyleMng.UICfg.SectionsOrderIsColumn ? RectBorder.Full & ~RectBorder.Right : RectBorder.Full & ~RectBorder.Bottom;
                 }
                 else
                 {
-                    border = this.StyleMng.UICfg.SectionsOrderIsColumn ? RectBorder.Full & ~RectBorder.Top : RectBorder.Full & ~RectBorder.Left;
+                    border = this.StyleMng.UICfg.SectionsOrderIsColumn ? RectBorder.Full & ~RectBorder.Left : RectBorder.Full & ~RectBorder.Top;
                 }
             }
 
