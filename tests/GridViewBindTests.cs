@@ -41,6 +41,13 @@ namespace SimpleVC.Tests
                 grid.Rows[2].Selected = true;
                 Assert.Equal(new[] { rows[0], rows[2] }, bind.SelectedObjects);
                 Assert.False(bind.IsOnlyOneSelect);
+
+                // Current set to a listed row selects it; set to another object, it replaces the current row
+                bind.Current = rows[1];
+                Assert.Equal(1, bind.Position);
+                var other = new VcSqdLsnCountItem { SquadName = "二(1)班" };
+                bind.Current = other;
+                Assert.Same(other, rows[1]);
             }
             File.Delete(file);
         }

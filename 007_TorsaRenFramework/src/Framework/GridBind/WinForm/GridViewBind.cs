@@ -114,6 +114,13 @@ namespace TorsaRen.Framework.GridBind.WinForm
             }
             set
             {
+                // 已在列表中的对象成为当前行，否则替换当前行
+                int found = mDataSource.IndexOf(value);
+                if (found >= 0)
+                {
+                    Position = found;
+                    return;
+                }
                 int i = Position;
                 if (i >= 0 && i < mDataSource.Count)
                     GetBound()[i] = value;
