@@ -56,6 +56,14 @@ namespace Evrinia.SimpleVC.ClientApp
         }
 
         /// <summary>
+        /// 课表格子文本的样式类别：班级、教师按其类别，其余（课程、场地）按场地
+        /// </summary>
+        public static System.Type TextType(ISlnEntity entity)
+        {
+            return entity is EnVCSquad || entity is EnVCTeacher ? entity.GetType() : typeof(EnVCClassroom);
+        }
+
+        /// <summary>
         /// 是否同类课表界面中最后一个（仅最后一个保存界面布局）
         /// </summary>
         public static bool IsLastThisScheduleFm(Form form)
