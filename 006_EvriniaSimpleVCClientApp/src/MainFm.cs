@@ -234,6 +234,7 @@ namespace Evrinia.SimpleVC.ClientApp
             CloseMMItem.Enabled = hasSolution && activeChildFm != null && !(activeChildFm as Form).IsDisposed;
             LockLsnActManageMMItem.Enabled = hasSolution;
             ScheduleEditMM.Enabled = hasSolution;
+            ScheduleMMItem.Enabled = hasSolution;
             PerfectMMItem.Enabled = hasSolution;
             ScheduleSomeMMItem.Enabled = hasSolution;
             PerfectSomeMMItem.Enabled = hasSolution;
