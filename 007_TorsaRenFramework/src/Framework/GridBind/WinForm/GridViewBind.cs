@@ -105,6 +105,9 @@ namespace TorsaRen.Framework.GridBind.WinForm
 
         public string DataSourceName { get; private set; }
 
+        /// <summary>
+        /// 设置时：已在列表中的对象成为当前行，否则替换当前行
+        /// </summary>
         public T Current
         {
             get
@@ -114,6 +117,8 @@ namespace TorsaRen.Framework.GridBind.WinForm
             }
             set
             {
+                int j = mDataSource.IndexOf(value);
+                if (j >= 0) Position = j;
                 int i = Position;
                 if (i >= 0 && i < mDataSource.Count)
                     GetBound()[i] = value;
