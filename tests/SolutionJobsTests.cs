@@ -1,0 +1,197 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Evrinia.K12EM.UICommon;
+using Evrinia.SimpleVC.ClientApp;
+using Evrinia.SimpleVC.ClientBizLogic;
+using Evrinia.SimpleVC.Model;
+using SimpleVCServer;
+using TorsaRen.BindToExcel_Aspose;
+using TorsaRen.Framework.Config;
+using Xunit;
+
+namespace SimpleVC.Tests
+{
+    /// <summary>
+    /// 排课方案与口令的作业：经TransactionResponse、SolutionMngFm与SolutionMngImpl，服务器替身每个测试一个
+    /// </summary>
+    [Collection("VCApp")]
+    public sealed class SolutionJobsTests : IDisposable, IUIModule
+    {
+        readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        readonly ServerHost Host;
+        readonly string Url;
+        readonly VCClientBizLogicImpl Biz;
+        readonly List<string> Boxes = new List<string>();
+
+        public SolutionJobsTests()
+        {
+            Directory.CreateDirectory(Dir);
+            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员,示范学校\nwang,wang,王老师,示范学校");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
+            Url = "http://localhost:" + port + "/VC4WS";
+            Biz = LogIn("admin", "admin");
+            Biz.UI = this;
+            VCApp.BizLogic = Biz;
+            VCApp.BindToExcel = new BindToExcelImpl();
+            VCApp.UserConfig = Biz.GetUserConfig();
+            EMClientApp.ClientBizLogic = Biz;
+            EMClientApp.ClientConfig = VCApp.UserConfig;
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            Directory.Delete(Dir, true);
+        }
+
+        public void UIMessageHandler(Message_UI message, object data) { }
+
+        VCClientBizLogicImpl LogIn(string loginId, string password)
+        {
+            var biz = (VCClientBizLogicImpl)VCApp.GetClientBizLogic(new List<WSUrl> { new WSUrl { Url = Url } }).Value;
+            return biz.Login(loginId, password).Value == null ? null : biz;
+        }
+
+        /// <summary>
+        /// 打开一个方案：初一(1)班数学每周2节，已排一节在周一上午第4节(未保存)
+        /// </summary>
+        VcLsnAct OpenWithMovedAct(string name)
+        {
+            Biz.OpenSolution(Biz.SolutionMng.AddSolution(new EnVCSolution { Name = name }).Value);
+            var bd = Biz.BaseDataMng;
+            long gradeId = bd.GradeMng.Add(new EnVCGrade { Name = "初一" }).Value.AutoId;
+            bd.SquadMng.Add(new EnVCSquad { Name = "初一(1)班", GradeId = gradeId });
+            long courseId = bd.CourseMng.Add(new EnVCCourse { Name = "数学" }).Value.AutoId;
+            Biz.LessonMng.SetGradeLesson(new List<EnVCGradeLesson> { new EnVCGradeLesson { GradeId = gradeId, CourseId = courseId, LessonActCount = 2 } });
+            Biz.OpenSolution(Biz.NowSolution);
+            VcLsnAct act = Biz.Engine.GetFailedActList().TimeIsVoidActList.First();
+            Assert.True(Biz.Engine.DragAct(act, Morning4).Value);
+            return act;
+        }
+
+        static readonly VcTime Morning4 = new VcTime { Day = 1, Section = DaysSection.Morning, SectionsOrder = 4 };
+
+        int TimeOf(VcLsnAct act) => Biz.LessonMng.ListSquadLessonAct().Single(x => x.AutoId == act.AutoId).TimeValue;
+
+        /// <summary>
+        /// 运行action，其间依次应答弹出的窗体(step对不是它要的顶层窗体返回null)；10秒未答完则关掉顶层窗体，测试失败
+        /// </summary>
+        void Answer(Action action, params Func<Form, Action>[] steps)
+        {
+            int i = 0, ticks = 0;
+            bool busy = false;
+            var timer = new Timer { Interval = 20 };
+            timer.Tick += (s, e) =>
+            {
+                if (busy || i >= steps.Length || Application.OpenForms.Count == 0) return;
+                Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+                if (++ticks > 500) { top.Close(); return; }
+                Action act = steps[i](top);
+                if (act == null) return;
+                busy = true;
+                top.BeginInvoke((Action)(() => { busy = false; i++; act(); }));
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+            Assert.Equal(steps.Length, i);
+        }
+
+        static Func<Form, Action> On<T>(Action<T> act) where T : Form => f => f is T ? () => act((T)f) : (Action)null;
+
+        Func<Form, Action> Box() =>
+            f => f.GetType().Name == "MessageBoxForm" ? () => { Boxes.Add(f.Text); f.DialogResult = DialogResult.OK; } : (Action)null;
+
+        static void Set(Form fm, string name, string text) => fm.Controls.Find(name, true)[0].Text = text;
+
+        static void Ok(Form fm) => fm.DialogResult = DialogResult.OK;
+
+        [Fact]
+        public void NewSolution_IsCreatedAndOpened()
+        {
+            Answer(() => TransactionResponse.Response(TrueValue.Rcon2NewSln),
+                On<SolutionEditFm>(f => { Set(f, "NameTb", "新学期"); Ok(f); }), Box());
+
+            Assert.Equal(new[] { "提示" }, Boxes);
+            Assert.Equal("新学期", Biz.NowSolution.Name);
+            Assert.Equal("0,4,4,0", Biz.NowSolution.SectionSizeArrRv);
+            Assert.Contains(Biz.SolutionMng.QuerySolution(null), x => x.AutoId == Biz.NowSolution.AutoId);
+        }
+
+        [Fact]
+        public void SaveAs_WithUnsavedMoves_GivesACopyHoldingThem()
+        {
+            OpenWithMovedAct("原方案");
+            long firstId = Biz.NowSolution.AutoId;
+
+            Answer(() => TransactionResponse.Response(TrueValue.RconSlnSvAs),
+                On<SolutionNameInputFm>(f => { f.SolutionName = "副本"; ((CheckBox)f.Controls.Find("OpenItCb", true)[0]).Checked = true; Ok(f); }));
+
+            Assert.Equal("副本", Biz.NowSolution.Name);
+            Assert.NotEqual(firstId, Biz.NowSolution.AutoId);
+            Assert.Equal(new[] { Morning4.Int32Value, 0 }, Biz.LessonMng.ListSquadLessonAct().Select(x => x.TimeValue).OrderByDescending(x => x));
+        }
+
+        [Fact]
+        public void DeliveredSolution_LeavesTheFirstUsersList()
+        {
+            Biz.SolutionMng.AddSolution(new EnVCSolution { Name = "留下的" });
+            EnVCSolution sln = Biz.SolutionMng.AddSolution(new EnVCSolution { Name = "转交的" }).Value;
+            string[] rowsAfter = null;
+
+            Answer(() => new SolutionMngFm { Value = sln }.ShowDialog(),
+                On<SolutionMngFm>(f => ((ToolStrip)f.Controls.Find("MainTs", true)[0]).Items["DeliverTs"].PerformClick()),
+                On<DeliverSolutionFm>(f => { Set(f, "LoginIdTb", "wang"); Ok(f); }),
+                On<SolutionMngFm>(f =>
+                {
+                    rowsAfter = ((DataGridView)f.Controls.Find("MainGrid", true)[0]).Rows.Cast<DataGridViewRow>().Select(r => ((EnVCSolution)r.DataBoundItem).Name).ToArray();
+                    f.Close();
+                }));
+
+            Assert.Equal(new[] { "留下的" }, rowsAfter);
+            Assert.Equal("留下的", Biz.SolutionMng.QuerySolution(null).Single().Name);
+            Assert.Equal("转交的", LogIn("wang", "wang").SolutionMng.QuerySolution(null).Single().Name);
+        }
+
+        [Fact]
+        public void SectionSizeChange_ClearsPlacements_NameChangeDoesNot()
+        {
+            VcLsnAct act = OpenWithMovedAct("方案");
+            Assert.True(Biz.Engine.Save().Value);
+
+            EnVCSolution renamed = TorsaRen.Extend.ExClone.Clone(Biz.NowSolution);
+            renamed.Name = "改名";
+            Assert.True(Biz.SolutionMng.ModifySolution_Schedule(renamed).Value);
+            Assert.Equal(Morning4.Int32Value, TimeOf(act));
+
+            EnVCSolution shorter = TorsaRen.Extend.ExClone.Clone(Biz.NowSolution);
+            shorter.SectionSizeArrRv = "0,3,4,0";
+            Assert.True(Biz.SolutionMng.ModifySolution_Schedule(shorter).Value);
+            Assert.Equal(0, TimeOf(act));
+            Assert.Equal("改名", Biz.NowSolution.Name);
+        }
+
+        [Fact]
+        public void PasswordChange_WrongOldRefused_RightOneLetsTheNewLogIn()
+        {
+            Answer(() => TransactionResponse.Response(TrueValue.Rcon2ModifyPassword),
+                On<ModifyPasswordFm>(f => { Set(f, "OldPasswordTb", "bad"); Set(f, "NewPasswordTb", "new1"); Set(f, "ConfirmTb", "new1"); Ok(f); }),
+                Box(),
+                On<ModifyPasswordFm>(f => { Set(f, "OldPasswordTb", "admin"); Ok(f); }),
+                Box());
+
+            Assert.Equal(new[] { "错误", "提示" }, Boxes);
+            Assert.Null(LogIn("admin", "admin"));
+            Assert.NotNull(LogIn("admin", "new1"));
+        }
+    }
+}
