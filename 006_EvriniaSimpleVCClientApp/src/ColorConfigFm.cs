@@ -25,7 +25,7 @@ namespace Evrinia.SimpleVC.ClientApp
                 AddItem("规则 " + r.GetDescription() + " 背景色", cfg.RuleToColor(r), c => cfg.SetRuleColor(r, c));
             foreach (AbsRule r in Enum.GetValues(typeof(AbsRule)))
                 AddItem("规则 " + r.GetDescription() + " 文字色", cfg.AdvantageToColor(r), c => cfg.SetAdvantageColor(r, c));
-            AddItem("冲突", cfg.ClashColor, c => cfg.ClashColor = c);
+            AddItem("冲突色", cfg.ClashColor, c => cfg.ClashColor = c);
             AddItem("焦点课节背景色", cfg.FocusedBackColor, c => cfg.FocusedBackColor = c);
             AddItem("相关课节背景色", cfg.LikeFocusedBackColor, c => cfg.LikeFocusedBackColor = c);
         }
