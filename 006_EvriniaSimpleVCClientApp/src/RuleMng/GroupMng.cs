@@ -66,6 +66,11 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                     EnVCClassroom value = BaseDataCtn.TryGetClassroom(m.MemberId);
                     if (value != null) result.Add(ViewBuilder.GetViewEntity(BaseDataCtn, value));
                 }
+                else if (group.EntityTypeName == typeof(EnVCSquadLesson).Name)
+                {
+                    EnVCSquadLesson value = VCApp.BizLogic.LessonMng.LessonProvider.TryGetSquadLesson(m.MemberId);
+                    if (value != null) result.Add(ViewBuilder.GetViewEntity(BaseDataCtn, value));
+                }
             }
 
 
@@ -134,6 +139,15 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 if (values == null) return null;
 
                 foreach (EnVCClassroom value in values) { result.Add(ViewBuilder.GetViewEntity(BaseDataCtn, value)); }
+            }
+            else if (group.EntityTypeName == typeof(EnVCSquadLesson).Name)
+            {
+                var dlg = new CommonLessonMultiSltFm() { Values = new List<EnVCSquadLesson>() };
+                foreach (var x in oldValues) dlg.Values.Add((EnVCSquadLesson)x.Value);
+                dlg.ShowDialog();
+                if (dlg.Values == null) return null;
+
+                foreach (EnVCSquadLesson value in dlg.Values) { result.Add(ViewBuilder.GetViewEntity(BaseDataCtn, value)); }
             }
             else return null;
 

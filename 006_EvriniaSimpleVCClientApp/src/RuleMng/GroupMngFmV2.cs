@@ -211,6 +211,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 ruleEdit1.Values = (drg.Value.AutoId == 0 || drg.RulesList != null) ? drg.RulesList : VCApp.BizLogic.RuleValueMng.GetEntityRule(drg.Value);
                 RuleGroupMemberBind.Binding((drg.MemberList == null) ? GroupMemberMng.GetViewMembers(drg.Value) : drg.MemberList);
             }  
+            SetControlEnabled();
         }
 
         private void Save()
