@@ -24,11 +24,11 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
             MainGrid = new DataGridView() { Dock = DockStyle.Fill, AllowUserToAddRows = false, ReadOnly = true, Name = "MainGrid" };
             MainGrid.DoubleClick += (s, e) => Bind.CurrentSelected = !Bind.CurrentSelected;
             AnchorStyles right = AnchorStyles.Top | AnchorStyles.Right;
-            Panel bottom = new Panel() { Dock = DockStyle.Bottom, Height = 53 };
+            Panel bottom = new Panel() { Size = new Size(480, 53), Dock = DockStyle.Bottom };
             bottom.Controls.Add(new Button() { Text = "确定", Location = new Point(330, 18), Size = new Size(66, 23), Anchor = right, DialogResult = DialogResult.OK });
             bottom.Controls.Add(new Button() { Text = "取消", Location = new Point(402, 18), Size = new Size(66, 23), Anchor = right, DialogResult = DialogResult.Cancel });
-            Controls.AddRange(new Control[] { MainGrid, bottom });
             ClientSize = new Size(480, 400);
+            Controls.AddRange(new Control[] { MainGrid, bottom });
             MinimizeBox = false;
             Name = "CommonLessonMultiSltFm";
             Text = "选择特殊课务";

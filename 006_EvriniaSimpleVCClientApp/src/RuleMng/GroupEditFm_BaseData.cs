@@ -19,7 +19,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
         }
 
         /// <summary>
-        /// 新组(AutoId为0)保存时调AddValue，否则调ModityValue
+        /// 新组(Value为null)保存时调AddValue，否则调ModityValue
         /// </summary>
         public EventHandler<EventArgs<EnVCRuleGroup>> AddValue;
         public EventHandler<EventArgs<EnVCRuleGroup>> ModityValue;
@@ -94,7 +94,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 NameTb.Focus();
                 return null;
             }
-            if (value.AutoId == 0)
+            if (Value == null)
                 AddValue(null, new EventArgs<EnVCRuleGroup>(value));
             else
                 ModityValue(null, new EventArgs<EnVCRuleGroup>(value));
@@ -140,14 +140,12 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
             AnchorStyles right = AnchorStyles.Top | AnchorStyles.Right;
             OkBtn = new Button() { Text = "确定", Location = new Point(186, 18), Size = new Size(66, 23), Anchor = right, DialogResult = DialogResult.OK };
             CancelBtn = new Button() { Text = "取消", Location = new Point(258, 18), Size = new Size(66, 23), Anchor = right, DialogResult = DialogResult.Cancel };
-            Panel panel1 = new Panel() { Dock = DockStyle.Bottom, Height = 53 };
+            Panel panel1 = new Panel() { Size = new Size(336, 53), Dock = DockStyle.Bottom };
             panel1.Controls.AddRange(new Control[] { SaveAndAddBtn, OkBtn, CancelBtn });
             Controls.AddRange(new Control[] { panel1, TypeCb, NameTb, SequenceTb,
                 new Label() { Text = "成员类型：", Location = new Point(21, 20), AutoSize = true },
                 new Label() { Text = "名称：", Location = new Point(21, 56), AutoSize = true },
                 new Label() { Text = "次序：", Location = new Point(21, 92), AutoSize = true } });
-            AutoScaleDimensions = new SizeF(6F, 12F);
-            AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(336, 197);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;

@@ -18,7 +18,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
         }
 
         /// <summary>
-        /// Save calls AddValue for a new group (AutoId 0) and ModityValue otherwise, without a null
+        /// Save calls AddValue for a new group (Value null) and ModityValue otherwise, without a null
         /// check. Both, and RuleGroupIsExist, must be set before the form can save.
         /// </summary>
         public EventHandler<EventArgs<EnVCRuleGroup>> AddValue;
@@ -115,7 +115,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 this.NameTb.Focus();
                 return null;
             }
-            if (value.AutoId == 0)
+            if (this.Value == null)
                 AddValue(null, new EventArgs<EnVCRuleGroup>(value));
             else
                 ModityValue(null, new EventArgs<EnVCRuleGroup>(value));

@@ -86,7 +86,9 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
 
         private void ModityValue(object sender, EventArgs<EnVCRuleGroup> e)
         {
-            RuleGroupBind.Current = new ViewRuleGroup() { Value = e.Value };
+            // 行保留，其中暂存的规则与成员随之保留
+            RuleGroupBind.Current.Value = e.Value;
+            RuleGroupBind.Refresh();
         }
 
         private void AddTs_Click(object sender, EventArgs e)

@@ -66,7 +66,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
             AnchorStyles right = AnchorStyles.Top | AnchorStyles.Right;
             OkBtn = new Button() { Text = "确定", Location = new Point(410, 18), Size = new Size(66, 23), Anchor = right, DialogResult = DialogResult.OK };
             CancelBtn = new Button() { Text = "取消", Location = new Point(482, 18), Size = new Size(66, 23), Anchor = right, DialogResult = DialogResult.Cancel };
-            Panel bottom = new Panel() { Dock = DockStyle.Bottom, Height = 53 };
+            Panel bottom = new Panel() { Size = new Size(560, 53), Dock = DockStyle.Bottom };
             bottom.Controls.AddRange(new Control[] { SaveBtn, OkBtn, CancelBtn });
             Name = "LessonKindRuleFm";
             Text = "课务类型规则";

@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using Evrinia.K12EM.UICommon;
+using Evrinia.SimpleVC.ClientApp;
+using Evrinia.SimpleVC.ClientApp.RuleMng;
+using Evrinia.SimpleVC.ClientBizLogic;
+using Evrinia.SimpleVC.Drawing;
+using Evrinia.SimpleVC.Model;
+using Evrinia.SimpleVC.WSAdapter;
+using SimpleVCServer;
+using TorsaRen.Framework.Config;
+using Xunit;
+
+namespace SimpleVC.Tests
+{
+    [CollectionDefinition(nameof(RuleMngTests), DisableParallelization = true)]
+    public class RuleMngTestsCollection { }
+
+    /// <summary>
+    /// The rule forms over the server stand-in hosted here, with VCApp set up as MainFm sets it.
+    /// </summary>
+    [Collection(nameof(RuleMngTests))]
+    public sealed class RuleMngTests : IDisposable
+    {
+        private class NoUI : IUIModule
+        {
+            public void UIMessageHandler(Message_UI message, object data) { }
+        }
+
+        private readonly string Dir = Path.Combine(Path.GetTempPath(), "vcrule-" + Guid.NewGuid().ToString("N"));
+        private readonly ServerHost Host;
+        private readonly VCClientBizLogicImpl C;
+        private readonly VcTime T = new VcTime(213);
+
+        public RuleMngTests()
+        {
+            Directory.CreateDirectory(Dir);
+            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员\n");
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
+            C = new VCClientBizLogicImpl(new WSAdapterImpl("http://localhost:" + port + "/VC4WS"), "4.1", null) { UI = new NoUI() };
+            C.Login("admin", "admin");
+            C.OpenSolution(C.SolutionMng.AddSolution(new EnVCSolution { Name = "规则" }).Value);
+            VCApp.BizLogic = C;
+            VCApp.UserConfig = C.GetUserConfig();
+            VCApp.ViewStyle = new ViewStyleMng(VCApp.UserConfig);
+            VCApp.BindToExcel = new TorsaRen.BindToExcel_Aspose.BindToExcelImpl();
+            EMClientApp.ClientConfig = new ConfigImpl_XML(Path.Combine(Dir, "client.xml"), true);
+        }
+
+        public void Dispose()
+        {
+            Host.Dispose();
+            Directory.Delete(Dir, true);
+        }
+
+        private static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));
+
+        /// <summary>
+        /// Shows the dialog; once shown, edit runs on it and 确定 is clicked, focus moving there as a click moves it.
+        /// </summary>
+        private static DialogResult ShowAndOk(Form fm, Action<Form> edit)
+        {
+            fm.Shown += (s, e) =>
+            {
+                edit(fm);
+                Button ok = All(fm).OfType<Button>().First(b => b.Text == "确定");
+                ok.Focus();
+                ok.PerformClick();
+            };
+            return fm.ShowDialog();
+        }
+
+        private static void Paint(Form fm, IList<VcTimeValue<AbsRule>> values)
+        {
+            RuleValueEditPanel panel = All(fm).OfType<RuleValueEditPanel>().First();
+            All(panel).OfType<RuleValueEditCell>().First().Focus();
+            panel.Values = values;
+        }
+
+        [Fact]
+        public void CourseRuleForbiddingATimeIsStoredAndShownInTheEnginesRuleMatrix()
+        {
+            EnVCCourse course = C.BaseDataMng.CourseMng.Add(new EnVCCourse { Name = "数学" }).Value;
+            EnVCSquad squad = C.BaseDataMng.SquadMng.Add(new EnVCSquad { Name = "1班" }).Value;
+            C.LessonMng.AddCommonLesson(new EnVCSquadLesson { CourseId = course.AutoId, LessonActCount = 1, Squad1Id = squad.AutoId });
+            EnVCLessonAct act = C.LessonMng.ListSquadLessonAct().Single();
+            act.TimeValue = T.Int32Value;
+            C.LessonMng.ModifyLessonActStateAndTime(new List<EnVCLessonAct> { act });
+            C.OpenSolution(C.NowSolution);
+            var forbidden = new VcTimeValue<AbsRule> { Time = T, Value = AbsRule.ILLEGALITY };
+
+            Assert.Equal(DialogResult.OK, ShowAndOk(new CourseRuleFm(), fm => Paint(fm, new[] { forbidden })));
+            C.SynchronizationClientModule();
+
+            Assert.Equal(new[] { "213:ILLEGALITY" }, C.RuleValueMng.GetEntityRule(course).Select(x => x.Time.Int32Value + ":" + x.Value));
+            Assert.Equal(AbsRule.ILLEGALITY, C.Engine.GetRuleMatrix(course)[T]);
+        }
+
+        [Fact]
+        public void RuleGroupOfTwoClassesWithARuleIsSavedAndReadBack()
+        {
+            EnVCSquad[] squads = { C.BaseDataMng.SquadMng.Add(new EnVCSquad { Name = "1班" }).Value, C.BaseDataMng.SquadMng.Add(new EnVCSquad { Name = "2班" }).Value };
+            EnVCRuleGroup group = C.RuleGroupMng.AddGroup(new EnVCRuleGroup { Name = "两班", EntityTypeName = nameof(EnVCSquad) }).Value;
+            // 成员如GroupMngFmV2.Save所存
+            C.RuleGroupMng.SetMembers(group, squads.Select(x => new EnVCRuleGroupMember
+            { RuleGroupId = group.AutoId, SolutionId = group.SolutionId, MemberTypeName = group.EntityTypeName, MemberId = x.AutoId }).ToList());
+            C.SynchronizationClientModule();
+            string[] shownMembers = null;
+
+            ShowAndOk(new GroupMngFmV2(), fm =>
+            {
+                shownMembers = All(fm).OfType<DataGridView>().Single(x => x.Name == "MemberGrid").Rows.Cast<DataGridViewRow>().Select(x => (string)x.Cells["Name"].Value).ToArray();
+                Paint(fm, new[] { new VcTimeValue<AbsRule> { Time = T, Value = AbsRule.L } });
+            });
+            C.SynchronizationClientModule();
+
+            Assert.Equal(new[] { "1班", "2班" }, shownMembers);
+            Assert.Equal(new[] { "1班", "2班" }, new GroupMng().GetViewMembers(C.RuleGroupMng.ListRuleGroup().Single()).Select(x => x.Name));
+            Assert.Equal(new[] { "213:L" }, C.RuleValueMng.GetEntityRule(group).Select(x => x.Time.Int32Value + ":" + x.Value));
+        }
+
+        [Fact]
+        public void RemovingTheLastGroupDisablesEditAndRemovesItOnSave()
+        {
+            C.RuleGroupMng.AddGroup(new EnVCRuleGroup { Name = "教师组", EntityTypeName = nameof(EnVCTeacher) });
+            C.SynchronizationClientModule();
+            bool editEnabled = true;
+
+            ShowAndOk(new GroupMngFmV2(), fm =>
+            {
+                ToolStripItem[] items = All(fm).OfType<ToolStrip>().SelectMany(x => x.Items.Cast<ToolStripItem>()).ToArray();
+                items.Single(x => x.Text == "移除").PerformClick();
+                editEnabled = items.Single(x => x.Text == "编辑").Enabled;
+            });
+            C.SynchronizationClientModule();
+
+            Assert.False(editEnabled);
+            Assert.Empty(C.RuleGroupMng.ListRuleGroup());
+        }
+
+        [Fact]
+        public void DoubleLessonStartTimesSetOnTheGridAreStoredForTheSolution()
+        {
+            ShowAndOk(new DblLessonStartTimeFm(), fm => All(fm).OfType<AbsTimeEditPanel>().Single().Values = new[] { new VcTime(111), T });
+            C.SynchronizationClientModule();
+
+            Assert.Equal(new[] { 111, 213 }, C.RuleValueMng.GetDoubleLessonStartTime(C.NowSolution).Select(x => x.Int32Value));
+        }
+    }
+}
