@@ -239,10 +239,13 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 {
                     // The new id is copied back so the member rows below reference it, and a later
                     // Save modifies this group instead of adding it again. If the add returns no
-                    // value, rules and members for this group are skipped.
+                    // value, its reason is shown and rules and members for this group are skipped.
                     var temp = VCApp.BizLogic.RuleGroupMng.AddGroup(rg.Clone());
                     if (temp.Value == null)
+                    {
+                        ExUI.ShowErrInfo(temp.Text);
                         continue;
+                    }
 
                     rg.AutoId = temp.Value.AutoId;
                 }
