@@ -86,7 +86,9 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
 
         private void ModityValue(object sender, EventArgs<EnVCRuleGroup> e)
         {
-            RuleGroupBind.Current = new ViewRuleGroup() { Value = e.Value };
+            // 行保留，其中暂存的规则与成员随之保留
+            RuleGroupBind.Current.Value = e.Value;
+            RuleGroupBind.Refresh();
         }
 
         private void AddTs_Click(object sender, EventArgs e)
@@ -211,6 +213,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 ruleEdit1.Values = (drg.Value.AutoId == 0 || drg.RulesList != null) ? drg.RulesList : VCApp.BizLogic.RuleValueMng.GetEntityRule(drg.Value);
                 RuleGroupMemberBind.Binding((drg.MemberList == null) ? GroupMemberMng.GetViewMembers(drg.Value) : drg.MemberList);
             }  
+            SetControlEnabled();
         }
 
         private void Save()
@@ -236,10 +239,13 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 {
                     // The new id is copied back so the member rows below reference it, and a later
                     // Save modifies this group instead of adding it again. If the add returns no
-                    // value, rules and members for this group are skipped.
+                    // value, its reason is shown and rules and members for this group are skipped.
                     var temp = VCApp.BizLogic.RuleGroupMng.AddGroup(rg.Clone());
                     if (temp.Value == null)
+                    {
+                        ExUI.ShowErrInfo(temp.Text);
                         continue;
+                    }
 
                     rg.AutoId = temp.Value.AutoId;
                 }
