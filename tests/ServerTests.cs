@@ -10,6 +10,9 @@ using Evrinia.SimpleVC.WSAdapter;
 using SimpleVCServer;
 using Xunit;
 
+// 各测试类在同一进程中各自启动服务器替身（对象URI都是VC4WS），窗体又在Mono下，故测试类依次运行
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace SimpleVC.Tests
 {
     /// <summary>
