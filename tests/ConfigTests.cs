@@ -1,4 +1,6 @@
 using System.IO;
+using Evrinia.K12EM.UICommon;
+using TorsaRen.Extend;
 using TorsaRen.Framework.Config;
 using Xunit;
 
@@ -7,16 +9,19 @@ namespace SimpleVC.Tests
     public class ConfigTests
     {
         [Fact]
-        public void AddressWrittenAtLoginIsReadByTheNextStart()
+        public void AddressKeptAtLoginIsOfferedAtTheNextStart()
         {
-            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xml");
-            new ConfigImpl_XML(file, true).WriteString("AppConfig", "VCWSUrl", "http://localhost:8090/VC4WS");
+            string file = ExApp_WinFm.GetAssistFileName(null, ".xml");
+            File.Delete(file);
+            // LoginFm keeps the address that answered in the client config
+            EMClientApp.ClientConfig = new ConfigImpl_XML(file, true);
+            EMClientApp.ClientConfig.WriteString("AppConfig", "VCWSUrl", "http://localhost:8090/VC4WS");
+            EMClientApp.WSUrlList.Clear();
 
-            var nextStart = new ConfigImpl_XML(file, true);
+            EMClientApp.ClientAppInit("VC4", "VCWSUrl", "SimpleVC", "http://localhost:1/VC4WS");
 
-            Assert.Equal("http://localhost:8090/VC4WS", nextStart.ReadString("AppConfig", "VCWSUrl"));
-            Assert.Null(nextStart.ReadString("AppConfig", "LastSlnId"));
-            Assert.Equal(-1L, nextStart.ReadInt64("AppConfig", "LastSlnId", -1L));
+            Assert.Equal(new[] { "LastRun http://localhost:8090/VC4WS", "Default http://localhost:1/VC4WS" },
+                EMClientApp.WSUrlList.Select(x => x.Source + " " + x.Url));
             File.Delete(file);
         }
     }
