@@ -140,6 +140,20 @@ namespace SimpleVC.Tests
         }
 
         [Fact]
+        public void RuleSetAfterReopenIsListedAsViolation()
+        {
+            Engine.Schedule(new VcSchedulePara());
+            Assert.True(Engine.Save().Value);
+            Biz.OpenSolution(Sln);
+            Assert.Equal(0, Engine.GetFailedActList().FailedActCount);
+            VcLsnAct act = ActOfA();
+            Biz.RuleValueMng.SetEntityRule(A, new List<VcTimeValue<AbsRule>> { new VcTimeValue<AbsRule> { Time = act.Time, Value = AbsRule.ILLEGALITY } });
+            Biz.SynchronizationClientModule();
+
+            Assert.Contains(act.AutoId, Engine.GetFailedActList().EstopActList.Select(x => x.AutoId));
+        }
+
+        [Fact]
         public void LockedActKeepsItsTimeThroughSchedule()
         {
             Engine.Schedule(new VcSchedulePara());

@@ -437,10 +437,12 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
         /// </summary>
         public VcFailLsnActContainer GetFailedActList()
         {
-            if (FailCache == null || FailVersion != Data.Version)
+            // 先取Data：重新载入时它把FailVersion置为-1，新数据的Version可能与旧的相同
+            EngineData data = Data;
+            if (FailCache == null || FailVersion != data.Version)
             {
-                FailCache = Data.BuildFailContainer();
-                FailVersion = Data.Version;
+                FailCache = data.BuildFailContainer();
+                FailVersion = data.Version;
             }
             return FailCache;
         }
