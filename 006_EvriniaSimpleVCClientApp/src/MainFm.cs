@@ -891,6 +891,9 @@ namespace Evrinia.SimpleVC.ClientApp
                     break;
                 case Message_UI.RuleGroupChanged:
                 case Message_UI.RuleValueChanged:
+                    // The 课表 tab lists the rule groups, so a group change refreshes that list too.
+                    if (message == Message_UI.RuleGroupChanged)
+                        RefreshGroupGrid();
                     RefreshFailActBind();
                     RefreshScheduleFm(message, data);
                     break;
