@@ -191,5 +191,12 @@ namespace SimpleVC.Tests
 
             Assert.Equal(2, pages);
         }
+
+        [Fact]
+        public void PrintDocPrintsAgainAfterAPreviewLeftItsController()
+        {
+            PrintDoc.GetInstance().PrintController = new PreviewPrintController();
+            Assert.IsType<StandardPrintController>(PrintDoc.GetInstance().PrintController);
+        }
     }
 }

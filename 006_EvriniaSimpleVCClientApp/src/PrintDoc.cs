@@ -17,6 +17,8 @@ namespace Evrinia.SimpleVC.ClientApp
         {
             if (Instance == null)
                 Instance = new PrintDoc();
+            // Mono 的打印预览把预览控制器留在文档上，之后的打印与预览都不再输出：每次取用时换回标准控制器
+            Instance.PrintController = new StandardPrintController();
             return Instance;
         }
 
