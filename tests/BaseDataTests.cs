@@ -3,71 +3,23 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
-using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientApp.BaseDataMng;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
-using SimpleVCServer;
-using TorsaRen.ExcelImportExportImpl_Aspose;
-using TorsaRen.Framework.Config;
 using Xunit;
 
 namespace SimpleVC.Tests
 {
-    /// <summary>
-    /// 服务器替身（本进程，空闲端口）；每个测试登录并打开一个新方案
-    /// </summary>
-    public sealed class BaseDataServer : IDisposable, IUIModule
-    {
-        readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        readonly ServerHost Host;
-        readonly string Url;
-
-        public BaseDataServer()
-        {
-            Directory.CreateDirectory(Dir);
-            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
-            Url = "http://localhost:" + port + "/VC4WS";
-        }
-
-        public void UIMessageHandler(Message_UI message, object data) { }
-
-        public IBaseDataMng_Client OpenNewSolution()
-        {
-            var biz = (VCClientBizLogicImpl)VCApp.GetClientBizLogic(new List<WSUrl> { new WSUrl { Url = Url } }).Value;
-            biz.Login("admin", "admin");
-            biz.UI = this;
-            biz.OpenSolution(biz.SolutionMng.AddSolution(new EnVCSolution { Name = "基础数据" }).Value);
-            VCApp.BizLogic = biz;
-            VCApp.ExcelImportExport = new ExcelImportExportImpl();
-            EMClientApp.ClientConfig = new ConfigImpl_XML(Path.Combine(Dir, "client.xml"), true);
-            return biz.BaseDataMng;
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            Directory.Delete(Dir, true);
-        }
-    }
-
     [Collection("VCApp")]
-    public class BaseDataTests : IClassFixture<BaseDataServer>
+    public class BaseDataTests : IClassFixture<ServerFixture>
     {
         readonly IBaseDataMng_Client Bd;
 
-        public BaseDataTests(BaseDataServer server)
+        public BaseDataTests(ServerFixture server)
         {
-            Bd = server.OpenNewSolution();
+            Bd = server.OpenNewSolution(new EnVCSolution { Name = "基础数据" }).BaseDataMng;
         }
 
         [Fact]

@@ -1,13 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.WSAdapter;
-using SimpleVCServer;
 using Xunit;
 
 namespace SimpleVC.Tests
@@ -15,33 +10,8 @@ namespace SimpleVC.Tests
     /// <summary>
     /// 排课引擎，经VCClientBizLogicImpl.OpenSolution，在测试中启动的服务器替身上
     /// </summary>
-    public class EngineTests : IClassFixture<EngineTests.Host>
+    public class EngineTests : IClassFixture<ServerFixture>
     {
-        public class Host : IDisposable
-        {
-            public readonly string Url;
-            private readonly ServerHost Server;
-            private readonly string Dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-
-            public Host()
-            {
-                Directory.CreateDirectory(Dir);
-                File.WriteAllText(Path.Combine(Dir, "users.txt"), "t,t,测试");
-                var l = new TcpListener(IPAddress.Loopback, 0);
-                l.Start();
-                int port = ((IPEndPoint)l.LocalEndpoint).Port;
-                l.Stop();
-                Server = ServerHost.Start(port, Path.Combine(Dir, "d.dat"), Path.Combine(Dir, "users.txt"));
-                Url = "http://localhost:" + port + "/VC4WS";
-            }
-
-            public void Dispose()
-            {
-                Server.Dispose();
-                Directory.Delete(Dir, true);
-            }
-        }
-
         private class UI : IUIModule
         {
             public readonly List<Message_UI> Got = new List<Message_UI>();
@@ -58,12 +28,11 @@ namespace SimpleVC.Tests
         /// 周一至周三上午、下午各2节（12个时间）；T1教A、B两班C1各4节，周一禁排（只剩8个时间）；
         /// A另有C2 3节，B另有C3 3节
         /// </summary>
-        public EngineTests(Host host)
+        public EngineTests(ServerFixture server)
         {
-            Biz = new VCClientBizLogicImpl(new WSAdapterImpl(host.Url), "", null) { UI = Ui };
-            Biz.Login("t", "t");
-            Sln = Biz.SolutionMng.AddSolution(new EnVCSolution { Name = Guid.NewGuid().ToString(), SectionSizeArrRv = "0,2,2,0", ActiveDayArrRv = "1,2,3" }).Value;
-            Biz.OpenSolution(Sln);
+            Biz = server.OpenNewSolution(new EnVCSolution { Name = Guid.NewGuid().ToString(), SectionSizeArrRv = "0,2,2,0", ActiveDayArrRv = "1,2,3" });
+            Biz.UI = Ui;
+            Sln = Biz.NowSolution;
             IBaseDataMng_Client bd = Biz.BaseDataMng;
             A = bd.SquadMng.Add(new EnVCSquad { Name = "A" }).Value;
             B = bd.SquadMng.Add(new EnVCSquad { Name = "B" }).Value;

@@ -1,19 +1,12 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
-using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientApp.RuleMng;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Drawing;
 using Evrinia.SimpleVC.Model;
-using Evrinia.SimpleVC.WSAdapter;
-using SimpleVCServer;
-using TorsaRen.Framework.Config;
 using Xunit;
 
 namespace SimpleVC.Tests
@@ -27,39 +20,18 @@ namespace SimpleVC.Tests
     [Collection(nameof(RuleMngTests))]
     public sealed class RuleMngTests : IDisposable
     {
-        private class NoUI : IUIModule
-        {
-            public void UIMessageHandler(Message_UI message, object data) { }
-        }
-
-        private readonly string Dir = Path.Combine(Path.GetTempPath(), "vcrule-" + Guid.NewGuid().ToString("N"));
-        private readonly ServerHost Host;
+        private readonly ServerFixture Server = new ServerFixture();
         private readonly VCClientBizLogicImpl C;
         private readonly VcTime T = new VcTime(213);
 
         public RuleMngTests()
         {
-            Directory.CreateDirectory(Dir);
-            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员\n");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
-            C = new VCClientBizLogicImpl(new WSAdapterImpl("http://localhost:" + port + "/VC4WS"), "4.1", null) { UI = new NoUI() };
-            C.Login("admin", "admin");
-            C.OpenSolution(C.SolutionMng.AddSolution(new EnVCSolution { Name = "规则" }).Value);
-            VCApp.BizLogic = C;
-            VCApp.UserConfig = C.GetUserConfig();
-            VCApp.ViewStyle = new ViewStyleMng(VCApp.UserConfig);
-            VCApp.BindToExcel = new TorsaRen.BindToExcel_Aspose.BindToExcelImpl();
-            EMClientApp.ClientConfig = new ConfigImpl_XML(Path.Combine(Dir, "client.xml"), true);
+            C = Server.OpenNewSolution(new EnVCSolution { Name = "规则" });
         }
 
         public void Dispose()
         {
-            Host.Dispose();
-            Directory.Delete(Dir, true);
+            Server.Dispose();
         }
 
         private static IEnumerable<Control> All(Control c) => new[] { c }.Concat(c.Controls.Cast<Control>().SelectMany(All));

@@ -1,61 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
 using Evrinia.SimpleVC.WSAdapter;
-using SimpleVCServer;
 using Xunit;
-
-// 各测试类在同一进程中各自启动服务器替身（对象URI都是VC4WS），窗体又在Mono下，故测试类依次运行
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace SimpleVC.Tests
 {
-    /// <summary>
-    /// The server stand-in hosted in the test process on a free port, with its own data and users.
-    /// </summary>
-    public sealed class ServerFixture : IDisposable
-    {
-        private readonly string Dir = Path.Combine(Path.GetTempPath(), "vcsrv-" + Guid.NewGuid().ToString("N"));
-        private readonly ServerHost Host;
-        public readonly string Url;
-
-        public ServerFixture()
-        {
-            Directory.CreateDirectory(Dir);
-            File.WriteAllLines(Path.Combine(Dir, "users.txt"), new[] { "admin,admin,管理员,示范学校", "teacher,t1,教师甲" });
-            int port = FreePort();
-            Url = "http://localhost:" + port + "/VC4WS";
-            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
-        }
-
-        public static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            Directory.Delete(Dir, true);
-        }
-    }
-
     public class ServerTests : IClassFixture<ServerFixture>
     {
-        private class NoUI : IUIModule
-        {
-            public void UIMessageHandler(Message_UI message, object data) { }
-        }
-
         private readonly ServerFixture F;
 
         public ServerTests(ServerFixture f)
@@ -63,12 +17,10 @@ namespace SimpleVC.Tests
             F = f;
         }
 
-        private VCClientBizLogicImpl Client() => new VCClientBizLogicImpl(new WSAdapterImpl(F.Url), "4.1", null) { UI = new NoUI() };
-
         private VCClientBizLogicImpl LoggedIn(string loginId, string pwd)
         {
-            VCClientBizLogicImpl c = Client();
-            Assert.NotNull(c.Login(loginId, pwd).Value);
+            VCClientBizLogicImpl c = F.LogIn(loginId, pwd);
+            Assert.NotNull(c);
             return c;
         }
 
@@ -77,16 +29,15 @@ namespace SimpleVC.Tests
         /// </summary>
         private VCClientBizLogicImpl Opened(out EnVCSolution sln)
         {
-            VCClientBizLogicImpl c = LoggedIn("admin", "admin");
-            sln = c.SolutionMng.AddSolution(new EnVCSolution { Name = "方案" + Guid.NewGuid().ToString("N") }).Value;
-            c.OpenSolution(sln);
+            VCClientBizLogicImpl c = F.OpenNewSolution(new EnVCSolution { Name = "方案" + Guid.NewGuid().ToString("N") });
+            sln = c.NowSolution;
             return c;
         }
 
         [Fact]
         public void WrongPasswordFailsLoginWithItsTextAndTheRightOneGivesTheUser()
         {
-            VCClientBizLogicImpl c = Client();
+            VCClientBizLogicImpl c = F.Client();
             Assert.True(c.CheckServiceVersion().Value);
 
             var bad = c.Login("admin", "wrong");

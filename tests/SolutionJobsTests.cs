@@ -1,17 +1,11 @@
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
-using SimpleVCServer;
-using TorsaRen.BindToExcel_Aspose;
-using TorsaRen.Framework.Config;
 using Xunit;
 
 namespace SimpleVC.Tests
@@ -20,45 +14,21 @@ namespace SimpleVC.Tests
     /// 排课方案与口令的作业：经TransactionResponse、SolutionMngFm与SolutionMngImpl，服务器替身每个测试一个
     /// </summary>
     [Collection("VCApp")]
-    public sealed class SolutionJobsTests : IDisposable, IUIModule
+    public sealed class SolutionJobsTests : IDisposable
     {
-        readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        readonly ServerHost Host;
-        readonly string Url;
+        readonly ServerFixture Server = new ServerFixture();
         readonly VCClientBizLogicImpl Biz;
         readonly List<string> Boxes = new List<string>();
 
         public SolutionJobsTests()
         {
-            Directory.CreateDirectory(Dir);
-            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员,示范学校\nwang,wang,王老师,示范学校");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
-            Url = "http://localhost:" + port + "/VC4WS";
-            Biz = LogIn("admin", "admin");
-            Biz.UI = this;
-            VCApp.BizLogic = Biz;
-            VCApp.BindToExcel = new BindToExcelImpl();
-            VCApp.UserConfig = Biz.GetUserConfig();
-            EMClientApp.ClientBizLogic = Biz;
-            EMClientApp.ClientConfig = VCApp.UserConfig;
+            Biz = Server.LogIn();
+            Server.SetUpVCApp(Biz);
         }
 
         public void Dispose()
         {
-            Host.Dispose();
-            Directory.Delete(Dir, true);
-        }
-
-        public void UIMessageHandler(Message_UI message, object data) { }
-
-        VCClientBizLogicImpl LogIn(string loginId, string password)
-        {
-            var biz = (VCClientBizLogicImpl)VCApp.GetClientBizLogic(new List<WSUrl> { new WSUrl { Url = Url } }).Value;
-            return biz.Login(loginId, password).Value == null ? null : biz;
+            Server.Dispose();
         }
 
         /// <summary>
@@ -159,7 +129,7 @@ namespace SimpleVC.Tests
 
             Assert.Equal(new[] { "留下的" }, rowsAfter);
             Assert.Equal("留下的", Biz.SolutionMng.QuerySolution(null).Single().Name);
-            Assert.Equal("转交的", LogIn("wang", "wang").SolutionMng.QuerySolution(null).Single().Name);
+            Assert.Equal("转交的", Server.LogIn("wang", "wang").SolutionMng.QuerySolution(null).Single().Name);
         }
 
         [Fact]
@@ -190,8 +160,8 @@ namespace SimpleVC.Tests
                 Box());
 
             Assert.Equal(new[] { "错误", "提示" }, Boxes);
-            Assert.Null(LogIn("admin", "admin"));
-            Assert.NotNull(LogIn("admin", "new1"));
+            Assert.Null(Server.LogIn("admin", "admin"));
+            Assert.NotNull(Server.LogIn("admin", "new1"));
         }
     }
 }

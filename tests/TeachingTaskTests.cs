@@ -1,16 +1,9 @@
-using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientApp.LessonMngV3;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
-using SimpleVCServer;
-using TorsaRen.BindToExcel_Aspose;
-using TorsaRen.Framework.Config;
 using Xunit;
 
 namespace SimpleVC.Tests
@@ -18,37 +11,24 @@ namespace SimpleVC.Tests
     /// <summary>
     /// 一个服务器替身，每个测试一个新方案：年级初一的两个班、课程数学、教师张老师
     /// </summary>
-    public sealed class TeachingTaskServer : IDisposable, IUIModule
+    [Collection("VCApp")]
+    public class TeachingTaskTests : IClassFixture<ServerFixture>
     {
-        readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        readonly ServerHost Host;
-        public readonly string Url;
+        readonly IVCClientBizLogic Biz;
+        readonly ServerFixture Server;
 
-        public TeachingTaskServer()
+        public TeachingTaskTests(ServerFixture server)
         {
-            Directory.CreateDirectory(Dir);
-            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Host = ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
-            Url = "http://localhost:" + port + "/VC4WS";
-            VCApp.BindToExcel = new BindToExcelImpl();
+            Server = server;
+            Biz = OpenNewSolution();
         }
-
-        public void UIMessageHandler(Message_UI message, object data) { }
 
         /// <summary>
         /// 登录并打开一个新方案；withBaseData时加入基础数据
         /// </summary>
-        public IVCClientBizLogic OpenNewSolution(bool withBaseData = true)
+        IVCClientBizLogic OpenNewSolution(bool withBaseData = true)
         {
-            var biz = (VCClientBizLogicImpl)VCApp.GetClientBizLogic(new List<WSUrl> { new WSUrl { Url = Url } }).Value;
-            biz.Login("admin", "admin");
-            biz.UI = this;
-            biz.OpenSolution(biz.SolutionMng.AddSolution(new EnVCSolution { Name = "课务" }).Value);
-            VCApp.BizLogic = biz;
+            var biz = Server.OpenNewSolution(new EnVCSolution { Name = "课务" });
             if (withBaseData)
             {
                 var bd = biz.BaseDataMng;
@@ -60,25 +40,6 @@ namespace SimpleVC.Tests
                 biz.SynchronizationClientModule();
             }
             return biz;
-        }
-
-        public void Dispose()
-        {
-            Host.Dispose();
-            Directory.Delete(Dir, true);
-        }
-    }
-
-    [Collection("VCApp")]
-    public class TeachingTaskTests : IClassFixture<TeachingTaskServer>
-    {
-        readonly IVCClientBizLogic Biz;
-        readonly TeachingTaskServer Server;
-
-        public TeachingTaskTests(TeachingTaskServer server)
-        {
-            Server = server;
-            Biz = server.OpenNewSolution();
         }
 
         EnVCGrade Grade => Biz.BaseDataMng.BaseDataProvider.ListGrade().Single();
@@ -165,7 +126,7 @@ namespace SimpleVC.Tests
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xls");
             Assert.True(VCApp.BindToExcel.DataSetToExcel(GradeLessonImportExportMng.BuildExportData(), file).Value);
 
-            var biz = Server.OpenNewSolution(false);
+            var biz = OpenNewSolution(false);
             var import = new GradeLessonImportExportMng();
             Assert.True(import.LoadData(file).Value);
             Assert.True(import.CheckSourceData().Value);

@@ -4,19 +4,14 @@ using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
-using Evrinia.K12EM.UICommon;
 using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientApp.ScheduleV1;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using TorsaRen.BindToExcel_Aspose;
-using TorsaRen.Framework.Config;
 using Xunit;
 
 namespace SimpleVC.Tests
@@ -26,29 +21,15 @@ namespace SimpleVC.Tests
     /// </summary>
     public class TimetableTests : IDisposable
     {
-        readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-        readonly SimpleVCServer.ServerHost Host;
+        readonly ServerFixture Server = new ServerFixture();
         readonly IVCClientBizLogic Biz;
         readonly EnVCSquad A, B;
         readonly EnVCTeacher T1;
 
-        class NoUI : IUIModule { public void UIMessageHandler(Message_UI message, object data) { } }
-
         public TimetableTests()
         {
-            Directory.CreateDirectory(Dir);
-            File.WriteAllText(Path.Combine(Dir, "users.txt"), "admin,admin,管理员,示范学校\n");
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            Host = SimpleVCServer.ServerHost.Start(port, Path.Combine(Dir, "data.dat"), Path.Combine(Dir, "users.txt"));
-            var biz = (VCClientBizLogicImpl)VCApp.GetClientBizLogic(new List<WSUrl> { new WSUrl { Url = "http://localhost:" + port + "/VC4WS" } }).Value;
-            biz.Login("admin", "admin");
-            Biz = VCApp.BizLogic = biz;
-            Biz.UI = new NoUI();
-            EnVCSolution sln = Biz.SolutionMng.AddSolution(new EnVCSolution { Name = "测试", UserId = biz.LoginInfo.User.AutoId }).Value;
-            Biz.OpenSolution(sln);
+            Biz = Server.OpenNewSolution(new EnVCSolution { Name = "测试" });
+            EnVCSolution sln = Biz.NowSolution;
             IBaseDataMng_Client bd = Biz.BaseDataMng;
             EnVCGrade grade = bd.GradeMng.Add(new EnVCGrade { SolutionId = sln.AutoId, Name = "一年级" }).Value;
             A = bd.SquadMng.Add(new EnVCSquad { SolutionId = sln.AutoId, Name = "A", GradeId = grade.AutoId }).Value;
@@ -66,16 +47,12 @@ namespace SimpleVC.Tests
             A = Biz.BaseDataMng.BaseDataProvider.TryGetSquad(A.AutoId);
             B = Biz.BaseDataMng.BaseDataProvider.TryGetSquad(B.AutoId);
             T1 = Biz.BaseDataMng.BaseDataProvider.TryGetTeacher(T1.AutoId);
-            VCApp.UserConfig = Biz.GetUserConfig();
-            VCApp.ViewStyle = new ViewStyleMng(VCApp.UserConfig);
-            VCApp.BindToExcel = new BindToExcelImpl();
-            EMClientApp.ClientConfig = new ConfigImpl_XML(Path.Combine(Dir, "client.xml"), true);
         }
 
         public void Dispose()
         {
             Biz.CloseSolution();
-            Host.Dispose();
+            Server.Dispose();
         }
 
         static DialogResult Schedule()
@@ -146,7 +123,7 @@ namespace SimpleVC.Tests
         public void ExportWritesTheClassAndTeacherSheetsWithThePlacedLessons()
         {
             Schedule();
-            string file = Path.Combine(Dir, "课表.xls");
+            string file = Path.Combine(Server.Dir, "课表.xls");
 
             Assert.True(Biz.SolutionMng.ExportSolution_Excel(Biz.NowSolution, file).Value);
 
