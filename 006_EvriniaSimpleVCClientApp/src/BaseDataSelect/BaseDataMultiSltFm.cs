@@ -18,10 +18,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     {
         private GridCheckBind<T> Bind;
 
-        protected BaseDataMultiSltFm()
+        /// <summary>
+        /// 所选的数据
+        /// </summary>
+        protected readonly BaseDataQuery<T> Source;
+
+        protected BaseDataMultiSltFm(BaseDataQuery<T> source)
         {
+            Source = source;
             InitializeComponent();
             Name = GetType().Name;
+            Source.Created();
         }
 
         /// <summary>
@@ -32,36 +39,19 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// <summary>设置最大值，0为无限制</summary>
         public int MaxCount { get; set; }
 
-        /// <summary>
-        /// 数据名称，用于表格导出，如“班级”
-        /// </summary>
-        protected abstract string DataName { get; }
-        /// <summary>
-        /// 按名称查询，空名称为全部
-        /// </summary>
-        protected abstract IList<T> Query(string name);
-
-        /// <summary>
-        /// 查询面板，教师的可按主授课程
-        /// </summary>
-        protected virtual NameQueryPanel NewQueryPanel()
-        {
-            return new NameQueryPanel();
-        }
+        private NameQueryPanel NewQueryPanel() => Source.NewQueryPanel();
 
         private void BaseDataMultiSltFm_Load(object sender, EventArgs e)
         {
+            Source.Loading();
             Bind = new GridCheckBind<T>(MainGrid, VCApp.UserConfig, VCApp.BindToExcel);
             Bind.Comparison = BaseDataSelectCommon.BaseDateComparison;
             new FormMemoryImpl(this, EMClientApp.ClientConfig);
-            Bind.Binding(Query(""), VCApp.BizLogic.NowSolution.Name + "_" + DataName);
+            Bind.Binding(Source.Query(""), Source.BindName);
             if (Values != null)
                 Bind.SelectedObjects = Values;
 
-            if (MaxCount > 0)
-                MaxCountLab.Text += MaxCount;
-            else
-                MaxCountLab.Visible = false;
+            MaxCountLimit.Show(MaxCountLab, MaxCount);
         }
 
         private void QueryUc_Query(object sender, QueryEventArgs e)
@@ -69,23 +59,16 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
             // 已勾选的项保留在前，查询结果中不再重复
             IList<T> selected = Bind.SelectedObjects;
             IList<T> list = new List<T>(selected);
-            foreach (T item in Query(e.Value))
+            foreach (T item in Source.Query(e.Value))
                 if (!selected.Any(x => x.AutoId == item.AutoId)) list.Add(item);
-            Bind.Binding(list, VCApp.BizLogic.NowSolution.Name + "_" + DataName);
+            Bind.Binding(list, Source.BindName);
             Bind.SelectedObjects = selected;
         }
 
         private void BaseDataMultiSltFm_FormClosing(object sender, FormClosingEventArgs e)
         {
-            if (DialogResult == DialogResult.OK && MaxCount > 0 && Bind.SelectedObjects.Count > MaxCount)
-            {
-                ExUI.ShowErrInfo("选择数不得大于：" + MaxCount);
-                e.Cancel = true;
-            }
-            else
-            {
+            if (MaxCountLimit.Allows(this, e, MaxCount, Bind.SelectedObjects.Count))
                 Values = DialogResult == DialogResult.OK ? Bind.SelectedObjects : null;
-            }
         }
 
         private void MainGrid_DoubleClick(object sender, EventArgs e)
@@ -99,9 +82,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class GradeMultiSltFm : BaseDataMultiSltFm<EnVCGrade>
     {
-        public GradeMultiSltFm() { Text = "年级多选"; }
-        protected override string DataName => "年级";
-        protected override IList<EnVCGrade> Query(string name) => VCApp.BizLogic.BaseDataMng.GradeMng.Query(name);
+        public GradeMultiSltFm() : base(BaseDataQuery.Grade()) { Text = "年级多选"; }
     }
 
     /// <summary>
@@ -109,9 +90,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class SquadMultiSltFm : BaseDataMultiSltFm<EnVCSquad>
     {
-        public SquadMultiSltFm() { Text = "班级多选"; }
-        protected override string DataName => "班级";
-        protected override IList<EnVCSquad> Query(string name) => SquadSingleSltFm.WithGradeName(VCApp.BizLogic.BaseDataMng.SquadMng.Query(name));
+        public SquadMultiSltFm() : base(BaseDataQuery.Squad()) { Text = "班级多选"; }
     }
 
     /// <summary>
@@ -119,9 +98,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class ClassroomMultiSltFm : BaseDataMultiSltFm<EnVCClassroom>
     {
-        public ClassroomMultiSltFm() { Text = "场地多选"; }
-        protected override string DataName => "教室";
-        protected override IList<EnVCClassroom> Query(string name) => VCApp.BizLogic.BaseDataMng.ClassroomMng.Query(name);
+        public ClassroomMultiSltFm() : base(BaseDataQuery.Classroom()) { Text = "场地多选"; }
     }
 
     /// <summary>
@@ -129,29 +106,15 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class TeacherMultiSltFm : BaseDataMultiSltFm<EnVCTeacher>
     {
-        public TeacherMultiSltFm()
-        {
-            Text = "教师多选";
-            QueryUc.Height = 84;
-        }
+        public TeacherMultiSltFm() : base(new TeacherQuery()) { Text = "教师多选"; }
 
         /// <summary>
         /// 主授课程，可为NULL
         /// </summary>
-        public EnVCCourse MainCourse { get; set; }
-
-        protected override string DataName => "教师";
-        protected override NameQueryPanel NewQueryPanel() => new NameQueryPanel_Tch();
-
-        protected override void OnLoad(EventArgs e)
+        public EnVCCourse MainCourse
         {
-            ((NameQueryPanel_Tch)QueryUc).MainCourse = MainCourse;
-            base.OnLoad(e);
-        }
-
-        protected override IList<EnVCTeacher> Query(string name)
-        {
-            return VCApp.BizLogic.BaseDataMng.TeacherMng.Query(name, ((NameQueryPanel_Tch)QueryUc).IsMainCourse ? MainCourse : null);
+            get { return ((TeacherQuery)Source).MainCourse; }
+            set { ((TeacherQuery)Source).MainCourse = value; }
         }
     }
 }

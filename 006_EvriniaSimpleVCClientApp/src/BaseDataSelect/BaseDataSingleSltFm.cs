@@ -19,10 +19,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         private IGridViewBind<T> Bind;
         private bool IsNone;
 
-        protected BaseDataSingleSltFm()
+        /// <summary>
+        /// 所选的数据
+        /// </summary>
+        protected readonly BaseDataQuery<T> Source;
+
+        protected BaseDataSingleSltFm(BaseDataQuery<T> source)
         {
+            Source = source;
             InitializeComponent();
             Name = GetType().Name;
+            Source.Created();
         }
 
         /// <summary>
@@ -35,25 +42,11 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public T Value { get; set; }
 
-        /// <summary>
-        /// 数据名称，用于表格导出，如“课程”
-        /// </summary>
-        protected abstract string DataName { get; }
-        /// <summary>
-        /// 按名称查询，空名称为全部
-        /// </summary>
-        protected abstract IList<T> Query(string name);
-
-        /// <summary>
-        /// 查询面板，教师的可按主授课程
-        /// </summary>
-        protected virtual NameQueryPanel NewQueryPanel()
-        {
-            return new NameQueryPanel();
-        }
+        private NameQueryPanel NewQueryPanel() => Source.NewQueryPanel();
 
         private void BaseDataSingleSltFm_Load(object sender, EventArgs e)
         {
+            Source.Loading();
             Bind = new GridViewBind<T>(MainGrid, VCApp.UserConfig, VCApp.BindToExcel);
             new FormMemoryImpl(this, EMClientApp.ClientConfig);
             NoneBtn.Visible = AllowNull;
@@ -63,7 +56,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         private void QueryUc_Query(object sender, QueryEventArgs e)
         {
             T current = Bind.Current ?? Value;
-            Bind.Binding(Query(e.Value), VCApp.BizLogic.NowSolution.Name + "_" + DataName);
+            Bind.Binding(Source.Query(e.Value), Source.BindName);
             // 保持原选中的行
             for (int i = 0; current != null && i < Bind.Count; i++)
                 if (Bind.DataSource[i].AutoId == current.AutoId) Bind.Position = i;
@@ -99,9 +92,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class GradeSingleSltFm : BaseDataSingleSltFm<EnVCGrade>
     {
-        public GradeSingleSltFm() { Text = "选择年级"; }
-        protected override string DataName => "年级";
-        protected override IList<EnVCGrade> Query(string name) => VCApp.BizLogic.BaseDataMng.GradeMng.Query(name);
+        public GradeSingleSltFm() : base(BaseDataQuery.Grade()) { Text = "选择年级"; }
     }
 
     /// <summary>
@@ -109,20 +100,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class SquadSingleSltFm : BaseDataSingleSltFm<EnVCSquad>
     {
-        public SquadSingleSltFm() { Text = "选择班级"; }
-        protected override string DataName => "班级";
-        protected override IList<EnVCSquad> Query(string name) => WithGradeName(VCApp.BizLogic.BaseDataMng.SquadMng.Query(name));
-
-        /// <summary>
-        /// 按GradeId填写显示用的年级名称
-        /// </summary>
-        internal static IList<EnVCSquad> WithGradeName(IList<EnVCSquad> squads)
-        {
-            IDictionary<long, EnVCGrade> grades = VCApp.BizLogic.BaseDataMng.GradeMng.ListGrade().ToDictionary(x => x.AutoId);
-            foreach (EnVCSquad sqd in squads)
-                sqd.GradeName = grades.ContainsKey(sqd.GradeId) ? grades[sqd.GradeId].Name : null;
-            return squads;
-        }
+        public SquadSingleSltFm() : base(BaseDataQuery.Squad()) { Text = "选择班级"; }
     }
 
     /// <summary>
@@ -130,9 +108,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class ClassroomSingleSltFm : BaseDataSingleSltFm<EnVCClassroom>
     {
-        public ClassroomSingleSltFm() { Text = "选择场地"; }
-        protected override string DataName => "教室";
-        protected override IList<EnVCClassroom> Query(string name) => VCApp.BizLogic.BaseDataMng.ClassroomMng.Query(name);
+        public ClassroomSingleSltFm() : base(BaseDataQuery.Classroom()) { Text = "选择场地"; }
     }
 
     /// <summary>
@@ -140,9 +116,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class CourseSingleSltFm : BaseDataSingleSltFm<EnVCCourse>
     {
-        public CourseSingleSltFm() { Text = "选择课程"; }
-        protected override string DataName => "课程";
-        protected override IList<EnVCCourse> Query(string name) => VCApp.BizLogic.BaseDataMng.CourseMng.Query(name);
+        public CourseSingleSltFm() : base(BaseDataQuery.Course()) { Text = "选择课程"; }
     }
 
     /// <summary>
@@ -150,29 +124,15 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
     /// </summary>
     public class TeacherSingleSltFm : BaseDataSingleSltFm<EnVCTeacher>
     {
-        public TeacherSingleSltFm()
-        {
-            Text = "选择教师";
-            QueryUc.Height = 84;
-        }
+        public TeacherSingleSltFm() : base(new TeacherQuery()) { Text = "选择教师"; }
 
         /// <summary>
         /// 主授课程，可为NULL
         /// </summary>
-        public EnVCCourse MainCourse { get; set; }
-
-        protected override string DataName => "教师";
-        protected override NameQueryPanel NewQueryPanel() => new NameQueryPanel_Tch();
-
-        protected override void OnLoad(EventArgs e)
+        public EnVCCourse MainCourse
         {
-            ((NameQueryPanel_Tch)QueryUc).MainCourse = MainCourse;
-            base.OnLoad(e);
-        }
-
-        protected override IList<EnVCTeacher> Query(string name)
-        {
-            return VCApp.BizLogic.BaseDataMng.TeacherMng.Query(name, ((NameQueryPanel_Tch)QueryUc).IsMainCourse ? MainCourse : null);
+            get { return ((TeacherQuery)Source).MainCourse; }
+            set { ((TeacherQuery)Source).MainCourse = value; }
         }
     }
 }

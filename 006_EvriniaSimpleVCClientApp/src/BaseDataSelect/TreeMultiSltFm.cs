@@ -52,10 +52,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
             }
             MainTv.ExpandAll();
 
-            if (MaxCount > 0)
-                MaxCountLab.Text += MaxCount;
-            else
-                MaxCountLab.Visible = false;
+            MaxCountLimit.Show(MaxCountLab, MaxCount);
         }
 
         private void MainTv_AfterCheck(object sender, TreeViewEventArgs e)
@@ -80,15 +77,8 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         private void TreeMultiSltFm_FormClosing(object sender, FormClosingEventArgs e)
         {
             IList<T> list = CheckedValues();
-            if (DialogResult == DialogResult.OK && MaxCount > 0 && list.Count > MaxCount)
-            {
-                ExUI.ShowErrInfo("选择数不得大于：" + MaxCount);
-                e.Cancel = true;
-            }
-            else
-            {
+            if (MaxCountLimit.Allows(this, e, MaxCount, list.Count))
                 Values = DialogResult == DialogResult.OK ? list : null;
-            }
         }
     }
 
