@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 using Evrinia.SimpleVC.Model;
 using TorsaRen.Extend;
@@ -12,54 +11,22 @@ namespace Evrinia.SimpleVC.Drawing
     /// 规则值编辑面板：上方为规则色板，下方为排课方案的周课表格子（RuleValueEditCell）；
     /// 选定规则后按住左键涂刷，右键清除为无课安排（未设规则）
     /// </summary>
-    public class RuleValueEditPanel : UserControl
+    public class RuleValueEditPanel : ScheduleEditControl<RuleValueEditCell>
     {
         FlowLayoutPanel PalettePanel;
-        Panel GridPanel;
-        ScheduleGrid<RuleValueEditCell> Grid;
-        ColorConfig _ColorCfg;
-        ScheduleViewCfg _ScheduleCfg;
-        VcSolution _Solution;
-        bool _ReadOnly;
         AbsRule BrushRule;
 
-        public RuleValueEditPanel()
+        public RuleValueEditPanel() : base(new Panel() { Dock = DockStyle.Fill, Name = "GridPanel" })
         {
-            GridPanel = new Panel() { Dock = DockStyle.Fill, Name = "GridPanel" };
-            GridPanel.Resize += (s, e) => LayoutGrid();
             PalettePanel = new FlowLayoutPanel() { Dock = DockStyle.Top, Height = 30, Name = "PalettePanel" };
-            Controls.Add(GridPanel);
+            Controls.Add(GridParent);
             Controls.Add(PalettePanel);
         }
 
-        public bool ReadOnly
+        public override bool ReadOnly
         {
-            get { return _ReadOnly; }
-            set { _ReadOnly = value; PalettePanel.Enabled = !value; }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ColorConfig ColorCfg
-        {
-            get { return _ColorCfg; }
-            set { _ColorCfg = value; BuildPalette(); BuildGrid(); }
-        }
-
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public ScheduleViewCfg ScheduleCfg
-        {
-            get { return _ScheduleCfg; }
-            set { _ScheduleCfg = value; BuildGrid(); }
-        }
-
-        /// <summary>
-        /// 排课方案；与 ColorCfg 都设定后才生成格子
-        /// </summary>
-        [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-        public VcSolution Solution
-        {
-            get { return _Solution; }
-            set { _Solution = value; BuildGrid(); }
+            get { return base.ReadOnly; }
+            set { base.ReadOnly = value; PalettePanel.Enabled = !value; }
         }
 
         /// <summary>
@@ -92,7 +59,10 @@ namespace Evrinia.SimpleVC.Drawing
             }
         }
 
-        void BuildPalette()
+        /// <summary>
+        /// 色板：每个规则一个按钮
+        /// </summary>
+        protected override void ColorCfgChanged()
         {
             PalettePanel.Controls.Clear();
             if (ColorCfg == null) return;
@@ -113,36 +83,12 @@ namespace Evrinia.SimpleVC.Drawing
             }
         }
 
-        void BuildGrid()
-        {
-            if (Grid != null) Grid.Dispose();
-            Grid = null;
-            if (ColorCfg == null || Solution == null) return;
-            Grid = new ScheduleGrid<RuleValueEditCell>(Solution.Value, ScheduleCfg != null && ScheduleCfg.SectionsOrderIsColumn,
-                () => new ScheduleBorderCell() { Parent = GridPanel }, NewCell);
-            LayoutGrid();
-        }
+        protected override RuleValueEditCell NewCell(VcTime time) => new RuleValueEditCell(ColorCfg, time);
 
-        IScheduleCell NewCell(VcTime time)
+        protected override void PaintCell(RuleValueEditCell cell, MouseButtons button)
         {
-            RuleValueEditCell cell = new RuleValueEditCell(ColorCfg, time) { Parent = GridPanel };
-            cell.MouseDown += (s, e) => Brush(cell, e.Button);
-            // 按下鼠标的格子捕获鼠标，移动时按位置找到其下的格子
-            cell.MouseMove += (s, e) => Brush(GridPanel.GetChildAtPoint(new Point(cell.Left + e.X, cell.Top + e.Y)) as RuleValueEditCell, e.Button);
-            return cell;
-        }
-
-        void Brush(RuleValueEditCell cell, MouseButtons button)
-        {
-            if (ReadOnly || cell == null) return;
             if (button == MouseButtons.Left) cell.Value = BrushRule;
             else if (button == MouseButtons.Right) cell.Value = AbsRule.无课安排;
-        }
-
-        void LayoutGrid()
-        {
-            if (Grid != null)
-                Grid.Rect = new Rectangle(0, 0, GridPanel.ClientSize.Width, GridPanel.ClientSize.Height);
         }
     }
 }
