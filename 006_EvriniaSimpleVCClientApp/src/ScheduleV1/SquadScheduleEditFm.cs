@@ -272,23 +272,29 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         }
 
         /// <summary>
-        /// 锁定本班已排的全部自由课节；连堂课只取其开始的格子
+        /// 本班已排的课节中合于match的；连堂课只取其开始的格子
         /// </summary>
-        private void LockTs_Click(object sender, EventArgs e)
+        private List<VcLsnAct> PlacedActs(Predicate<VcLsnAct> match)
         {
             var acts = new List<VcLsnAct>();
             foreach (SquadScheduleEditCell cell in squadScheduleEditGrid1.EachCell())
-                if (cell.ViewAct != null && cell.ViewAct.Value.IsFree && cell.Time == cell.ViewAct.Value.Time)
+                if (cell.ViewAct != null && match(cell.ViewAct.Value) && cell.Time == cell.ViewAct.Value.Time)
                     acts.Add(cell.ViewAct.Value);
+            return acts;
+        }
+
+        /// <summary>
+        /// 锁定本班已排的全部自由课节
+        /// </summary>
+        private void LockTs_Click(object sender, EventArgs e)
+        {
+            List<VcLsnAct> acts = PlacedActs(x => x.IsFree);
             if (acts.Count > 0) VCApp.BizLogic.Engine.LockActs(acts);
         }
 
         private void unLockTs_Click(object sender, EventArgs e)
         {
-            var acts = new List<VcLsnAct>();
-            foreach (SquadScheduleEditCell cell in squadScheduleEditGrid1.EachCell())
-                if (cell.ViewAct != null && cell.ViewAct.Value.IsLocked && cell.Time == cell.ViewAct.Value.Time)
-                    acts.Add(cell.ViewAct.Value);
+            List<VcLsnAct> acts = PlacedActs(x => x.IsLocked);
             if (acts.Count > 0) VCApp.BizLogic.Engine.UnLockActs(acts);
         }
 
