@@ -129,7 +129,9 @@ namespace Evrinia.K12EM.UICommon
                 string url = query_params[clickOnceParamsKey];
                 if (!string.IsNullOrEmpty (url))
                 {
+                    // A secure address ("https:") is kept as well as a plain one.
                     int index = url.ToLower().IndexOf("http:");
+                    if (index < 0) index = url.ToLower().IndexOf("https:");
                     if (index >= 0)
                     {
                         WSUrlList.Add(new WSUrl() {
@@ -179,10 +181,10 @@ namespace Evrinia.K12EM.UICommon
 
         public static bool Login()
         {
-            LoginFm fm = new LoginFm();
-            // Returns true only when the dialog returns OK and ClientBizLogic and its User are
-            // both set.
-            return ((fm.ShowDialog() == DialogResult.OK) && (ClientBizLogic != null) && (ClientBizLogic.User != null));
+            using (LoginFm fm = new LoginFm())
+                // Returns true only when the dialog returns OK and ClientBizLogic and its User are
+                // both set.
+                return ((fm.ShowDialog() == DialogResult.OK) && (ClientBizLogic != null) && (ClientBizLogic.User != null));
         }
     }
 }
