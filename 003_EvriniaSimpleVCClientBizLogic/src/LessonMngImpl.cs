@@ -142,8 +142,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                     var lsn = LessonCtn.SquadLessonList.FirstOrDefault(x => x.AutoId == vv.AutoId);
                     lsn.Teacher1Id = vv.Teacher1Id;
                 }
+                IsModified = true;
             }
-            IsModified = true;
             return vvReturn;
         }
 
@@ -164,8 +164,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                     var lsn = LessonCtn.SquadLessonList.FirstOrDefault(x => x.AutoId == vv.AutoId);
                     lsn.Classroom1Id = vv.Classroom1Id;
                 }
+                IsModified = true;
             }
-            IsModified = true;
             return vvReturn;
         }
 
@@ -204,8 +204,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                         vv.IsLocked = v3.IsLocked;
                     }
                 }
+                IsModified = true;
             }
-            IsModified = true;
             return vvReturn;
         }
         #endregion

@@ -143,9 +143,11 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             {
                 // FileMode.Create overwrites an existing file. I/O errors are returned as false
                 // with the exception message instead of being thrown.
-                FileStream file = new FileStream(excelFileName, System.IO.FileMode.Create);
-                file.Write(vt.Value, 0, vt.Value.Length);
-                file.Close();
+                using (FileStream file = new FileStream(excelFileName, System.IO.FileMode.Create))
+                {
+                    file.Write(vt.Value, 0, vt.Value.Length);
+                    file.Close();
+                }
                 return new ValueText<bool>(true);
             }
             catch (Exception x)

@@ -292,6 +292,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 			this.CloseSolution();
 
 			this.SolutionMng = null;
+			// 用户也随之注销，此后的调用如登录前一样
+			this.LoginInfo = null;
 		}
 		/// <summary>
 		/// 当前用户对象，登录前未定义此属性
