@@ -76,6 +76,9 @@ namespace Evrinia.SimpleVC.Drawing
             {
                 g.DrawLine(pen3, 0, rect.Height - 1, rect.Width - 1, rect.Height - 1);
             }
+            pen1.Dispose();
+            pen2.Dispose();
+            pen3.Dispose();
         }
         #endregion
     }

@@ -46,9 +46,9 @@ namespace Evrinia.SimpleVC.Drawing
             // The title band starts 20 below the top and is 100 high, so the font size is 100 /
             // 3.5 ≈ 28.6.
             Rectangle rectTmp = new Rectangle(rect.Left, rect.Top + 20, rect.Width, 100);
-            graphics.DrawString(Data.Entity.Name,
-                new Font("宋体", DrawComm.SuitFontSize(rectTmp.Height, 1), FontStyle.Bold),
-                new SolidBrush(Color.Black), rectTmp, DrawComm.PrintTextFormat);
+            using (Font font = new Font("宋体", DrawComm.SuitFontSize(rectTmp.Height, 1), FontStyle.Bold))
+                graphics.DrawString(Data.Entity.Name, font,
+                    Brushes.Black, rectTmp, DrawComm.PrintTextFormat);
             // Data, its Entity and Solution, and Config must all be non-null here.
             ScheduleGrid<PrtMatterCell> grid = new ScheduleGrid<PrtMatterCell>(Data.Solution.Value, Config.SectionsOrderIsColumn, NewBorderCell, GetNewMatterCell);
             // The grid starts 130 below the top, after the title band ends at 120, and is never

@@ -31,10 +31,10 @@ namespace Evrinia.SimpleVC.Drawing
             // Config is read only when there is text. The font is sized for two lines when
             // teachers are shown and for one line otherwise, matching GetTextLineNum for classes.
             if (!string.IsNullOrEmpty(Text))
-                graphics.DrawString(Text, new Font("宋体",
+                using (Font font = new Font("宋体",
                     DrawComm.SuitFontSize(rect.Height, Config.Squad_TeacherIsShow ? 2 : 1),
-                    FontStyle.Regular),
-                    new SolidBrush(Color.Black), rect, DrawComm.PrintTextFormat);
+                    FontStyle.Regular))
+                    graphics.DrawString(Text, font, Brushes.Black, rect, DrawComm.PrintTextFormat);
         }
     }
 }

@@ -219,11 +219,11 @@ namespace Evrinia.SimpleVC.Drawing
             // height, so a taller cell prints larger text.
             System.Drawing.Rectangle area = new System.Drawing.Rectangle(Left, Top, Width, Height);
             graphics.DrawRectangle(DrawComm.PrintBorderPen, area);
-            graphics.DrawString(Text, 
-                new System.Drawing.Font("宋体", DrawComm.SuitFontSize(area.Height, 1), 
-                    System.Drawing.FontStyle.Bold),
-                new System.Drawing.SolidBrush(System.Drawing.Color.Black),
-                area, DrawComm.PrintTextFormat);
+            using (System.Drawing.Font font = new System.Drawing.Font("宋体", DrawComm.SuitFontSize(area.Height, 1), 
+                    System.Drawing.FontStyle.Bold))
+                graphics.DrawString(Text, font,
+                    System.Drawing.Brushes.Black,
+                    area, DrawComm.PrintTextFormat);
 
         }
     }
