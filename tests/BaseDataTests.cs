@@ -9,6 +9,7 @@ using Evrinia.SimpleVC.ClientApp.BaseDataMng;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
 using Xunit;
+using static SimpleVC.Tests.Dialogs;
 
 namespace SimpleVC.Tests
 {
@@ -16,9 +17,12 @@ namespace SimpleVC.Tests
     public class BaseDataTests : IClassFixture<ServerFixture>
     {
         readonly IBaseDataMng_Client Bd;
+        readonly ServerFixture Server;
+        readonly List<string> Boxes = new List<string>();
 
         public BaseDataTests(ServerFixture server)
         {
+            Server = server;
             Bd = server.OpenNewSolution(new EnVCSolution { Name = "基础数据" }).BaseDataMng;
         }
 
@@ -97,6 +101,44 @@ namespace SimpleVC.Tests
             Assert.Equal("李老师 英语,语文", Bd.TeacherMng.ListTeacher().Select(x => x.Name + " " + x.MainCourse).Single());
             Assert.Equal("英语 英", Bd.CourseMng.ListCourse().Select(x => x.Name + " " + x.ShortName).Single());
             Assert.Equal(ClassroomType.ProfessionalClassroom, Bd.ClassroomMng.ListClassroom().Single().TheType);
+        }
+
+        [Fact]
+        public void CourseEdit_AddRefusedByTheServer_StaysOpenWithTheInput()
+        {
+            // 另一客户端先加了同名课程，本客户端的缓存还不知道，故由服务器拒绝
+            VCClientBizLogicImpl other = Server.LogIn();
+            other.OpenSolution(VCApp.BizLogic.NowSolution);
+            other.BaseDataMng.CourseMng.Add(new EnVCCourse { Name = "语文" });
+            string stillOpenWith = null;
+
+            Answer(() => new CourseEditFm().ShowDialog(),
+                On<CourseEditFm>(f => { Set(f, "NameTb", "语文"); ((Button)f.Controls.Find("OkBtn", true)[0]).PerformClick(); }),
+                Box(Boxes),
+                On<CourseEditFm>(f => { stillOpenWith = f.Controls.Find("NameTb", true)[0].Text; f.Close(); }));
+
+            Assert.Equal(new[] { "错误" }, Boxes);
+            Assert.Equal("语文", stillOpenWith);
+        }
+
+        [Fact]
+        public void CourseMng_DeletingTheSelectedCourses_RemovesTheirRows()
+        {
+            foreach (string name in new[] { "语文", "数学", "英语", "物理" })
+                Bd.CourseMng.Add(new EnVCCourse { Name = name });
+            using (var fm = new CourseMngFm())
+            {
+                fm.Show();
+                var grid = (DataGridView)fm.Controls.Find("MainGrid", true)[0];
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                grid.Rows[3].Selected = true;
+
+                Answer(() => ((ToolStrip)fm.Controls.Find("MainTs", true)[0]).Items["DeleteTs"].PerformClick(), Box(Boxes, DialogResult.Yes));
+
+                Assert.Equal(new[] { "语文", "英语" }, grid.Rows.Cast<DataGridViewRow>().Select(r => ((EnVCCourse)r.DataBoundItem).Name));
+            }
+            Assert.Equal(new[] { "语文", "英语" }, Bd.CourseMng.ListCourse().Select(x => x.Name));
         }
     }
 }

@@ -101,6 +101,26 @@ namespace SimpleVC.Tests
         }
 
         [Fact]
+        public void RenamingAGroupKeepsTheRulesStagedOnIt()
+        {
+            C.RuleGroupMng.AddGroup(new EnVCRuleGroup { Name = "教师组", EntityTypeName = nameof(EnVCTeacher) });
+            C.SynchronizationClientModule();
+
+            ShowAndOk(new GroupMngFmV2(), fm =>
+            {
+                Paint(fm, new[] { new VcTimeValue<AbsRule> { Time = T, Value = AbsRule.L } });
+                All(fm).OfType<DataGridView>().Single(x => x.Name == "RuleGroupGrid").Focus();
+                Dialogs.Answer(() => All(fm).OfType<ToolStrip>().SelectMany(x => x.Items.Cast<ToolStripItem>()).Single(x => x.Text == "编辑").PerformClick(),
+                    Dialogs.On<GroupEditFm_BaseData>(f => { All(f).OfType<TextBox>().Single(x => x.Text == "教师组").Text = "改名组"; Dialogs.Ok(f); }));
+            });
+            C.SynchronizationClientModule();
+
+            EnVCRuleGroup group = C.RuleGroupMng.ListRuleGroup().Single();
+            Assert.Equal("改名组", group.Name);
+            Assert.Equal(new[] { "213:L" }, C.RuleValueMng.GetEntityRule(group).Select(x => x.Time.Int32Value + ":" + x.Value));
+        }
+
+        [Fact]
         public void RemovingTheLastGroupDisablesEditAndRemovesItOnSave()
         {
             C.RuleGroupMng.AddGroup(new EnVCRuleGroup { Name = "教师组", EntityTypeName = nameof(EnVCTeacher) });

@@ -7,6 +7,7 @@ using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientBizLogic;
 using Evrinia.SimpleVC.Model;
 using Xunit;
+using static SimpleVC.Tests.Dialogs;
 
 namespace SimpleVC.Tests
 {
@@ -34,17 +35,19 @@ namespace SimpleVC.Tests
         /// <summary>
         /// 打开一个方案：初一(1)班数学每周2节，已排一节在周一上午第4节(未保存)
         /// </summary>
-        VcLsnAct OpenWithMovedAct(string name)
+        VcLsnAct OpenWithMovedAct(string name) => OpenWithMovedAct(Biz, name);
+
+        internal static VcLsnAct OpenWithMovedAct(IVCClientBizLogic biz, string name)
         {
-            Biz.OpenSolution(Biz.SolutionMng.AddSolution(new EnVCSolution { Name = name }).Value);
-            var bd = Biz.BaseDataMng;
+            biz.OpenSolution(biz.SolutionMng.AddSolution(new EnVCSolution { Name = name }).Value);
+            var bd = biz.BaseDataMng;
             long gradeId = bd.GradeMng.Add(new EnVCGrade { Name = "初一" }).Value.AutoId;
             bd.SquadMng.Add(new EnVCSquad { Name = "初一(1)班", GradeId = gradeId });
             long courseId = bd.CourseMng.Add(new EnVCCourse { Name = "数学" }).Value.AutoId;
-            Biz.LessonMng.SetGradeLesson(new List<EnVCGradeLesson> { new EnVCGradeLesson { GradeId = gradeId, CourseId = courseId, LessonActCount = 2 } });
-            Biz.OpenSolution(Biz.NowSolution);
-            VcLsnAct act = Biz.Engine.GetFailedActList().TimeIsVoidActList.First();
-            Assert.True(Biz.Engine.DragAct(act, Morning4).Value);
+            biz.LessonMng.SetGradeLesson(new List<EnVCGradeLesson> { new EnVCGradeLesson { GradeId = gradeId, CourseId = courseId, LessonActCount = 2 } });
+            biz.OpenSolution(biz.NowSolution);
+            VcLsnAct act = biz.Engine.GetFailedActList().TimeIsVoidActList.First();
+            Assert.True(biz.Engine.DragAct(act, Morning4).Value);
             return act;
         }
 
@@ -52,38 +55,7 @@ namespace SimpleVC.Tests
 
         int TimeOf(VcLsnAct act) => Biz.LessonMng.ListSquadLessonAct().Single(x => x.AutoId == act.AutoId).TimeValue;
 
-        /// <summary>
-        /// 运行action，其间依次应答弹出的窗体(step对不是它要的顶层窗体返回null)；10秒未答完则关掉顶层窗体，测试失败
-        /// </summary>
-        void Answer(Action action, params Func<Form, Action>[] steps)
-        {
-            int i = 0, ticks = 0;
-            bool busy = false;
-            var timer = new Timer { Interval = 20 };
-            timer.Tick += (s, e) =>
-            {
-                if (busy || i >= steps.Length || Application.OpenForms.Count == 0) return;
-                Form top = Application.OpenForms[Application.OpenForms.Count - 1];
-                if (++ticks > 500) { top.Close(); return; }
-                Action act = steps[i](top);
-                if (act == null) return;
-                busy = true;
-                top.BeginInvoke((Action)(() => { busy = false; i++; act(); }));
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
-            Assert.Equal(steps.Length, i);
-        }
-
-        static Func<Form, Action> On<T>(Action<T> act) where T : Form => f => f is T ? () => act((T)f) : (Action)null;
-
-        Func<Form, Action> Box() =>
-            f => f.GetType().Name == "MessageBoxForm" ? () => { Boxes.Add(f.Text); f.DialogResult = DialogResult.OK; } : (Action)null;
-
-        static void Set(Form fm, string name, string text) => fm.Controls.Find(name, true)[0].Text = text;
-
-        static void Ok(Form fm) => fm.DialogResult = DialogResult.OK;
+        Func<Form, Action> Box() => Dialogs.Box(Boxes);
 
         [Fact]
         public void NewSolution_IsCreatedAndOpened()

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using Evrinia.K12EM.UICommon;
@@ -37,8 +38,10 @@ namespace SimpleVC.Tests
             Assert.Equal("admin", biz.Login("admin", "admin").Value.User.LoginId);
         }
 
-        [Fact]
-        public void MainFm_LogsInAndEnablesTheFunctionTreeForTheOpenSolution()
+        /// <summary>
+        /// Program.Main的启动：MainFm载入时以admin经LoginFm登录
+        /// </summary>
+        private MainFm LoggedInMainFm()
         {
             EMClientApp.WSUrlList.Clear();
             EMClientApp.WSUrlList.Add(new WSUrl { Source = "params", Url = F.Url });
@@ -50,24 +53,49 @@ namespace SimpleVC.Tests
                 foreach (Form fm in Application.OpenForms)
                     login = fm as LoginFm ?? login;
                 if (login == null) return;
-                timer.Stop();
+                timer.Dispose();
                 login.Controls.Find("LoginIdTb", true)[0].Text = "admin";
                 login.Controls.Find("PasswordTb", true)[0].Text = "admin";
                 ((Button)login.Controls.Find("LoginBtn", true)[0]).PerformClick();
             };
             timer.Start();
             var main = new MainFm();
-
             main.Show();
+            return main;
+        }
+
+        [Fact]
+        public void MainFm_LogsInAndEnablesTheFunctionTreeForTheOpenSolution()
+        {
+            var main = LoggedInMainFm();
 
             var tree = (TreeView)main.Controls.Find("TransactionTreeView", true)[0];
             TreeNode baseData = tree.Nodes[1];
             Assert.Equal("基础数据维护", baseData.Text);
-            Assert.Equal(SystemColors.Control, baseData.ForeColor);
+            Assert.Equal(SystemColors.GrayText, baseData.ForeColor);
             VCApp.BizLogic.OpenSolution(VCApp.BizLogic.SolutionMng.AddSolution(new EnVCSolution { Name = "start" }).Value);
             Assert.Equal(SystemColors.ControlText, baseData.ForeColor);
             main.Dispose();
-            timer.Dispose();
+        }
+
+        [Fact]
+        public void MainFm_ClosingASolutionWhoseSaveFails_KeepsItOpen()
+        {
+            var main = LoggedInMainFm();
+            SolutionJobsTests.OpenWithMovedAct(VCApp.BizLogic, "关闭");
+            // 另一客户端删了这个班，其课时活动随之不在，保存被服务器拒绝
+            var other = F.LogIn();
+            other.OpenSolution(VCApp.BizLogic.NowSolution);
+            Assert.True(other.BaseDataMng.SquadMng.Remove(other.BaseDataMng.BaseDataProvider.ListSquad().Single()).Value);
+            var boxes = new List<string>();
+
+            Dialogs.Answer(() => ((MenuStrip)main.Controls.Find("MainMenu", true)[0]).Items.OfType<ToolStripMenuItem>()
+                .SelectMany(x => x.DropDownItems.Cast<ToolStripItem>()).Single(x => x.Name == "CloseSolutionMMItem").PerformClick(),
+                Dialogs.Box(boxes, DialogResult.Yes), Dialogs.Box(boxes));
+
+            Assert.Equal(new[] { "确认", "错误" }, boxes);
+            Assert.Equal("关闭", VCApp.BizLogic.NowSolution.Name);
+            main.Dispose();
         }
     }
 }

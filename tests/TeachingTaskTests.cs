@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Evrinia.SimpleVC.ClientApp;
 using Evrinia.SimpleVC.ClientApp.LessonMngV3;
 using Evrinia.SimpleVC.ClientBizLogic;
@@ -45,6 +46,16 @@ namespace SimpleVC.Tests
         EnVCGrade Grade => Biz.BaseDataMng.BaseDataProvider.ListGrade().Single();
 
         /// <summary>
+        /// 另一客户端打开同一方案，其改动本客户端的缓存还不知道
+        /// </summary>
+        IVCClientBizLogic Other()
+        {
+            var other = Server.LogIn();
+            other.OpenSolution(Biz.NowSolution);
+            return other;
+        }
+
+        /// <summary>
         /// 初一数学每周5节、1次连堂
         /// </summary>
         void SaveGradeLesson(int count = 5, int dblCount = 1)
@@ -81,6 +92,12 @@ namespace SimpleVC.Tests
             Assert.False(mng.Save().Value);
             Assert.Equal("课时数错误", row.ErrInfo);
             Assert.Empty(Biz.LessonMng.ListGradeLesson());
+
+            // 服务器拒绝(课程已被另一客户端删除)也报失败
+            row.DblLessonActCount = 1;
+            var other = Other().BaseDataMng;
+            Assert.True(other.CourseMng.Remove(other.BaseDataProvider.ListCourse().Single()).Value);
+            Assert.False(mng.Save().Value);
         }
 
         [Fact]
@@ -114,6 +131,33 @@ namespace SimpleVC.Tests
             var lessons = Biz.LessonMng.ListNotCommonLsn();
             Assert.Equal(new[] { teacher.AutoId, 0L }, lessons.Select(x => x.Teacher1Id).OrderByDescending(x => x));
             Assert.Equal(5, new AppointTeacherMng().GetTchActCount(teacher));
+        }
+
+        [Fact]
+        public void AppointedClassroom_RefusedByTheServer_IsSentAgainOnTheNextSave()
+        {
+            SaveGradeLesson();
+            EnVCClassroom room = Biz.BaseDataMng.ClassroomMng.Add(new EnVCClassroom { Name = "实验室" }).Value;
+            Biz.SynchronizationClientModule();
+            var other = Other().BaseDataMng;
+            Assert.True(other.ClassroomMng.Remove(other.BaseDataProvider.ListClassroom().Single()).Value);
+            var mng = new AppointClassroomMng();
+            mng.ViewValues[0].ClassroomId = room.AutoId;
+
+            Assert.False(mng.Save().Value);
+            Assert.False(mng.Save().Value);
+            Assert.All(Biz.LessonMng.ListNotCommonLsn(), x => Assert.Equal(0L, x.Classroom1Id));
+        }
+
+        [Fact]
+        public void GradeLessonImportFm_LoadStepShowsItsTextAboveTheButtons()
+        {
+            using (var fm = new GradeLessonImportFm())
+            {
+                fm.Show();
+                Control load = fm.Controls.Find("LoadDataPanel", true)[0], buttons = fm.Controls.Find("panel1", true)[0];
+                Assert.True(load.Bottom <= buttons.Top, load.Bounds + " " + buttons.Bounds);
+            }
         }
 
         [Fact]

@@ -197,13 +197,20 @@ namespace Evrinia.SimpleVC.ClientApp
         #region CloseSlnFm
         private void CloseSolutionMMItem_Click(object sender, EventArgs e)
         {
-            // Yes saves and then closes, No closes without saving, and Cancel leaves the solution
-            // open.
+            // Yes saves and then closes, No closes without saving, and Cancel, or a failed save,
+            // leaves the solution open.
             if (VCApp.BizLogic.Engine.IsModified)
             {
                 DialogResult result = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");
                 if (result == DialogResult.Yes)
-                    VCApp.BizLogic.Engine.Save();
+                {
+                    ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
+                    if (!saved.Value)
+                    {
+                        ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+                        return;
+                    }
+                }
                 else if (result == DialogResult.Cancel)
                     return;
             }
@@ -786,9 +793,9 @@ namespace Evrinia.SimpleVC.ClientApp
                 bool fontExists = (childExists || constNode.IsEnabled(bizScene));
                 if (fontExists) exists = true;
 
-                // Unavailable nodes are drawn in the Control colour so they appear greyed out.
+                // Unavailable nodes are drawn in the GrayText colour so they appear greyed out.
                 // Their double-click is still blocked by IsEnabled.
-                node.ForeColor = fontExists ? SystemColors.ControlText : SystemColors.Control;
+                node.ForeColor = fontExists ? SystemColors.ControlText : SystemColors.GrayText;
             }
             return exists;
         }

@@ -32,11 +32,16 @@ namespace Evrinia.SimpleVC.ClientApp
                         if (VCApp.BizLogic.Engine != null && VCApp.BizLogic.Engine.IsModified)
                         {
                             DialogResult r = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");//在关闭方案的时候询问用户是否要保存已经改变的数据
-                            // Yes saves. Cancel aborts the whole command so no new plan is
-                            // made; any other answer continues without saving.
+                            // Yes saves. Cancel, or a failed save, aborts the whole command so
+                            // no new plan is made; any other answer continues without saving.
                             if (r == DialogResult.Yes)
                             {
-                                VCApp.BizLogic.Engine.Save();
+                                ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
+                                if (!saved.Value)
+                                {
+                                    ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+                                    return;
+                                }
                             }
                             else if (r == DialogResult.Cancel)
                             {
@@ -77,9 +82,15 @@ namespace Evrinia.SimpleVC.ClientApp
                                 if (VCApp.BizLogic.Engine != null && VCApp.BizLogic.Engine.IsModified)
                                 {
                                     DialogResult r = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");//在打开新方案的时候询问用户是否要保存旧方案
+                                    // A failed save keeps the open plan, as Cancel does.
                                     if (r == DialogResult.Yes)
                                     {
-                                        VCApp.BizLogic.Engine.Save();
+                                        ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
+                                        if (!saved.Value)
+                                        {
+                                            ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+                                            return;
+                                        }
                                     }
                                     else if (r == DialogResult.Cancel)
                                     {
@@ -87,7 +98,7 @@ namespace Evrinia.SimpleVC.ClientApp
                                     }
                                 }
                                 // Reached only after the save question was answered with something
-                                // other than Cancel.
+                                // other than Cancel and any save succeeded.
                                 VCApp.BizLogic.OpenSolution(fm.Value);
                             }
                         }

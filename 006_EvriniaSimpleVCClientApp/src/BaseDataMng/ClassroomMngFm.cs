@@ -48,21 +48,25 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
         private void AddTs_Click(object sender, EventArgs e)
         {
-            var fm = new ClassroomEditFm();
-            fm.AfterAddValue += AfterAddValue;
-            fm.AfterModityValue += AfterModityValue;
-            fm.ShowDialog();
+            using (var fm = new ClassroomEditFm())
+            {
+                fm.AfterAddValue += AfterAddValue;
+                fm.AfterModityValue += AfterModityValue;
+                fm.ShowDialog();
+            }
             // Re-evaluate Edit and Delete after rows may have been added by the dialog.
             SetControlEnabled();
         }
 
         private void EditTs_Click(object sender, EventArgs e)
         {
-            var fm = new ClassroomEditFm();
-            fm.Value = Bind.Current;
-            fm.AfterAddValue += AfterAddValue;
-            fm.AfterModityValue += AfterModityValue;
-            fm.ShowDialog();
+            using (var fm = new ClassroomEditFm())
+            {
+                fm.Value = Bind.Current;
+                fm.AfterAddValue += AfterAddValue;
+                fm.AfterModityValue += AfterModityValue;
+                fm.ShowDialog();
+            }
         }
 
         private void DeleteTs_Click(object sender, EventArgs e)
@@ -78,7 +82,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
             {
                 var ret = VCApp.BizLogic.BaseDataMng.ClassroomMng.Remove(subitem);
                 if (ret.Value)
-                    Bind.Remove();
+                    Bind.Remove(subitem);
                 else
                     ExUI.ShowErrInfo("删除失败，信息: " + ret.Text);
             }

@@ -124,8 +124,8 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
         private EnVCCourse Save()
         {
             EnVCCourse v = GetValue();
-            // On a duplicate name nothing is sent and null is returned, which keeps the dialog
-            // open on OK.
+            // On a duplicate name nothing is sent and null is returned, as on a failed add or
+            // modify, which keeps the dialog open on OK.
             if (VCApp.BizLogic.BaseDataMng.CourseMng.IsExist(v))
             {
                 ExUI.ShowErrInfo("名称重复，请重新输入");
@@ -143,6 +143,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 else
                 {
                     ExUI.ShowErrInfo("新增失败，信息：" + vt.Text);
+                    return null;
                 }
             }
             else
@@ -155,6 +156,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 else
                 {
                     ExUI.ShowErrInfo("修改失败，信息：" + vt.Text);
+                    return null;
                 }
             }
             return v;

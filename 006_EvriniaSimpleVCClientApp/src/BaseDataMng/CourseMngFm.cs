@@ -88,7 +88,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 // on with the rest, while that row stays in the grid.
                 if (vt.Value)
                 {
-                    Bind.Remove();
+                    Bind.Remove(v);
                 }
                 else
                 {

@@ -90,7 +90,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
             foreach (EnVCSquad item in Bind.SelectedObjects)
             {
                 var vt = VCApp.BizLogic.BaseDataMng.SquadMng.Remove(item);
-                if (vt.Value) Bind.Remove();
+                if (vt.Value) Bind.Remove(item);
                 else ExUI.ShowErrInfo("删除失败，信息: " + vt.Text);
             }
             SetControlEnabled();

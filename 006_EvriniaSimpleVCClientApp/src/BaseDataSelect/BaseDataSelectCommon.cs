@@ -29,16 +29,18 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static KeyValue<bool, EnVCClassroom> SelectClassroom(string title, EnVCClassroom oldValue, bool allowNull)
         {
-            ClassroomSingleSltFm dlg = new ClassroomSingleSltFm();
-            dlg.AllowNull = allowNull;
-            // A null or empty title keeps the dialog's own caption.
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Value = oldValue;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return new KeyValue<bool, EnVCClassroom>(true, dlg.Value);
-            else
-                return new KeyValue<bool, EnVCClassroom>(false);
+            using (ClassroomSingleSltFm dlg = new ClassroomSingleSltFm())
+            {
+                dlg.AllowNull = allowNull;
+                // A null or empty title keeps the dialog's own caption.
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Value = oldValue;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return new KeyValue<bool, EnVCClassroom>(true, dlg.Value);
+                else
+                    return new KeyValue<bool, EnVCClassroom>(false);
+            }
         }
 
         /// <summary>
@@ -46,16 +48,18 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCClassroom> SelectClassroomes(string title, IList<EnVCClassroom> oldValues, int maxCount)
         {
-            ClassroomMultiSltFm dlg = new ClassroomMultiSltFm();
-            // The limit is passed through unchanged; the dialog decides how it applies.
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (ClassroomMultiSltFm dlg = new ClassroomMultiSltFm())
+            {
+                // The limit is passed through unchanged; the dialog decides how it applies.
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
 
         /// <summary>
@@ -63,15 +67,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static KeyValue<bool, EnVCCourse> SelectCourse(string title, EnVCCourse oldValue, bool allowNull)
         {
-            CourseSingleSltFm dlg = new CourseSingleSltFm();
-            dlg.AllowNull = allowNull;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Value = oldValue;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return new KeyValue<bool, EnVCCourse>(true, dlg.Value);
-            else
-                return new KeyValue<bool, EnVCCourse>(false);
+            using (CourseSingleSltFm dlg = new CourseSingleSltFm())
+            {
+                dlg.AllowNull = allowNull;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Value = oldValue;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return new KeyValue<bool, EnVCCourse>(true, dlg.Value);
+                else
+                    return new KeyValue<bool, EnVCCourse>(false);
+            }
         }
 
         /// <summary>
@@ -79,15 +85,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCCourse> SelectCourses(string title, IList<EnVCCourse> oldValues, int maxCount)
         {
-            CourseMultiSltFm dlg = new CourseMultiSltFm();
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (CourseMultiSltFm dlg = new CourseMultiSltFm())
+            {
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
 
         /// <summary>
@@ -95,15 +103,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static KeyValue<bool, EnVCGrade> SelectGrade(string title, EnVCGrade oldValue, bool allowNull)
         {
-            GradeSingleSltFm dlg = new GradeSingleSltFm();
-            dlg.AllowNull = allowNull;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Value = oldValue;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return new KeyValue<bool, EnVCGrade>(true, dlg.Value);
-            else
-                return new KeyValue<bool, EnVCGrade>(false);
+            using (GradeSingleSltFm dlg = new GradeSingleSltFm())
+            {
+                dlg.AllowNull = allowNull;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Value = oldValue;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return new KeyValue<bool, EnVCGrade>(true, dlg.Value);
+                else
+                    return new KeyValue<bool, EnVCGrade>(false);
+            }
         }
 
         /// <summary>
@@ -111,15 +121,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCGrade> SelectGrades(string title, IList<EnVCGrade> oldValues, int maxCount)
         {
-            GradeMultiSltFm dlg = new GradeMultiSltFm();
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (GradeMultiSltFm dlg = new GradeMultiSltFm())
+            {
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
 
         /// <summary>
@@ -127,15 +139,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static KeyValue<bool, EnVCSquad> SelectSquad(string title, EnVCSquad oldValue, bool allowNull)
         {
-            SquadSingleSltFm dlg = new SquadSingleSltFm();
-            dlg.AllowNull = allowNull;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Value = oldValue;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return new KeyValue<bool, EnVCSquad>(true, dlg.Value);
-            else
-                return new KeyValue<bool, EnVCSquad>(false);
+            using (SquadSingleSltFm dlg = new SquadSingleSltFm())
+            {
+                dlg.AllowNull = allowNull;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Value = oldValue;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return new KeyValue<bool, EnVCSquad>(true, dlg.Value);
+                else
+                    return new KeyValue<bool, EnVCSquad>(false);
+            }
         }
 
         /// <summary>
@@ -143,15 +157,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCSquad> SelectSquads(string title, IList<EnVCSquad> oldValues, int maxCount)
         {
-            SquadMultiSltFm dlg = new SquadMultiSltFm();
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (SquadMultiSltFm dlg = new SquadMultiSltFm())
+            {
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
 
         /// <summary>
@@ -159,17 +175,19 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static KeyValue<bool, EnVCTeacher> SelectTeacher(string title, EnVCCourse mainCourse, EnVCTeacher oldValue, bool allowNull)
         {
-            TeacherSingleSltFm dlg = new TeacherSingleSltFm();
-            // The main course is only handed to the dialog; it may be null.
-            dlg.MainCourse = mainCourse;
-            dlg.AllowNull = allowNull;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Value = oldValue;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return new KeyValue<bool, EnVCTeacher>(true, dlg.Value);
-            else
-                return new KeyValue<bool, EnVCTeacher>(false);
+            using (TeacherSingleSltFm dlg = new TeacherSingleSltFm())
+            {
+                // The main course is only handed to the dialog; it may be null.
+                dlg.MainCourse = mainCourse;
+                dlg.AllowNull = allowNull;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Value = oldValue;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return new KeyValue<bool, EnVCTeacher>(true, dlg.Value);
+                else
+                    return new KeyValue<bool, EnVCTeacher>(false);
+            }
         }
 
         /// <summary>
@@ -177,16 +195,18 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCTeacher> SelectTeaches(string title, EnVCCourse mainCourse, IList<EnVCTeacher> oldValues, int maxCount)
         {
-            TeacherMultiSltFm dlg = new TeacherMultiSltFm();
-            dlg.MainCourse = mainCourse;
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (TeacherMultiSltFm dlg = new TeacherMultiSltFm())
+            {
+                dlg.MainCourse = mainCourse;
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
 
         /// <summary>
@@ -195,15 +215,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCTeacher> TreeSelectTeaches(string title, IList<EnVCTeacher> oldValues, int maxCount)
         {
-            TreeMultiSltFm_Teacher dlg = new TreeMultiSltFm_Teacher();
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (TreeMultiSltFm_Teacher dlg = new TreeMultiSltFm_Teacher())
+            {
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
 
         /// <summary>
@@ -211,15 +233,17 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// </summary>
         public static IList<EnVCSquad> TreeSelectSquad(string title,IList<EnVCSquad> oldValues,int maxCount)
         {
-            TreeMultiSltFm_Squad dlg = new TreeMultiSltFm_Squad();
-            dlg.MaxCount = maxCount;
-            if (!string.IsNullOrEmpty(title))
-                dlg.Text = title;
-            dlg.Values = oldValues;
-            if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-                return dlg.Values;
-            else
-                return null;
+            using (TreeMultiSltFm_Squad dlg = new TreeMultiSltFm_Squad())
+            {
+                dlg.MaxCount = maxCount;
+                if (!string.IsNullOrEmpty(title))
+                    dlg.Text = title;
+                dlg.Values = oldValues;
+                if (dlg.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                    return dlg.Values;
+                else
+                    return null;
+            }
         }
     }
 }

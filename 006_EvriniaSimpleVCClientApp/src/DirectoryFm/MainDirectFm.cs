@@ -28,8 +28,8 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
         private void MainDirectFm_Load(object sender, EventArgs e)
         {
             this.CloseBtn.Visible = false;
-            // The test button appears only if it is already visible and ExDbg.IsAttached is true.
-            this.TestPb.Visible = this.TestPb.Visible && ExDbg.IsAttached;
+            // The test button appears only when ExDbg.IsAttached is true.
+            this.TestPb.Visible = ExDbg.IsAttached;
         }
 
         public void DirectBtn_Click(object sender, EventArgs e)

@@ -137,8 +137,8 @@ namespace Evrinia.SimpleVC.ClientApp.ExportMng
         private void PublishTs_Click(object sender, EventArgs e)
         {
             // The dialog works on the selected solution.
-            WebPublishEditFm fm = new WebPublishEditFm{ Value=Bind.Current };
-            fm.ShowDialog();
+            using (WebPublishEditFm fm = new WebPublishEditFm{ Value=Bind.Current })
+                fm.ShowDialog();
             // After the dialog closes, whatever its result, the list is queried and rebound again.
             // The selection is reset, so the button state is recomputed.
             var solutionList = VCApp.BizLogic.SolutionMng.QuerySolution(null);

@@ -128,6 +128,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 EnVCSquad Squad = dp.TryGetSquad(lsn.Squad1Id);
                 EnVCCourse Course = dp.TryGetCourse(lsn.CourseId);
                 EnVCClassroom Classroom = dp.TryGetClassroom(lsn.Classroom1Id);
+                // A lesson whose class or course is no longer there gets no row.
+                if (Squad == null || Course == null) continue;
 
                 EnVCGrade Grade  = dp.TryGetGrade(Squad.GradeId);
 
@@ -145,9 +147,9 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 ViewValue.SquadShortName = Squad.ShortName;
 
                 // The sort key is the grade sequence padded to 4 characters, a '|', then the squad
-                // sequence, so rows group by grade before squad. A missing grade gives four spaces
-                // in its place.
-                ViewValue.Sequence = (Grade == null ? new string(' ', 4) : Grade.Sequence.ToUniform_LFill(4, ' '))+ "|" + Squad.Sequence;
+                // sequence padded the same way, so rows group by grade before squad. A missing grade
+                // gives four spaces in its place.
+                ViewValue.Sequence = (Grade == null ? new string(' ', 4) : Grade.Sequence.ToUniform_LFill(4, ' '))+ "|" + Squad.Sequence.ToUniform_LFill(4, ' ');
 
 
                 ViewValue.CourseName = Course.Name;
@@ -155,7 +157,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 
                 // The course sequence is appended last, so within a squad rows follow course
                 // order.
-                ViewValue.Sequence = ViewValue.Sequence + "|" + Course.Sequence;
+                ViewValue.Sequence = ViewValue.Sequence + "|" + Course.Sequence.ToUniform_LFill(4, ' ');
                 
                 // The sets drop repeated ids, so each grade or course appears once in its list
                 // however many lessons use it.
@@ -191,12 +193,11 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             List<EnVCSquadLesson> SquadLessons = new List<EnVCSquadLesson>();
             foreach(ViewGradeLesson_AptClsrm x in this.ViewValues)
             {
-                // Only lessons whose classroom changed are collected. Each entity is updated in
-                // place before the call below.
+                // Only lessons whose classroom changed are collected, as copies holding the id and
+                // the new classroom; the lesson itself changes only when the call below succeeds.
                 if (x.Value.Classroom1Id != x.ClassroomId)
                 {
-                    x.Value.Classroom1Id = x.ClassroomId;
-                    SquadLessons.Add(x.Value);
+                    SquadLessons.Add(new EnVCSquadLesson { AutoId = x.Value.AutoId, Classroom1Id = x.ClassroomId });
                 }
             }
 

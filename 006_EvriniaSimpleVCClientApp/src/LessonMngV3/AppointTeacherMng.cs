@@ -40,8 +40,9 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 EnVCSquad squad = baseData.TryGetSquad(item.Squad1Id);
                 EnVCCourse course = baseData.TryGetCourse(item.CourseId);
                 EnVCTeacher teacher = baseData.TryGetTeacher(item.Teacher1Id);
-                // Squad and course must resolve for every non-common lesson, since they are used
-                // without a check. Only grade and teacher may be null.
+                // A lesson whose class or course is no longer there gets no row; grade and teacher
+                // may be null.
+                if (squad == null || course == null) continue;
                 EnVCGrade grade = baseData.TryGetGrade(squad.GradeId);
                 if (grade != null)
                 {
@@ -52,12 +53,13 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 x.SquadName = squad.Name;
                 x.SquadShortName = squad.ShortName;
                 // Sort key: grade sequence left-padded to 4 characters (4 spaces when the grade is
-                // missing), then "|" and the squad sequence, then "|" and the course sequence. It
-                // is compared as a string, so grade "3" becomes "   3" and sorts before "  12".
-                x.Sequence = (grade == null ? new string(' ', 4) : ExString.ToUniform_LFill(grade.Sequence, 4, ' ')) + "|" + squad.Sequence;
+                // missing), then "|" and the squad sequence, then "|" and the course sequence, each
+                // padded the same way. It is compared as a string, so grade "3" becomes "   3" and
+                // sorts before "  12".
+                x.Sequence = (grade == null ? new string(' ', 4) : ExString.ToUniform_LFill(grade.Sequence, 4, ' ')) + "|" + ExString.ToUniform_LFill(squad.Sequence, 4, ' ');
                 x.CourseName = course.Name;
                 x.CourseShortName = course.ShortName;
-                x.Sequence += "|" + course.Sequence;
+                x.Sequence += "|" + ExString.ToUniform_LFill(course.Sequence, 4, ' ');
                 courseIdSet.Add(course.AutoId);                
 
                 if (teacher != null)
@@ -133,12 +135,11 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             List<EnVCSquadLesson> modifyLsns = new List<EnVCSquadLesson>();
             foreach (var item in ViewValues)
             {
-                // Only rows whose picked teacher differs are written and sent. Teacher1Id is set
-                // on the lesson object before AppointLessonTeacher runs, whatever it returns.
+                // Only rows whose picked teacher differs are sent, as copies holding the id and the
+                // new teacher; the lesson itself changes only when AppointLessonTeacher succeeds.
                 if (item.Value.Teacher1Id == item.TecherId)
                     continue;
-                item.Value.Teacher1Id = item.TecherId;
-                modifyLsns.Add(item.Value);
+                modifyLsns.Add(new EnVCSquadLesson { AutoId = item.Value.AutoId, Teacher1Id = item.TecherId });
             }
             return VCApp.BizLogic.LessonMng.AppointLessonTeacher(modifyLsns);
         }

@@ -44,8 +44,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         {
             if (DesignMode || Ex.DesignMode)
             {
-                System.Drawing.Font font = new System.Drawing.Font("宋体", 12f,  System.Drawing.FontStyle.Regular);
-                e.Graphics.DrawString(Name, font, new SolidBrush(System.Drawing.Color.Black), ClientRectangle, DrawComm.PrintTextFormat);
+                using (System.Drawing.Font font = new System.Drawing.Font("宋体", 12f,  System.Drawing.FontStyle.Regular))
+                    e.Graphics.DrawString(Name, font, Brushes.Black, ClientRectangle, DrawComm.PrintTextFormat);
             }
             base.OnPaint(e);
         }

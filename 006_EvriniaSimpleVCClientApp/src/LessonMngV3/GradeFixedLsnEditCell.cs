@@ -110,12 +110,20 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             base.Refresh();
         }
 
+        /// <summary>
+        /// The font made at the last resize; the next resize disposes it
+        /// </summary>
+        private Font SizedFont;
+
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
 
-            // A new bold font is made on every size change, sized from the height only.
-            this.Font = new Font(this.Font.FontFamily, DrawComm.SuitFontSize(this.Height, this.StyleMng.UICfg.Squad_TeacherIsShow ? 2 : 1), FontStyle.Bold);
+            // A new bold font is made on every size change, sized from the height only; the one
+            // it replaces is disposed.
+            Font last = SizedFont;
+            this.Font = SizedFont = new Font(this.Font.FontFamily, DrawComm.SuitFontSize(this.Height, this.StyleMng.UICfg.Squad_TeacherIsShow ? 2 : 1), FontStyle.Bold);
+            if (last != null) last.Dispose();
         }
     }
 }

@@ -484,8 +484,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(632, 453);
             Controls.Add(ImportPanel);
-            Controls.Add(panel1);
             Controls.Add(LoadDataPanel);
+            Controls.Add(panel1);
             MinimizeBox = false;
             MinimumSize = new Size(640, 480);
             Name = "GradeLessonImportFm";
@@ -696,7 +696,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         /// </summary>
         private void ImportHelpTs_Click(object sender, EventArgs e)
         {
-            new GradeLessonImportHelpFm().ShowDialog();
+            using (var fm = new GradeLessonImportHelpFm())
+                fm.ShowDialog();
         }
 
         #endregion

@@ -50,10 +50,12 @@ namespace Evrinia.SimpleVC.ClientApp.ProcessMng
             // Key is false when no teacher was chosen, and the editor is not opened.
             if (!kv.Key) return;
 
-            ActExchangeEditFm Fm = new ActExchangeEditFm();
-            Fm.Teacher = kv.Value;
-            // The editor is modal, so AddTs_Click returns only after it closes.
-            Fm.ShowDialog();
+            using (ActExchangeEditFm Fm = new ActExchangeEditFm())
+            {
+                Fm.Teacher = kv.Value;
+                // The editor is modal, so AddTs_Click returns only after it closes.
+                Fm.ShowDialog();
+            }
         }
 
         protected override void Dispose(bool disposing)

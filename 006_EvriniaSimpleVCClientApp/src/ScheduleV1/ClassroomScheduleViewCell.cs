@@ -83,20 +83,27 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         }
 
         /// <summary>
+        /// The font made at the last resize; the next resize disposes it
+        /// </summary>
+        private Font SizedFont;
+
+        /// <summary>
         /// Rebuilds the bold font on every resize so the configured number of text lines fits the
-        /// new Height.
+        /// new Height, and disposes the one it replaces.
         /// </summary>
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
 
-            Font = new Font(Font.FontFamily,
+            Font last = SizedFont;
+            Font = SizedFont = new Font(Font.FontFamily,
                 DrawComm.SuitFontSize(
                     Height,
                     ViewBuilder.GetTextLineNum(typeof(EnVCClassroom), StyleMng.UICfg)
                     ),
                     FontStyle.Bold
                     );
+            if (last != null) last.Dispose();
         }
 
         #region IScheduleCell 成员

@@ -82,9 +82,9 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             // Resize can fire in the designer or before DrawGridCells has built Grid; both cases
             // are skipped.
             if (DesignMode || Grid == null) return;
-            // With a 405x264 control and padding 5 on every side the grid gets (5, 5, 395, 254).
+            // With a 405x264 client area and padding 5 on every side the grid gets (5, 5, 395, 254).
             Grid.Rect = new Drawing::Rectangle(Padding.Left, Padding.Top,
-                Width - Padding.Left - Padding.Right, Height - Padding.Top - Padding.Bottom);
+                ClientSize.Width - Padding.Left - Padding.Right, ClientSize.Height - Padding.Top - Padding.Bottom);
         }
 
         public void DrawGridCells(EnVCSolution solution, ViewStyleMng viewStyleMng, IDataProviderBaseData baseDataView, IDataProviderLesson lessonView, bool isProfessionalClassroom)
@@ -107,9 +107,10 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         {
             // At design time only the control name is drawn as a placeholder.
             if (DesignMode || Ex.DesignMode)
-                e.Graphics.DrawString(Name, new Drawing::Font("宋体", 12.0f, FontStyle.Regular),
-                    new SolidBrush(Drawing::Color.Black),
-                    ClientRectangle, DrawComm.PrintTextFormat);
+                using (Drawing::Font font = new Drawing::Font("宋体", 12.0f, FontStyle.Regular))
+                    e.Graphics.DrawString(Name, font,
+                        Brushes.Black,
+                        ClientRectangle, DrawComm.PrintTextFormat);
             base.OnPaint(e);
         }
 

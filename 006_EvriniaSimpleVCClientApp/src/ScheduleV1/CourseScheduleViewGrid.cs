@@ -34,9 +34,9 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             // Resize can fire before DrawGridCells has built any grid.
             if (DesignMode || Grid == null)
                 return;
-            // With the default 405x264 size and a Padding of 3 on every side, the grid gets Rect
+            // With a 405x264 client area and a Padding of 3 on every side, the grid gets Rect
             // (3, 3, 399, 258).
-            Grid.Rect = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Left - Padding.Right, Height - Padding.Top - Padding.Bottom);
+            Grid.Rect = new Rectangle(Padding.Left, Padding.Top, ClientSize.Width - Padding.Left - Padding.Right, ClientSize.Height - Padding.Top - Padding.Bottom);
         }
 
         private IScheduleCell GetNewMatterCell(VcTime time)

@@ -163,14 +163,21 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             base.Refresh();
         }
 
+        /// <summary>
+        /// The font made at the last resize; the next resize disposes it
+        /// </summary>
+        private Font SizedFont;
+
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
 
             // The font size is recomputed from the cell height and the number of text lines, so
-            // the lesson text keeps fitting after a resize.
-            this.Font = new Font(Font.FontFamily, DrawComm.SuitFontSize((double)this.Height,
+            // the lesson text keeps fitting after a resize; the font it replaces is disposed.
+            Font last = SizedFont;
+            this.Font = SizedFont = new Font(Font.FontFamily, DrawComm.SuitFontSize((double)this.Height,
                    ViewBuilder.GetTextLineNum(typeof(EnVCSquad), StyleMng.UICfg)), FontStyle.Bold);
+            if (last != null) last.Dispose();
         }
 
 

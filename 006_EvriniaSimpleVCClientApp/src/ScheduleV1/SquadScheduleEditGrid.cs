@@ -43,10 +43,10 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             if (DesignMode || this.DesignMode()
                 || Grid == null) return;
 
-            // Grid takes the client area less Padding; e.g. Width 360 with Left and Right padding
-            // of 4 gives a width of 352.
+            // Grid takes the client area less Padding; e.g. a client width of 360 with Left and
+            // Right padding of 4 gives a width of 352.
             Grid.Rect = new Rectangle(Padding.Left, Padding.Top,
-                Width - Padding.Left - Padding.Right, Height - Padding.Top - Padding.Bottom);
+                ClientSize.Width - Padding.Left - Padding.Right, ClientSize.Height - Padding.Top - Padding.Bottom);
         }
 
         IScheduleCell GetNewMatterCell(VcTime time)

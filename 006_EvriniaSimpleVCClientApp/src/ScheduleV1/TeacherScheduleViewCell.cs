@@ -79,12 +79,19 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             }
         }
 
+        /// <summary>
+        /// The font made at the last resize; the next resize disposes it
+        /// </summary>
+        private Font SizedFont;
+
         protected override void OnSizeChanged(EventArgs e)
         {
             base.OnSizeChanged(e);
             // The font is recomputed on every resize so the text's line count fits the new height;
-            // it is always bold.
-            Font = new Font(Font.FontFamily, DrawComm.SuitFontSize(Height, ViewBuilder.GetTextLineNum(typeof(EnVCTeacher), StyleMng.UICfg)), FontStyle.Bold);
+            // it is always bold, and the one it replaces is disposed.
+            Font last = SizedFont;
+            Font = SizedFont = new Font(Font.FontFamily, DrawComm.SuitFontSize(Height, ViewBuilder.GetTextLineNum(typeof(EnVCTeacher), StyleMng.UICfg)), FontStyle.Bold);
+            if (last != null) last.Dispose();
         }
 
         bool IScheduleCell.Visible

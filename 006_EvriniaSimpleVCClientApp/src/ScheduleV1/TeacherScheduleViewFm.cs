@@ -155,10 +155,12 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         }
         private void RuleTs_Click(object sender, EventArgs e)
         {
-            var fm = new EntityRuleFm();
-            fm.Entity = Entity;
-            fm.Text = Teacher.Name;
-            fm.ShowDialog();
+            using (var fm = new EntityRuleFm())
+            {
+                fm.Entity = Entity;
+                fm.Text = Teacher.Name;
+                fm.ShowDialog();
+            }
         }
 
         /// <summary>

@@ -66,9 +66,9 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             if (Grid == null)
                 return;
 
-            // The grid fills the control minus its padding. For example, a width of 322, a height
-            // of 258 and a padding of 5 on every side give a rectangle of (5, 5, 312, 248).
-            Grid.Rect = new Rectangle(Padding.Left, Padding.Top, Width - Padding.Left - Padding.Right, Height - Padding.Top - Padding.Bottom);
+            // The grid fills the client area minus its padding. For example, a client width of
+            // 322, a height of 258 and a padding of 5 on every side give (5, 5, 312, 248).
+            Grid.Rect = new Rectangle(Padding.Left, Padding.Top, ClientSize.Width - Padding.Left - Padding.Right, ClientSize.Height - Padding.Top - Padding.Bottom);
         }
         /// <summary>
         /// 获取 MatterCell New 的对象
@@ -118,7 +118,8 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         protected override void OnPaint(PaintEventArgs e)
         {
             if (this.DesignMode || Ex.DesignMode)
-                e.Graphics.DrawString(Name, new Font("宋体", 12, FontStyle.Regular), new SolidBrush(Color.Black), ClientRectangle, DrawComm.PrintTextFormat);
+                using (Font font = new Font("宋体", 12, FontStyle.Regular))
+                    e.Graphics.DrawString(Name, font, Brushes.Black, ClientRectangle, DrawComm.PrintTextFormat);
 
             base.OnPaint(e);
         }
