@@ -93,11 +93,12 @@ namespace SimpleVC.Tests
             Answer(() => new SolutionMngFm { Value = sln }.ShowDialog(),
                 On<SolutionMngFm>(f => ((ToolStrip)f.Controls.Find("MainTs", true)[0]).Items["DeliverTs"].PerformClick()),
                 On<DeliverSolutionFm>(f => { Set(f, "LoginIdTb", "wang"); Ok(f); }),
-                On<SolutionMngFm>(f =>
+                // 转交窗体关闭时其后的行移除尚未运行，故待列表少了一行再读
+                f => f is SolutionMngFm && ((DataGridView)f.Controls.Find("MainGrid", true)[0]).Rows.Count < 2 ? () =>
                 {
                     rowsAfter = ((DataGridView)f.Controls.Find("MainGrid", true)[0]).Rows.Cast<DataGridViewRow>().Select(r => ((EnVCSolution)r.DataBoundItem).Name).ToArray();
                     f.Close();
-                }));
+                } : (Action)null);
 
             Assert.Equal(new[] { "留下的" }, rowsAfter);
             Assert.Equal("留下的", Biz.SolutionMng.QuerySolution(null).Single().Name);
