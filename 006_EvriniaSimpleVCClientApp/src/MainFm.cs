@@ -204,12 +204,8 @@ namespace Evrinia.SimpleVC.ClientApp
                 DialogResult result = ExUI.ConfirmYesNoCancel("方案 " + VCApp.BizLogic.NowSolution.Name + " 的课表已经改变，是否保存？");
                 if (result == DialogResult.Yes)
                 {
-                    ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
-                    if (!saved.Value)
-                    {
-                        ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+                    if (!TransactionResponse.SaveSchedule())
                         return;
-                    }
                 }
                 else if (result == DialogResult.Cancel)
                     return;
@@ -345,13 +341,8 @@ namespace Evrinia.SimpleVC.ClientApp
                 switch (ExUI.ConfirmYesNoCancel("课表被修改，是否保存？"))
                 {
                     case System.Windows.Forms.DialogResult.Yes:
-                        ValueText<bool> result = VCApp.BizLogic.Engine.Save();
-                        if (result.Value)
+                        if (TransactionResponse.SaveSchedule())
                             base.WndProc(ref m);
-                        else
-                        {
-                            ExUI.ShowErrInfo("保存失败，信息：" + result.Text);
-                        }
                         break;
                     case System.Windows.Forms.DialogResult.No:
                         base.WndProc(ref m);
@@ -715,11 +706,7 @@ namespace Evrinia.SimpleVC.ClientApp
 
         private void SaveMMItem_Click(object sender, EventArgs e)
         {
-            ValueText<bool> result = VCApp.BizLogic.Engine.Save();
-            if (!result.Value)
-            {
-                ExUI.ShowErrInfo("保存失败，信息：" + result.Text);
-            }
+            TransactionResponse.SaveSchedule();
         }
 
         #region FunctionTreeTp

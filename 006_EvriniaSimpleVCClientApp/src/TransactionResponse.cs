@@ -17,6 +17,17 @@ namespace Evrinia.SimpleVC.ClientApp
     public static class TransactionResponse
     {
         /// <summary>
+        /// 保存课表；失败时显示其原因并返回false
+        /// </summary>
+        public static bool SaveSchedule()
+        {
+            ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
+            if (!saved.Value)
+                ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+            return saved.Value;
+        }
+
+        /// <summary>
         /// tcode is compared against the TrueValue constants. Any code without a case falls to
         /// default, which shows the code's description and does nothing else.
         /// </summary>
@@ -36,12 +47,8 @@ namespace Evrinia.SimpleVC.ClientApp
                             // no new plan is made; any other answer continues without saving.
                             if (r == DialogResult.Yes)
                             {
-                                ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
-                                if (!saved.Value)
-                                {
-                                    ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+                                if (!SaveSchedule())
                                     return;
-                                }
                             }
                             else if (r == DialogResult.Cancel)
                             {
@@ -85,12 +92,8 @@ namespace Evrinia.SimpleVC.ClientApp
                                     // A failed save keeps the open plan, as Cancel does.
                                     if (r == DialogResult.Yes)
                                     {
-                                        ValueText<bool> saved = VCApp.BizLogic.Engine.Save();
-                                        if (!saved.Value)
-                                        {
-                                            ExUI.ShowErrInfo("保存失败，信息：" + saved.Text);
+                                        if (!SaveSchedule())
                                             return;
-                                        }
                                     }
                                     else if (r == DialogResult.Cancel)
                                     {
