@@ -107,9 +107,7 @@ namespace SimpleVC.Tests
         public void CourseEdit_AddRefusedByTheServer_StaysOpenWithTheInput()
         {
             // 另一客户端先加了同名课程，本客户端的缓存还不知道，故由服务器拒绝
-            VCClientBizLogicImpl other = Server.LogIn();
-            other.OpenSolution(VCApp.BizLogic.NowSolution);
-            other.BaseDataMng.CourseMng.Add(new EnVCCourse { Name = "语文" });
+            Server.OtherClient(VCApp.BizLogic.NowSolution).BaseDataMng.CourseMng.Add(new EnVCCourse { Name = "语文" });
             string stillOpenWith = null;
 
             Answer(() => new CourseEditFm().ShowDialog(),

@@ -67,6 +67,16 @@ namespace SimpleVC.Tests
         }
 
         /// <summary>
+        /// 另一客户端以admin登录并打开同一方案，其改动已登录者的缓存还不知道
+        /// </summary>
+        public VCClientBizLogicImpl OtherClient(EnVCSolution sln)
+        {
+            VCClientBizLogicImpl other = LogIn();
+            other.OpenSolution(sln);
+            return other;
+        }
+
+        /// <summary>
         /// 如MainFm登录后那样设置VCApp
         /// </summary>
         public void SetUpVCApp(VCClientBizLogicImpl biz)

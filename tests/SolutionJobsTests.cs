@@ -89,16 +89,13 @@ namespace SimpleVC.Tests
             Biz.SolutionMng.AddSolution(new EnVCSolution { Name = "留下的" });
             EnVCSolution sln = Biz.SolutionMng.AddSolution(new EnVCSolution { Name = "转交的" }).Value;
             string[] rowsAfter = null;
+            string[] Rows(Form f) => ((DataGridView)f.Controls.Find("MainGrid", true)[0]).Rows.Cast<DataGridViewRow>().Select(r => ((EnVCSolution)r.DataBoundItem).Name).ToArray();
 
             Answer(() => new SolutionMngFm { Value = sln }.ShowDialog(),
                 On<SolutionMngFm>(f => ((ToolStrip)f.Controls.Find("MainTs", true)[0]).Items["DeliverTs"].PerformClick()),
                 On<DeliverSolutionFm>(f => { Set(f, "LoginIdTb", "wang"); Ok(f); }),
                 // 转交窗体关闭时其后的行移除尚未运行，故待列表少了一行再读
-                f => f is SolutionMngFm && ((DataGridView)f.Controls.Find("MainGrid", true)[0]).Rows.Count < 2 ? () =>
-                {
-                    rowsAfter = ((DataGridView)f.Controls.Find("MainGrid", true)[0]).Rows.Cast<DataGridViewRow>().Select(r => ((EnVCSolution)r.DataBoundItem).Name).ToArray();
-                    f.Close();
-                } : (Action)null);
+                f => f is SolutionMngFm && Rows(f).Length < 2 ? () => { rowsAfter = Rows(f); f.Close(); } : (Action)null);
 
             Assert.Equal(new[] { "留下的" }, rowsAfter);
             Assert.Equal("留下的", Biz.SolutionMng.QuerySolution(null).Single().Name);

@@ -84,8 +84,7 @@ namespace SimpleVC.Tests
             var main = LoggedInMainFm();
             SolutionJobsTests.OpenWithMovedAct(VCApp.BizLogic, "关闭");
             // 另一客户端删了这个班，其课时活动随之不在，保存被服务器拒绝
-            var other = F.LogIn();
-            other.OpenSolution(VCApp.BizLogic.NowSolution);
+            var other = F.OtherClient(VCApp.BizLogic.NowSolution);
             Assert.True(other.BaseDataMng.SquadMng.Remove(other.BaseDataMng.BaseDataProvider.ListSquad().Single()).Value);
             var boxes = new List<string>();
 

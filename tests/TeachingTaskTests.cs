@@ -46,16 +46,6 @@ namespace SimpleVC.Tests
         EnVCGrade Grade => Biz.BaseDataMng.BaseDataProvider.ListGrade().Single();
 
         /// <summary>
-        /// 另一客户端打开同一方案，其改动本客户端的缓存还不知道
-        /// </summary>
-        IVCClientBizLogic Other()
-        {
-            var other = Server.LogIn();
-            other.OpenSolution(Biz.NowSolution);
-            return other;
-        }
-
-        /// <summary>
         /// 初一数学每周5节、1次连堂
         /// </summary>
         void SaveGradeLesson(int count = 5, int dblCount = 1)
@@ -95,7 +85,7 @@ namespace SimpleVC.Tests
 
             // 服务器拒绝(课程已被另一客户端删除)也报失败
             row.DblLessonActCount = 1;
-            var other = Other().BaseDataMng;
+            var other = Server.OtherClient(Biz.NowSolution).BaseDataMng;
             Assert.True(other.CourseMng.Remove(other.BaseDataProvider.ListCourse().Single()).Value);
             Assert.False(mng.Save().Value);
         }
@@ -139,7 +129,7 @@ namespace SimpleVC.Tests
             SaveGradeLesson();
             EnVCClassroom room = Biz.BaseDataMng.ClassroomMng.Add(new EnVCClassroom { Name = "实验室" }).Value;
             Biz.SynchronizationClientModule();
-            var other = Other().BaseDataMng;
+            var other = Server.OtherClient(Biz.NowSolution).BaseDataMng;
             Assert.True(other.ClassroomMng.Remove(other.BaseDataProvider.ListClassroom().Single()).Value);
             var mng = new AppointClassroomMng();
             mng.ViewValues[0].ClassroomId = room.AutoId;
