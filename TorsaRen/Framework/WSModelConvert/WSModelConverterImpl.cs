@@ -1,24 +1,5 @@
-using System;
 using System.Collections.Generic;
 using TorsaRen.Extend;
-
-namespace TorsaRen.Framework.Log
-{
-    public interface ISimpleLog
-    {
-        void WriteStr(string text);
-    }
-}
-
-namespace TorsaRen.BizStruts.BizLog
-{
-    /// <summary>
-    /// 业务日志管理
-    /// </summary>
-    public interface IBizLogMng
-    {
-    }
-}
 
 namespace TorsaRen.Framework.WSModelConvert
 {

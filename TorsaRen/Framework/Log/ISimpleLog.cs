@@ -1,0 +1,7 @@
+namespace TorsaRen.Framework.Log
+{
+    public interface ISimpleLog
+    {
+        void WriteStr(string text);
+    }
+}
