@@ -95,7 +95,7 @@ namespace Evrinia.SimpleVC.Model
 
         public override string ToString()
         {
-            return "周" + this.Day + "_" + ((DaysSection)this.Section).GetDescription() + " " + this.SectionsOrder;
+            return "周" + this.Day + "_" + this.Section.GetDescription() + " " + this.SectionsOrder;
         }
 
         /// <summary>
