@@ -38,7 +38,7 @@ namespace Evrinia.SimpleVC.Model
         {
             get
             {
-                return this.Day >= 0 && this.Day < 14 && this.Section >= 0 && (int)this.Section <= 3 &&
+                return this.Day >= 0 && this.Day < 14 && this.Section >= 0 && this.Section <= DaysSection.Evening &&
                     this.SectionsOrder >= 1 && this.SectionsOrder <= 6;
             }
         }
@@ -148,7 +148,7 @@ namespace Evrinia.SimpleVC.Model
         public static IEnumerable<VcTime> EachTime()
         {
             for (int tday = 0; tday < 14; tday++)
-                for (int tsec = 0; tsec <= 3; tsec++)
+                for (int tsec = 0; tsec <= (int)DaysSection.Evening; tsec++)
                     for (int tord = 1; tord <= 6; tord++)
                     {
                         var vt = new VcTime();
