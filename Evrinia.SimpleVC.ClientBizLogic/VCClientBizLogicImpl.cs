@@ -350,7 +350,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 			return ServerAdapter.BuileWebPublishTempKey(solutionId);
 		}
 
-		public ValueText<bool> TestGetContainerSolution(long solutionId, string publishKey, string tempKey)
+		public ValueText<bool> TestGetSolutionContainer(long solutionId, string publishKey, string tempKey)
 		{
 			return ServerAdapter.TestGetSolutionContainer(solutionId, publishKey, tempKey);
 		}

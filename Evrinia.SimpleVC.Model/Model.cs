@@ -204,7 +204,7 @@ namespace Evrinia.SimpleVC.Model
         IUIModule UI { get; set; }
         void SynchronizationClientModule();
         string BuileWebPublishTempKey(long solutionId);
-        ValueText<bool> TestGetContainerSolution(long solutionId, string publishKey, string tempKey);
+        ValueText<bool> TestGetSolutionContainer(long solutionId, string publishKey, string tempKey);
     }
 
     /// <summary>
