@@ -8,8 +8,7 @@ namespace TorsaRen.BindToExcel_Aspose {
 	public class BindToExcelImpl:IBindToExcel {
 		public ValueText<bool> DataSetToExcel(DataSet data,string excelFileName) {
 			MemoryStream stream=null;
-			var result=DataSetToExcel(data,excelFileName,ref stream);
-			return result;
+			return DataSetToExcel(data,excelFileName,ref stream);
 		}
 		public MemoryStream DataSetToExcel(DataSet data) {
 			MemoryStream stream=null;
@@ -50,8 +49,7 @@ namespace TorsaRen.BindToExcel_Aspose {
 
 		public ValueText<bool> DataTableToExcel(DataTable data,string excelFileName) {
 			MemoryStream stream=null;
-			var result=DataTableToExcel(data,excelFileName,ref stream);
-			return result;
+			return DataTableToExcel(data,excelFileName,ref stream);
 		}
 		public MemoryStream DataTableToExcel(DataTable data) {
 			MemoryStream stream=null;
@@ -83,8 +81,7 @@ namespace TorsaRen.BindToExcel_Aspose {
 		
 		public ValueText<bool> ArrayToExcel(string[,] data,string excelFileName) {
 			MemoryStream stream=null;
-			var result=ArrayToExcel(data,excelFileName,ref stream);
-			return result;
+			return ArrayToExcel(data,excelFileName,ref stream);
 		}
 		public MemoryStream ArrayToExcel(string[,] data) {
 			MemoryStream stream=null;
@@ -98,12 +95,12 @@ namespace TorsaRen.BindToExcel_Aspose {
 			sheet.Name="";
 			// Dimension 0 counts rows and dimension 1 columns. Array row 0 lands in sheet row 0,
 			// with no header row.
-			int iColulenght=data.GetLength(1);
-			int iRowlenght=data.GetLength(0);
+			int iColLength=data.GetLength(1);
+			int iRowLength=data.GetLength(0);
 			int i=0;
-			while(i<iRowlenght) {
+			while(i<iRowLength) {
 				int j=0;
-				while(j<iColulenght) {
+				while(j<iColLength) {
 					sheet.Cells[i,j].PutValue(data[i,j],true);
 					j=j+1;
 				}
