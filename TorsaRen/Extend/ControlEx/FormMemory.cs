@@ -100,7 +100,7 @@ namespace TorsaRen.Extend.ControlEx
 
     /// <summary>
     /// 窗体记忆：创建时（在Load中）从IConfig恢复，窗体关闭时存入；
-    /// identify为IConfig中的节名；窗体实现IMemoryForm时由它决定标识与内容
+    /// section为IConfig中的节名；窗体实现IMemoryForm时由它决定标识与内容
     /// </summary>
     public class FormMemoryImpl
     {
@@ -112,11 +112,11 @@ namespace TorsaRen.Extend.ControlEx
         {
         }
 
-        public FormMemoryImpl(Form form, IConfig config, string identify)
+        public FormMemoryImpl(Form form, IConfig config, string section)
         {
             Fm = form;
             Config = config;
-            Section = identify;
+            Section = section;
             string value = Config.ReadString(Section, GetIdentify());
             if (!string.IsNullOrEmpty(value))
             {
