@@ -31,17 +31,17 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 			// The current plan's id overwrites whatever the caller set, so the server files the
 			// classroom under the open plan.
 			value.SolutionId = this.Parent.ThisModule.NowSolution.AutoId;
-			ValueText<EnVCClassroom> removeResult = this.Parent.ThisModule.ServerAdapter.BaseData.ClassroomMng.Add(value);// 委托服务器更改
+			ValueText<EnVCClassroom> addResult = this.Parent.ThisModule.ServerAdapter.BaseData.ClassroomMng.Add(value);// 委托服务器更改
 			// Only the object the server returns goes into the cache, not the argument, so the
 			// cache holds the values the server stored.
-			if (removeResult.Value != null)// 成功则更新本地缓存
+			if (addResult.Value != null)// 成功则更新本地缓存
 			{
-				this.Parent.BaseDataCtn.ClassroomList.Add(removeResult.Value);
+				this.Parent.BaseDataCtn.ClassroomList.Add(addResult.Value);
 				// The flag marks the base data as changed, so the next sync pass reloads it from
 				// the server.
 				this.Parent.IsModified = true;
 			}
-			return removeResult;
+			return addResult;
 		}
 
 		#endregion 增
