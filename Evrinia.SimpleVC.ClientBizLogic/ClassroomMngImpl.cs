@@ -119,8 +119,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 				return new List<EnVCClassroom>(Parent.BaseDataCtn.ClassroomList);
 
 			// Case-sensitive substring match; classrooms with a null name never match.
-			List<EnVCClassroom> result = Parent.BaseDataCtn.ClassroomList.Where(x => x.Name?.Contains(name) == true).ToList();
-			return result;
+			return Parent.BaseDataCtn.ClassroomList.Where(x => x.Name?.Contains(name) == true).ToList();
 		}
 
 		/// <summary>
@@ -128,8 +127,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 		/// </summary>
 		public IList<EnVCClassroom> ListClassroom()
 		{
-			List<EnVCClassroom> resultList = new List<EnVCClassroom>(Parent.BaseDataCtn.ClassroomList);
-			return resultList;
+			return new List<EnVCClassroom>(Parent.BaseDataCtn.ClassroomList);
 		}
 		#endregion 查
 	}

@@ -113,10 +113,9 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 
             // The text may match either field. For example, "Math" finds a course whose ShortName
             // is "Math" even when its Name differs. Null fields never match.
-            List<EnVCCourse> list = Parent.BaseDataCtn.CourseList.Where(x =>
+            return Parent.BaseDataCtn.CourseList.Where(x =>
                 (x.Name != null && x.Name.Contains(name))
                 || (x.ShortName != null && x.ShortName.Contains(name))).ToList();
-            return list;
         }
 
         /// <summary>

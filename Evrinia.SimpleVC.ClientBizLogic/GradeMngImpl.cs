@@ -120,8 +120,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 return new List<EnVCGrade>(Parent.BaseDataCtn.GradeList);
 
             // This is a case-sensitive substring match, and grades with a null name never match.
-            List<EnVCGrade> list = Parent.BaseDataCtn.GradeList.Where(x => x.Name != null && x.Name.Contains(name)).ToList();
-            return list;
+            return Parent.BaseDataCtn.GradeList.Where(x => x.Name != null && x.Name.Contains(name)).ToList();
         }
 
         /// <summary>

@@ -108,8 +108,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 return new List<EnVCSquad>(Parent.BaseDataCtn.SquadList);
             // A substring match on either Name or ShortName, case-sensitive; classes with a null
             // field are skipped for that field.
-            var vcSquad = Parent.BaseDataCtn.SquadList.Where(x => (x.Name != null && x.Name.Contains(name)) || (x.ShortName!=null&&x.ShortName.Contains(name))).ToList();
-            return vcSquad;
+            return Parent.BaseDataCtn.SquadList.Where(x => (x.Name != null && x.Name.Contains(name)) || (x.ShortName!=null&&x.ShortName.Contains(name))).ToList();
         }
         /// <summary>
         /// 列出所有班级

@@ -127,8 +127,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 
 				// Text carries the caller info so the End line names the same call as the Begin
 				// line.
-				ValueText<DateTime> result = new ValueText<DateTime>(start, callerInfo);
-				return result;
+				return new ValueText<DateTime>(start, callerInfo);
 			}
 			return null;
 		}
