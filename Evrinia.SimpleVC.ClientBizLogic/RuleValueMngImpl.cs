@@ -105,10 +105,10 @@ namespace Evrinia.SimpleVC.ClientBizLogic
 				throw new Exception("SolutionId不正确");
 			// Rules are keyed by kind, the entity's runtime type name and its id. A classroom with
 			// id 7 and another entity type with id 7 stay separate.
-			IEnumerable<EnVCEntityRuleItem> matchIList = RuleValueCtn.EntityRuleList.Where(x => x.Kind == EntityRuleItemKind.TimeRule && x.EntityTypeName == entity.GetType().Name && x.EntityId == entity.AutoId);
-			IEnumerable<VcTimeValue<AbsRule>> mathIList2 = matchIList.Select(x => new VcTimeValue<AbsRule>() { Time = new VcTime( x.TimeValue), Value = x.Rule });
+			IEnumerable<EnVCEntityRuleItem> matchItems = RuleValueCtn.EntityRuleList.Where(x => x.Kind == EntityRuleItemKind.TimeRule && x.EntityTypeName == entity.GetType().Name && x.EntityId == entity.AutoId);
+			IEnumerable<VcTimeValue<AbsRule>> timeRules = matchItems.Select(x => new VcTimeValue<AbsRule>() { Time = new VcTime( x.TimeValue), Value = x.Rule });
 
-			return mathIList2.ToList();
+			return timeRules.ToList();
 		}
 		public void SetEntityRule(ISlnEntity entity, IList<VcTimeValue<AbsRule>> values)
 		{
