@@ -211,7 +211,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 // Every act's SquadLessonId must be among the squad lessons. An unknown id makes
                 // the indexer throw KeyNotFoundException.
                 EnVCSquadLesson sqdLsn = dictLsnId[act.SquadLessonId];
-                AddLsnToSchedult(squadScheduleDict, teacherScheduleDict, time, sqdLsn, act.IsDblLessonAct);
+                AddLsnToSchedule(squadScheduleDict, teacherScheduleDict, time, sqdLsn, act.IsDblLessonAct);
             }
             IDataProviderBaseData bd = ThisModule.BaseDataMng.BaseDataProvider;
             // 创建年级+班级课表
@@ -244,7 +244,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 {
                     if (squad.GradeId != grade.AutoId) continue;
                     if (squadScheduleDict.ContainsKey(squad.AutoId) == false) continue;
-                    VcTimeValueMatrix<EnVCSquadLesson> martixLsn = squadScheduleDict[squad.AutoId];
+                    VcTimeValueMatrix<EnVCSquadLesson> matrixLsn = squadScheduleDict[squad.AutoId];
                     object[] LineOfData = new object[sc_Squad.Columns.Count];
                     LineOfData[0] = grade.Name;
                     LineOfData[1] = grade.Sequence;
@@ -255,7 +255,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                     int colIndex = 5;
                     foreach (VcTime t in sln.EachTime())
                     {
-                        EnVCSquadLesson sqdLsn = martixLsn[t];
+                        EnVCSquadLesson sqdLsn = matrixLsn[t];
                         if (sqdLsn != null)
                         {
                             ViewSquadLesson lsn = viewSquadLessonIdDict[sqdLsn.AutoId];
@@ -273,30 +273,30 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 }
             }
             // 创建教师表
-            DataTable sc_Theacher = new DataTable("教师课表");
-            sc_Theacher.Columns.Add(new DataColumn("主授课程", typeof(string)));
-            sc_Theacher.Columns.Add(new DataColumn("教师姓名", typeof(string)));
-            sc_Theacher.Columns.Add(new DataColumn("教师序号", typeof(string)));
+            DataTable sc_Teacher = new DataTable("教师课表");
+            sc_Teacher.Columns.Add(new DataColumn("主授课程", typeof(string)));
+            sc_Teacher.Columns.Add(new DataColumn("教师姓名", typeof(string)));
+            sc_Teacher.Columns.Add(new DataColumn("教师序号", typeof(string)));
             foreach (VcTime t in sln.EachTime())
             {
                 string name = VcTime.DayToText(t.Day, solution.RecycleMode) + " " + t.Section.GetDescription() + " " + t.SectionsOrder;
-                sc_Theacher.Columns.Add(name, typeof(string));
+                sc_Teacher.Columns.Add(name, typeof(string));
             }
             // Teachers with no placed lesson get no row.
-            foreach (EnVCTeacher date in bd.EachTeacher())
+            foreach (EnVCTeacher teacher in bd.EachTeacher())
             {
-                if (teacherScheduleDict.ContainsKey(date.AutoId))
+                if (teacherScheduleDict.ContainsKey(teacher.AutoId))
                 {
-                    VcTimeValueMatrix<EnVCSquadLesson> martixLsn = teacherScheduleDict[date.AutoId];
-                    object[] LineOfData = new object[sc_Theacher.Columns.Count];
-                    LineOfData[0] = date.TheTypeText;
-                    LineOfData[1] = date.Name;
-                    LineOfData[2] = date.Sequence;
+                    VcTimeValueMatrix<EnVCSquadLesson> matrixLsn = teacherScheduleDict[teacher.AutoId];
+                    object[] LineOfData = new object[sc_Teacher.Columns.Count];
+                    LineOfData[0] = teacher.TheTypeText;
+                    LineOfData[1] = teacher.Name;
+                    LineOfData[2] = teacher.Sequence;
                     // 3 is the number of fixed teacher columns.
                     int colIndex = 3;
                     foreach (VcTime t in sln.EachTime())
                     {
-                        EnVCSquadLesson sqdLsn = martixLsn[t];
+                        EnVCSquadLesson sqdLsn = matrixLsn[t];
                         if (sqdLsn != null)
                         {
                             ViewSquadLesson lsn = viewSquadLessonIdDict[sqdLsn.AutoId];
@@ -307,13 +307,13 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                         }
                         colIndex++;
                     }
-                    sc_Theacher.Rows.Add(LineOfData);
+                    sc_Teacher.Rows.Add(LineOfData);
                 }
 
             }//创建教师表结束
             DataSet ds = new DataSet();
             ds.Tables.Add(sc_Squad);
-            ds.Tables.Add(sc_Theacher);
+            ds.Tables.Add(sc_Teacher);
             return ds;
         }
 
@@ -322,7 +322,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         /// double-lesson act also fills the next slot, so it shows in two consecutive cells. A
         /// later act at the same slot overwrites an earlier one.
         /// </summary>
-        private void AddLsnToSchedult(Dictionary<long, VcTimeValueMatrix<EnVCSquadLesson>> squadScheduleDict, Dictionary<long, VcTimeValueMatrix<EnVCSquadLesson>> teacherScheduleDict, int time, EnVCSquadLesson sqdLsn, bool isDblLessonAct)
+        private void AddLsnToSchedule(Dictionary<long, VcTimeValueMatrix<EnVCSquadLesson>> squadScheduleDict, Dictionary<long, VcTimeValueMatrix<EnVCSquadLesson>> teacherScheduleDict, int time, EnVCSquadLesson sqdLsn, bool isDblLessonAct)
         {
             foreach (long id in sqdLsn.EachSquadId())
             {
