@@ -133,7 +133,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             {
                 foreach (VcLsnAct act in lstLsnAct)
                 {
-                    transientActs.Add((EnVCLessonAct)act);
+                    transientActs.Add(act);
                 }
             }
             ValueText<byte[]> vt = ExportSolution_Excel(solution, transientActs);
