@@ -50,12 +50,12 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {
             if (values != null)
                 foreach (var vv in values) vv.SolutionId = ThisModule.NowSolution.AutoId;
-            var v1 = ThisModule.ServerAdapter.LessonMng.SetGradeLesson(ThisModule.NowSolution, values);
+            var vt = ThisModule.ServerAdapter.LessonMng.SetGradeLesson(ThisModule.NowSolution, values);
             // The whole buffer is reloaded rather than patched because the server reassigns
             // OrderIndex. IsModified is set again after the reload, so the engine and the screens
             // hear of the change.
-            if (v1.Value != null) { ReLoadBuf(); IsModified = true; }
-            return v1;
+            if (vt.Value != null) { ReLoadBuf(); IsModified = true; }
+            return vt;
         }
         #endregion
         #region 公共课
@@ -69,18 +69,18 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {
             // Overwrites SolutionId on the caller's object.
             value.SolutionId = ThisModule.NowSolution.AutoId;
-            var v1 = ThisModule.ServerAdapter.LessonMng.AddCommonLesson(value);
-            if (v1.Value != null)
+            var vt = ThisModule.ServerAdapter.LessonMng.AddCommonLesson(value);
+            if (vt.Value != null)
             {
                 // The object returned by the server goes into the cache, not the argument.
-                LessonCtn.SquadLessonList.Add(v1.Value);        //加入课程数据缓存
+                LessonCtn.SquadLessonList.Add(vt.Value);        //加入课程数据缓存
                 // Adding or deleting a common lesson changes its lesson acts on the server. The
                 // act list is marked stale and reloaded on the next ListSquadLessonAct or
                 // ModifyLessonActStateAndTime.
                 IsModified = true;
                 ActListIsModified = true;
             }
-            return v1;
+            return vt;
         }
 
         /// <summary>
@@ -92,17 +92,17 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {
             // A lesson from another solution throws here before any server call.
             if (!value.SolutionId.Equals(ThisModule.NowSolution.AutoId)) throw new Exception("SolutionId不正确");
-            var v1 = ThisModule.ServerAdapter.LessonMng.ModifyCommonLesson(value);
-            if (v1.Value)
+            var vt = ThisModule.ServerAdapter.LessonMng.ModifyCommonLesson(value);
+            if (vt.Value)
             {
-                var ii = LessonCtn.SquadLessonList.IndexOf(x => x.AutoId == value.AutoId);
+                var index = LessonCtn.SquadLessonList.IndexOf(x => x.AutoId == value.AutoId);
                 // The caller's object replaces the cached one, so later changes made to it through
                 // that reference show up in the cache.
-                LessonCtn.SquadLessonList[ii] = value;
+                LessonCtn.SquadLessonList[index] = value;
                 IsModified = true;
                 ActListIsModified = true;
             }
-            return v1;
+            return vt;
         }
 
         /// <summary>
@@ -112,11 +112,11 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         public void DeleteCommonLesson(EnVCSquadLesson value)
         {
             if (!value.SolutionId.Equals(ThisModule.NowSolution.AutoId)) throw new Exception("SolutionId不正确");
-            var v1 = ThisModule.ServerAdapter.LessonMng.DeleteCommonLesson(value);
-            if (v1.Value)
+            var vt = ThisModule.ServerAdapter.LessonMng.DeleteCommonLesson(value);
+            if (vt.Value)
             {
-                var i1 = LessonCtn.SquadLessonList.IndexOf(x => x.AutoId == value.AutoId);
-                LessonCtn.SquadLessonList.RemoveAt(i1);
+                var index = LessonCtn.SquadLessonList.IndexOf(x => x.AutoId == value.AutoId);
+                LessonCtn.SquadLessonList.RemoveAt(index);
                 IsModified = true;
                 ActListIsModified = true;
             }
@@ -134,8 +134,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
             // Overwrites SolutionId on the caller's objects before sending.
             if (values != null)
                 foreach (var vv in values) vv.SolutionId = ThisModule.NowSolution.AutoId;
-            var vvReturn = ThisModule.ServerAdapter.LessonMng.AppointLessonTeacher(ThisModule.NowSolution ,values);
-            if (vvReturn.Value)
+            var vt = ThisModule.ServerAdapter.LessonMng.AppointLessonTeacher(ThisModule.NowSolution ,values);
+            if (vt.Value)
             {
                 foreach (var vv in values)
                 {
@@ -144,7 +144,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 }
                 IsModified = true;
             }
-            return vvReturn;
+            return vt;
         }
 
         /// <summary>
@@ -156,8 +156,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {
             if (values != null)
                 foreach (var vv in values) vv.SolutionId = ThisModule.NowSolution.AutoId;
-            var vvReturn = ThisModule.ServerAdapter.LessonMng.AppointLessonClassroom(ThisModule.NowSolution, values);
-            if (vvReturn.Value)
+            var vt = ThisModule.ServerAdapter.LessonMng.AppointLessonClassroom(ThisModule.NowSolution, values);
+            if (vt.Value)
             {
                 foreach (var vv in values)
                 {
@@ -166,7 +166,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 }
                 IsModified = true;
             }
-            return vvReturn;
+            return vt;
         }
 
         /// <summary>
@@ -191,22 +191,22 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 LessonCtn.LessonActList = ThisModule.ServerAdapter.SolutionDataPacket.ListLessonActs(ThisModule.NowSolution).ToList();
                 ActListIsModified = false;
             }
-            var vvReturn = ThisModule.ServerAdapter.LessonMng.ModifyLessonActStateAndTime(ThisModule.NowSolution, values);
-            if (vvReturn.Value)
+            var vt = ThisModule.ServerAdapter.LessonMng.ModifyLessonActStateAndTime(ThisModule.NowSolution, values);
+            if (vt.Value)
             {
                 var dictValues = values.ToDictionary(x => x.AutoId);
                 foreach (var vv in LessonCtn.LessonActList)
                 {
                     if (dictValues.ContainsKey(vv.AutoId))
                     {
-                        var v3 = dictValues[vv.AutoId];
-                        vv.TimeValue = v3.TimeValue;
-                        vv.IsLocked = v3.IsLocked;
+                        var newAct = dictValues[vv.AutoId];
+                        vv.TimeValue = newAct.TimeValue;
+                        vv.IsLocked = newAct.IsLocked;
                     }
                 }
                 IsModified = true;
             }
-            return vvReturn;
+            return vt;
         }
         #endregion
         #region 年级固定课程
@@ -235,9 +235,9 @@ namespace Evrinia.SimpleVC.ClientBizLogic
         {
             // On success the full buffer is reloaded, because the server clears and rewrites this
             // grade's fixed lessons and reassigns ids and order.
-            var v1 = ThisModule.ServerAdapter.LessonMng.SetGradeFixedLesson(grade ,values);
-            if (v1.Value) { ReLoadBuf(); IsModified = true; }
-            return v1;
+            var vt = ThisModule.ServerAdapter.LessonMng.SetGradeFixedLesson(grade ,values);
+            if (vt.Value) { ReLoadBuf(); IsModified = true; }
+            return vt;
         }
         #endregion
         #region 查询、汇总和统计数据
@@ -288,12 +288,12 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 // Classes with no lessons of either kind are left out.
                 if (countDict[0][vv.AutoId] > 0 || countDict[1][vv.AutoId] > 0)   //不显示课程数为0的班级
                 {
-                    VcSqdLsnCountItem v1 = new VcSqdLsnCountItem() { SquadName = vv.Name, SquadShortName = vv.ShortName, SquadSequence = vv.Sequence };
+                    VcSqdLsnCountItem item = new VcSqdLsnCountItem() { SquadName = vv.Name, SquadShortName = vv.ShortName, SquadSequence = vv.Sequence };
                     // GradeId 0 means the class has no grade, and GradeName stays unset.
-                    if (vv.GradeId > 0) v1.GradeName = ThisModule.BaseDataMng.BaseDataProvider.TryGetGrade(vv.GradeId).Name;
-                    v1.NormalLessonCount = countDict[0][vv.AutoId];
-                    v1.SelfStudyLessonCount = countDict[1][vv.AutoId];
-                    reList.Add(v1);
+                    if (vv.GradeId > 0) item.GradeName = ThisModule.BaseDataMng.BaseDataProvider.TryGetGrade(vv.GradeId).Name;
+                    item.NormalLessonCount = countDict[0][vv.AutoId];
+                    item.SelfStudyLessonCount = countDict[1][vv.AutoId];
+                    reList.Add(item);
                 }
             }
             return reList;
@@ -348,10 +348,10 @@ namespace Evrinia.SimpleVC.ClientBizLogic
                 // Teachers with no lessons of either kind are left out.
                 if (countDict[0][vv.AutoId] > 0 || countDict[1][vv.AutoId] > 0)   //不显示课程数为0的教师
                 {
-                    VcTchLsnCountItem v1 = new VcTchLsnCountItem() { TeacherName = vv.Name, TeacherMainCourse = vv.MainCourse, SquadSequence = vv.Sequence };
-                    v1.NormalLessonCount = countDict[0][vv.AutoId];
-                    v1.SelfStudyLessonCount = countDict[1][vv.AutoId];
-                    reList.Add(v1);
+                    VcTchLsnCountItem item = new VcTchLsnCountItem() { TeacherName = vv.Name, TeacherMainCourse = vv.MainCourse, SquadSequence = vv.Sequence };
+                    item.NormalLessonCount = countDict[0][vv.AutoId];
+                    item.SelfStudyLessonCount = countDict[1][vv.AutoId];
+                    reList.Add(item);
                 }
             }
             return reList;
