@@ -11,8 +11,8 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
     /// </summary>
     internal class Scheduler
     {
-        private readonly EngineData D;
-        private readonly VcSchedulePara P;
+        private readonly EngineData Data;
+        private readonly VcSchedulePara Para;
         private readonly object Sender;
         private readonly List<EngAct> Targets = new List<EngAct>();
         private readonly HashSet<EngAct> Movable = new HashSet<EngAct>();
@@ -20,40 +20,40 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
 
         public Scheduler(EngineData data, VcSchedulePara para, object sender)
         {
-            D = data;
-            P = para;
+            Data = data;
+            Para = para;
             Sender = sender;
         }
 
         public void Run()
         {
             HashSet<long> squads = null;
-            if (P.squadList != null && P.squadList.Count > 0)
+            if (Para.squadList != null && Para.squadList.Count > 0)
             {
                 squads = new HashSet<long>();
-                foreach (EnVCSquad s in P.squadList) squads.Add(s.AutoId);
+                foreach (EnVCSquad s in Para.squadList) squads.Add(s.AutoId);
             }
-            foreach (EngAct e in D.Acts)
+            foreach (EngAct e in Data.Acts)
                 if (e.Act.IsFree && (squads == null || Array.Exists(e.Lesson.Squads, squads.Contains)))
                 {
                     Targets.Add(e);
                     Movable.Add(e);
                 }
-            bool perfect = (P.OnlyPerfect || P.ContinueSchedule) && !P.ClearSchedule;
+            bool perfect = (Para.OnlyPerfect || Para.ContinueSchedule) && !Para.ClearSchedule;
             var failed = new HashSet<VcLsnAct>();
-            VcFailLsnActContainer fail = D.BuildFailContainer();
+            VcFailLsnActContainer fail = Data.BuildFailContainer();
             foreach (IList<VcLsnAct> list in new[] { fail.TimeIsVoidActList, fail.TchClashActList, fail.ClsrmClashActList, fail.EstopActList })
                 foreach (VcLsnAct a in list) failed.Add(a);
             int[] original = Snapshot();
             foreach (EngAct e in Targets)
-                if (!perfect || failed.Contains(e.Act)) D.Unplace(e);
+                if (!perfect || failed.Contains(e.Act)) Data.Unplace(e);
 
             // 被中止的那次不算；一次都未完成则恢复原样
             int[] start = Snapshot(), best = null;
             double bestCost = 0;
             int bestVoid = int.MaxValue;
-            int attempts = P.ScheduleAttempts <= 0 ? VcCommon.DefaultScheduleAttempts : P.ScheduleAttempts;
-            for (int k = 1; k <= attempts && !P.EndSchedule; k++)
+            int attempts = Para.ScheduleAttempts <= 0 ? VcCommon.DefaultScheduleAttempts : Para.ScheduleAttempts;
+            for (int k = 1; k <= attempts && !Para.EndSchedule; k++)
             {
                 Restore(start);
                 Rnd = new Random(k);
@@ -69,7 +69,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
                     bestVoid = nVoid;
                     bestCost = cost;
                 }
-                P.ScheduleEvent?.Invoke(Sender, new EventArgs<string>("第" + k + "次: 未排 " + nVoid + " 节"));
+                Para.ScheduleEvent?.Invoke(Sender, new EventArgs<string>("第" + k + "次: 未排 " + nVoid + " 节"));
             }
             Restore(best ?? original);
         }
@@ -83,7 +83,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
                 if (e.Slot >= 0) continue;
                 int feasible = 0;
                 for (int s = 0; s < EngineData.SlotCount; s++)
-                    if (D.CanPlace(e, s, true, true)) feasible++;
+                    if (Data.CanPlace(e, s, true, true)) feasible++;
                 int res = e.Lesson.Squads.Length + e.Lesson.Teachers.Length + e.Lesson.Rooms.Length;
                 key[e] = ((long)(e.Act.IsDblLessonAct ? 0 : 1) << 50) + ((long)(99 - res) << 40) + ((long)feasible << 20) + Rnd.Next(1 << 20);
                 order.Add(e);
@@ -91,9 +91,9 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
             order.Sort((x, y) => key[x].CompareTo(key[y]));
             foreach (EngAct e in order)
             {
-                if (P.EndSchedule) return false;
+                if (Para.EndSchedule) return false;
                 int slot = BestSlot(e, true);
-                if (slot >= 0) D.Place(e, slot);
+                if (slot >= 0) Data.Place(e, slot);
                 else Repair(e);
             }
             if (!perfect) return true;
@@ -102,9 +102,9 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
             {
                 if (e.Slot < 0) continue;
                 int cur = e.Slot;
-                D.Unplace(e);
+                Data.Unplace(e);
                 int slot = BestSlot(e, false);
-                D.Place(e, slot >= 0 && Cost(e, slot) < Cost(e, cur) ? slot : cur);
+                Data.Place(e, slot >= 0 && Cost(e, slot) < Cost(e, cur) ? slot : cur);
             }
             return true;
         }
@@ -118,7 +118,7 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
             double bestCost = double.MaxValue;
             for (int s = 0; s < EngineData.SlotCount; s++)
             {
-                if (!D.CanPlace(e, s, true, true)) continue;
+                if (!Data.CanPlace(e, s, true, true)) continue;
                 double c = Cost(e, s) + (jitter ? Rnd.NextDouble() * 0.5 : 0);
                 if (c < bestCost)
                 {
@@ -137,25 +137,25 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
             int tries = 0;
             for (int s = 0; s < EngineData.SlotCount && tries < 50; s++)
             {
-                if (!D.Enabled[s] || D.RuleAt(e, s) == AbsRule.ILLEGALITY) continue;
-                List<EngAct> blockers = D.Occupants(e, s, true);
+                if (!Data.Enabled[s] || Data.RuleAt(e, s) == AbsRule.ILLEGALITY) continue;
+                List<EngAct> blockers = Data.Occupants(e, s, true);
                 if (blockers.Count != 1 || !Movable.Contains(blockers[0])) continue;
                 tries++;
                 EngAct b = blockers[0];
                 int old = b.Slot;
-                D.Unplace(b);
-                if (D.CanPlace(e, s, true, true))
+                Data.Unplace(b);
+                if (Data.CanPlace(e, s, true, true))
                 {
-                    D.Place(e, s);
+                    Data.Place(e, s);
                     int nb = BestSlot(b, true);
                     if (nb >= 0)
                     {
-                        D.Place(b, nb);
+                        Data.Place(b, nb);
                         return;
                     }
-                    D.Unplace(e);
+                    Data.Unplace(e);
                 }
-                D.Place(b, old);
+                Data.Place(b, old);
             }
         }
 
@@ -164,27 +164,27 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
         /// </summary>
         private double Cost(EngAct e, int slot)
         {
-            double c = D.RuleAt(e, slot) == AbsRule.L ? -2 : 0;
+            double c = Data.RuleAt(e, slot) == AbsRule.L ? -2 : 0;
             int day = slot / 24;
             foreach (EngAct x in e.Lesson.Acts)
             {
                 if (x == e || x.Slot < 0) continue;
-                if (x.Slot / 24 == day) c += P.LsnFocusCountToMin ? 4 : 1;
-                if (P.SDWeeksCourseLike && Math.Abs(x.Slot - slot) == 7 * 24) c -= 1;
+                if (x.Slot / 24 == day) c += Para.LsnFocusCountToMin ? 4 : 1;
+                if (Para.SDWeeksCourseLike && Math.Abs(x.Slot - slot) == 7 * 24) c -= 1;
             }
-            if (P.TchLsnFocusCountToMin || P.TchLsnFocusCountAtHalfDayToMax)
+            if (Para.TchLsnFocusCountToMin || Para.TchLsnFocusCountAtHalfDayToMax)
                 foreach (long t in e.Lesson.Teachers)
                 {
                     List<EngAct>[] occ;
-                    if (!D.TeacherOcc.TryGetValue(t, out occ)) continue;
+                    if (!Data.TeacherOcc.TryGetValue(t, out occ)) continue;
                     bool halfDay = false;
                     for (int s = day * 24; s < day * 24 + 24; s++)
                     {
                         if (occ[s] == null || occ[s].Count == 0 || occ[s].Count == 1 && occ[s][0] == e) continue;
-                        if (P.TchLsnFocusCountToMin) c += 0.5;
+                        if (Para.TchLsnFocusCountToMin) c += 0.5;
                         if (s / 6 == slot / 6) halfDay = true;
                     }
-                    if (P.TchLsnFocusCountAtHalfDayToMax && halfDay) c -= 1;
+                    if (Para.TchLsnFocusCountAtHalfDayToMax && halfDay) c -= 1;
                 }
             return c;
         }
@@ -198,9 +198,9 @@ namespace Evrinia.SimpleVC.ClientBizLogic.AI.Engine3A
 
         private void Restore(int[] slots)
         {
-            foreach (EngAct e in Targets) D.Unplace(e);
+            foreach (EngAct e in Targets) Data.Unplace(e);
             for (int i = 0; i < slots.Length; i++)
-                if (slots[i] >= 0) D.Place(Targets[i], slots[i]);
+                if (slots[i] >= 0) Data.Place(Targets[i], slots[i]);
         }
     }
 }
