@@ -28,11 +28,11 @@ namespace Evrinia.SimpleVC.Drawing
             if (BaseDataProvider == null) return;
             // The short name is appended only when it differs from the name. For example, 数学 with
             // short name 数 shows "数学(数)", and a course whose two names match shows just "数学".
-            foreach (EnVCCourse tmpKvp in BaseDataProvider.EachCourse())
-                e.Value.Add(new ValueText<long>(tmpKvp.AutoId,
-                                       tmpKvp.Name == tmpKvp.ShortName
-                                           ? tmpKvp.Name
-                                           : tmpKvp.Name + "(" + tmpKvp.ShortName + ")"));
+            foreach (EnVCCourse course in BaseDataProvider.EachCourse())
+                e.Value.Add(new ValueText<long>(course.AutoId,
+                                       course.Name == course.ShortName
+                                           ? course.Name
+                                           : course.Name + "(" + course.ShortName + ")"));
         }
 
         private void LsnKindWhereCtl_LoadItems(object sender, WhereCodeEventArgsInt e)
@@ -47,8 +47,8 @@ namespace Evrinia.SimpleVC.Drawing
         private void GradeWhere_LoadItems(object sender, WhereCodeEventArgsInt e)
         {
             if (BaseDataProvider == null) return;
-            foreach (var tmpKvp in BaseDataProvider.EachGrade())
-                e.Value.Add(new ValueText<long>(tmpKvp.AutoId, tmpKvp.Name));
+            foreach (var grade in BaseDataProvider.EachGrade())
+                e.Value.Add(new ValueText<long>(grade.AutoId, grade.Name));
         }
         private void SquadWhere_LoadItems(object sender, WhereCodeEventArgsInt e)
         {
@@ -56,10 +56,10 @@ namespace Evrinia.SimpleVC.Drawing
             // ParentItem holds the chosen grade id. A value of 0, or one that cannot convert and
             // so falls back to 0, lists the classes of every grade.
             long parentId = SquadWhere.ParentItem.TryToInt64(0L);
-            foreach (var tmpKvp in BaseDataProvider.EachSquad())
-                if (parentId == 0 || tmpKvp.GradeId == parentId)
-                    e.Value.Add(new ValueText<long>(tmpKvp.AutoId,
-                                           tmpKvp.Name == tmpKvp.ShortName ? tmpKvp.Name : tmpKvp.Name + "(" + tmpKvp.ShortName + ")"));
+            foreach (var squad in BaseDataProvider.EachSquad())
+                if (parentId == 0 || squad.GradeId == parentId)
+                    e.Value.Add(new ValueText<long>(squad.AutoId,
+                                           squad.Name == squad.ShortName ? squad.Name : squad.Name + "(" + squad.ShortName + ")"));
         }
 
         private void GradeWhere_WhereChanged(object sender, WhereNodeEventArgs e)
@@ -98,10 +98,10 @@ namespace Evrinia.SimpleVC.Drawing
             // condition takes precedence over the grade.
             if (gradeWhere != null && gradeWhere.Enabled && (squadWhere == null || !squadWhere.Enabled))
             {
-                HashSet20<long> sqlIdSet = BaseDataProvider.EachSquad().Where(x => x.GradeId == gradeWhere.CompareValue)
+                HashSet20<long> squadIdSet = BaseDataProvider.EachSquad().Where(x => x.GradeId == gradeWhere.CompareValue)
                     .ToHashSet(x => x.AutoId);
                 // Keeps a lesson if any of its classes belongs to the chosen grade.
-                datas = datas.Where(x => sqlIdSet.Overlaps(x.EachSquadId().ToHashSet()));
+                datas = datas.Where(x => squadIdSet.Overlaps(x.EachSquadId().ToHashSet()));
             }
             else if (squadWhere != null && squadWhere.Enabled)
             {
