@@ -101,9 +101,9 @@ namespace Evrinia.SimpleVC.Drawing
             ViewScheduleCell cell = new ViewScheduleCell() { Text = BuildText(sqdLsn, entityType, config, lineSplit) };
             if (entityType == typeof(EnVCSquad))
             {
-                // FousKey is the course id in class view and the class names in teacher and
+                // FocusKey is the course id in class view and the class names in teacher and
                 // classroom views.
-                cell.FousKey = sqdLsn.Value.CourseId.ToString();
+                cell.FocusKey = sqdLsn.Value.CourseId.ToString();
                 // A tooltip with the full description is added for combined lessons or for text
                 // longer than 8 characters. Each "\r\n" counts as 2 characters.
                 if (sqdLsn.Value.IsCombinaLsn || (cell.Text != null && cell.Text.Length > 8))
@@ -112,14 +112,14 @@ namespace Evrinia.SimpleVC.Drawing
             }
             else if (entityType == typeof(EnVCTeacher))
             {
-                cell.FousKey = sqdLsn.SquadNames;
+                cell.FocusKey = sqdLsn.SquadNames;
                 if (sqdLsn.Value.IsCombinaLsn || (cell.Text != null && cell.Text.Length > 8))
                     cell.TipText = sqdLsn.ToString();
                 return cell;
             }
             else if (entityType == typeof(EnVCClassroom))
             {
-                cell.FousKey = sqdLsn.SquadNames;
+                cell.FocusKey = sqdLsn.SquadNames;
                 if (sqdLsn.Value.IsCombinaLsn || (cell.Text != null && cell.Text.Length > 8))
                     cell.TipText = sqdLsn.ToString();
                 return cell;

@@ -135,7 +135,7 @@ namespace Evrinia.SimpleVC.Drawing
         /// <summary>
         /// 焦点标识
         /// </summary>
-        public string FousKey { get; set; }
+        public string FocusKey { get; set; }
         /// <summary>
         /// 头提示文本
         /// </summary>
