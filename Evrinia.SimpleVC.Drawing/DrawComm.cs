@@ -59,26 +59,24 @@ namespace Evrinia.SimpleVC.Drawing
             // Coordinates are local to the control, so g must draw on the control's own surface.
             // Right and bottom lines sit at Width-1 and Height-1 so that they stay inside it.
             Rectangle rect = new Rectangle(0, 0, control.Width, control.Height);
-            Pen pen1 = new Pen(Color.White, 1.0f);
+            Pen whitePen = new Pen(Color.White, 1.0f);
             // The left and top sides get a white highlight and the right and bottom sides get
             // black, which gives the raised look.
             if ((border & RectBorder.Left) != 0)
-                g.DrawLine(pen1, 0, 0, 0, rect.Height - 2);
+                g.DrawLine(whitePen, 0, 0, 0, rect.Height - 2);
             if ((border & RectBorder.Top) != 0)
-                g.DrawLine(pen1, 0, 0, rect.Width - 2, 0);
-            Pen pen2 = new Pen(Color.SlateGray, 1.0f);
-            Pen pen3 = new Pen(Color.Black, 1.0f);
+                g.DrawLine(whitePen, 0, 0, rect.Width - 2, 0);
+            Pen blackPen = new Pen(Color.Black, 1.0f);
             if ((border & RectBorder.Right) != 0)
             {
-                g.DrawLine(pen3, rect.Width - 1, 0, rect.Width - 1, rect.Height - 1);
+                g.DrawLine(blackPen, rect.Width - 1, 0, rect.Width - 1, rect.Height - 1);
             }
             if ((border & RectBorder.Bottom) != 0)
             {
-                g.DrawLine(pen3, 0, rect.Height - 1, rect.Width - 1, rect.Height - 1);
+                g.DrawLine(blackPen, 0, rect.Height - 1, rect.Width - 1, rect.Height - 1);
             }
-            pen1.Dispose();
-            pen2.Dispose();
-            pen3.Dispose();
+            whitePen.Dispose();
+            blackPen.Dispose();
         }
         #endregion
     }
