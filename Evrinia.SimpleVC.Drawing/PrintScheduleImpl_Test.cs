@@ -45,10 +45,10 @@ namespace Evrinia.SimpleVC.Drawing
         {
             // The title band starts 20 below the top and is 100 high, so the font size is 100 /
             // 3.5 ≈ 28.6.
-            Rectangle rectTmp = new Rectangle(rect.Left, rect.Top + 20, rect.Width, 100);
-            using (Font font = new Font("宋体", DrawComm.SuitFontSize(rectTmp.Height, 1), FontStyle.Bold))
+            Rectangle titleRect = new Rectangle(rect.Left, rect.Top + 20, rect.Width, 100);
+            using (Font font = new Font("宋体", DrawComm.SuitFontSize(titleRect.Height, 1), FontStyle.Bold))
                 graphics.DrawString(Data.Entity.Name, font,
-                    Brushes.Black, rectTmp, DrawComm.PrintTextFormat);
+                    Brushes.Black, titleRect, DrawComm.PrintTextFormat);
             // Data, its Entity and Solution, and Config must all be non-null here.
             ScheduleGrid<PrtMatterCell> grid = new ScheduleGrid<PrtMatterCell>(Data.Solution.Value, Config.SectionsOrderIsColumn, NewBorderCell, GetNewMatterCell);
             // The grid starts 130 below the top, after the title band ends at 120, and is never
@@ -57,16 +57,15 @@ namespace Evrinia.SimpleVC.Drawing
             grid.Rect = new Rectangle(rect.Left, rect.Top + 130, rect.Width, rect.Height - 130 > rect.Width ? rect.Width : rect.Height - 130);
             // The cast relies on NewBorderCell producing only PrtBorderCell. Borders are drawn
             // before the matter cells.
-            foreach (IScheduleBorderCell tmp in grid.EachBorderCell())
-                (tmp as PrtBorderCell).Draw(graphics);
-            foreach (PrtMatterCell tmpMatter in grid.EachCell())
-                tmpMatter.Draw(graphics);
+            foreach (IScheduleBorderCell border in grid.EachBorderCell())
+                (border as PrtBorderCell).Draw(graphics);
+            foreach (PrtMatterCell matter in grid.EachCell())
+                matter.Draw(graphics);
         }
 
         private IScheduleCell GetNewMatterCell(VcTime time)
         {
-            PrtMatterCell matter = new PrtMatterCell() { Time = time };
-            return matter;
+            return new PrtMatterCell() { Time = time };
         }
 
         private IScheduleBorderCell NewBorderCell()
