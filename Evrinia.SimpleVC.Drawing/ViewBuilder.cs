@@ -202,20 +202,20 @@ namespace Evrinia.SimpleVC.Drawing
             {
                 // Lesson entities resolve their names through baseDataView, so it is needed for
                 // lesson types. The other types do not use it.
-                ViewSquadLesson prtVal = new ViewSquadLesson(baseDataView, entity as EnVCSquadLesson);
+                ViewSquadLesson sqdLsn = new ViewSquadLesson(baseDataView, entity as EnVCSquadLesson);
                 viewEntity.TheTypeText = "课务安排";
-                viewEntity.Name = prtVal.CourseName + "/" + prtVal.SquadNames + "/" + prtVal.TeacherNames;
+                viewEntity.Name = sqdLsn.CourseName + "/" + sqdLsn.SquadNames + "/" + sqdLsn.TeacherNames;
                 // The short name keeps full teacher names, in the form "course/classes/teachers".
-                viewEntity.ShortName = prtVal.CourseShortName + "/" + prtVal.SquadShortNames + "/" + prtVal.TeacherNames;
-                viewEntity.Sequence = prtVal.CourseSequence;
+                viewEntity.ShortName = sqdLsn.CourseShortName + "/" + sqdLsn.SquadShortNames + "/" + sqdLsn.TeacherNames;
+                viewEntity.Sequence = sqdLsn.CourseSequence;
             }
             else if (entity is EnVCGradeLesson)
             {
-                ViewGradeLesson prtVal = new ViewGradeLesson(baseDataView, entity as EnVCGradeLesson);
+                ViewGradeLesson gradeLsn = new ViewGradeLesson(baseDataView, entity as EnVCGradeLesson);
                 viewEntity.TheTypeText = "年级课务安排";
-                viewEntity.Name = prtVal.GradeName + "/" + prtVal.CourseName;
-                viewEntity.ShortName = prtVal.GradeName + "/" + prtVal.CourseShortName;
-                viewEntity.Sequence = prtVal.CourseSequence;
+                viewEntity.Name = gradeLsn.GradeName + "/" + gradeLsn.CourseName;
+                viewEntity.ShortName = gradeLsn.GradeName + "/" + gradeLsn.CourseShortName;
+                viewEntity.Sequence = gradeLsn.CourseSequence;
             }
             else if (entity is EnVCSolution)
             {
