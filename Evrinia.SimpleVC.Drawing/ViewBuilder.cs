@@ -101,9 +101,9 @@ namespace Evrinia.SimpleVC.Drawing
             ViewScheduleCell cell = new ViewScheduleCell() { Text = BuildText(sqdLsn, entityType, config, lineSplit) };
             if (entityType == typeof(EnVCSquad))
             {
-                // FousKey is the course id in class view and the class names in teacher and
+                // FocusKey is the course id in class view and the class names in teacher and
                 // classroom views.
-                cell.FousKey = sqdLsn.Value.CourseId.ToString();
+                cell.FocusKey = sqdLsn.Value.CourseId.ToString();
                 // A tooltip with the full description is added for combined lessons or for text
                 // longer than 8 characters. Each "\r\n" counts as 2 characters.
                 if (sqdLsn.Value.IsCombinaLsn || (cell.Text != null && cell.Text.Length > 8))
@@ -112,14 +112,14 @@ namespace Evrinia.SimpleVC.Drawing
             }
             else if (entityType == typeof(EnVCTeacher))
             {
-                cell.FousKey = sqdLsn.SquadNames;
+                cell.FocusKey = sqdLsn.SquadNames;
                 if (sqdLsn.Value.IsCombinaLsn || (cell.Text != null && cell.Text.Length > 8))
                     cell.TipText = sqdLsn.ToString();
                 return cell;
             }
             else if (entityType == typeof(EnVCClassroom))
             {
-                cell.FousKey = sqdLsn.SquadNames;
+                cell.FocusKey = sqdLsn.SquadNames;
                 if (sqdLsn.Value.IsCombinaLsn || (cell.Text != null && cell.Text.Length > 8))
                     cell.TipText = sqdLsn.ToString();
                 return cell;
@@ -202,20 +202,20 @@ namespace Evrinia.SimpleVC.Drawing
             {
                 // Lesson entities resolve their names through baseDataView, so it is needed for
                 // lesson types. The other types do not use it.
-                ViewSquadLesson prtVal = new ViewSquadLesson(baseDataView, entity as EnVCSquadLesson);
+                ViewSquadLesson sqdLsn = new ViewSquadLesson(baseDataView, entity as EnVCSquadLesson);
                 viewEntity.TheTypeText = "课务安排";
-                viewEntity.Name = prtVal.CourseName + "/" + prtVal.SquadNames + "/" + prtVal.TeacherNames;
+                viewEntity.Name = sqdLsn.CourseName + "/" + sqdLsn.SquadNames + "/" + sqdLsn.TeacherNames;
                 // The short name keeps full teacher names, in the form "course/classes/teachers".
-                viewEntity.ShortName = prtVal.CourseShortName + "/" + prtVal.SquadShortNames + "/" + prtVal.TeacherNames;
-                viewEntity.Sequence = prtVal.CourseSequence;
+                viewEntity.ShortName = sqdLsn.CourseShortName + "/" + sqdLsn.SquadShortNames + "/" + sqdLsn.TeacherNames;
+                viewEntity.Sequence = sqdLsn.CourseSequence;
             }
             else if (entity is EnVCGradeLesson)
             {
-                ViewGradeLesson prtVal = new ViewGradeLesson(baseDataView, entity as EnVCGradeLesson);
+                ViewGradeLesson gradeLsn = new ViewGradeLesson(baseDataView, entity as EnVCGradeLesson);
                 viewEntity.TheTypeText = "年级课务安排";
-                viewEntity.Name = prtVal.GradeName + "/" + prtVal.CourseName;
-                viewEntity.ShortName = prtVal.GradeName + "/" + prtVal.CourseShortName;
-                viewEntity.Sequence = prtVal.CourseSequence;
+                viewEntity.Name = gradeLsn.GradeName + "/" + gradeLsn.CourseName;
+                viewEntity.ShortName = gradeLsn.GradeName + "/" + gradeLsn.CourseShortName;
+                viewEntity.Sequence = gradeLsn.CourseSequence;
             }
             else if (entity is EnVCSolution)
             {
