@@ -190,7 +190,7 @@ namespace Evrinia.SimpleVC.ClientApp
         #region OpenSlnFm
         private void OpenSolutionMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(1002);
+            TransactionResponse.Response(TransactionCodeTree.VCSolution.Open);
         }
         #endregion
 
@@ -272,14 +272,14 @@ namespace Evrinia.SimpleVC.ClientApp
         #region Method:另存为
         private void SlnSaveAsMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(1003);
+            TransactionResponse.Response(TransactionCodeTree.VCSolution.SlnSaveAs);
         }
         #endregion
 
         #region Method:方案属性
         private void SlnPropertyMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(1004);
+            TransactionResponse.Response(TransactionCodeTree.VCSolution.SlnProperty);
         }
         #endregion
 
@@ -487,12 +487,12 @@ namespace Evrinia.SimpleVC.ClientApp
         }
         private void PerfectSomeMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(6002);
+            TransactionResponse.Response(TransactionCodeTree.Schedule.PerfectSome);
         }
 
         private void ScheduleSomeMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(6001);
+            TransactionResponse.Response(TransactionCodeTree.Schedule.ScheduleSome);
         }
         #endregion
 
@@ -548,12 +548,12 @@ namespace Evrinia.SimpleVC.ClientApp
 
         private void PrintSomeSqdMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(7101);
+            TransactionResponse.Response(TransactionCodeTree.Output.Print.SquadSchedule);
         }
 
         private void PrintSomeTchMMItem_Click(object sender, EventArgs e)
         {// 打印所选教师课表
-            TransactionResponse.Response(7102);
+            TransactionResponse.Response(TransactionCodeTree.Output.Print.TeacherSchedule);
         }
         #endregion
 
@@ -643,15 +643,15 @@ namespace Evrinia.SimpleVC.ClientApp
         #region UserInfo
         private void UserInfoMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(10001);
+            TransactionResponse.Response(TransactionCodeTree.System.UserInfo);
         }
         private void ModifyUserInfoMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(10002);
+            TransactionResponse.Response(TransactionCodeTree.System.ModifyUserInfo);
         }
         private void ModifyPassword_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(10003);
+            TransactionResponse.Response(TransactionCodeTree.System.ModifyPassword);
         }
         #endregion
 
@@ -673,7 +673,7 @@ namespace Evrinia.SimpleVC.ClientApp
 
         private void ViewConfigMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(10004);
+            TransactionResponse.Response(TransactionCodeTree.System.ViewConfig);
         }
 
         #region 菜单项目：窗口
@@ -688,7 +688,7 @@ namespace Evrinia.SimpleVC.ClientApp
         }
         private void LockMngMMItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(6003);
+            TransactionResponse.Response(TransactionCodeTree.Schedule.LockLsnActManage);
         }
         #endregion
 
@@ -806,7 +806,7 @@ namespace Evrinia.SimpleVC.ClientApp
 
         private void ColorConfigMenuItem_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(10005);
+            TransactionResponse.Response(TransactionCodeTree.System.ColorConfig);
         }
 
         #region OpenMenuItem_Click

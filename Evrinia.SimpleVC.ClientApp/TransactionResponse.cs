@@ -354,12 +354,12 @@ namespace Evrinia.SimpleVC.ClientApp
                         break;
                     }
                 // These two codes only show a notice and change nothing.
-                case 811:
+                case TransactionCodeTree.ProcessManage.ActExchangeMng:
                     {
                         ExUI.ShowInfo("功能开发中");
                         break;
                     }
-                case 812:
+                case TransactionCodeTree.ProcessManage.TchReplaceMng:
                     {
                         ExUI.ShowInfo("功能开发中");
                         break;

@@ -30,25 +30,25 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
             switch (e.Value)
             {
                 case "年级":
-                    TransactionResponse.Response(2001);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Grade);
                     break;
                 case "班级":
-                    TransactionResponse.Response(2002);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Squde);
                     break;
                 case "课程":
-                    TransactionResponse.Response(2003);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Course);
                     break;
                 case "教师":
-                    TransactionResponse.Response(2004);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Teacher);
                     break;
                 case "场地":
-                    TransactionResponse.Response(2005);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Classroom);
                     break;
                 case "基础数据导出":
-                    TransactionResponse.Response(2006);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Export);
                     break;
                 case "基础数据导入":
-                    TransactionResponse.Response(2007);
+                    TransactionResponse.Response(TransactionCodeTree.BaseData.Import);
                     break;
             }
         }

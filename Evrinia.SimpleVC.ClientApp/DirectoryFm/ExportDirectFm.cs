@@ -23,22 +23,22 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
             switch (e.Value)
             {
                 case "打印班级课表":
-                    TransactionResponse.Response(7101);
+                    TransactionResponse.Response(TransactionCodeTree.Output.Print.SquadSchedule);
                     break;
                 case "打印教师课表":
-                    TransactionResponse.Response(7102);
+                    TransactionResponse.Response(TransactionCodeTree.Output.Print.TeacherSchedule);
                     break;
                 case "导出为Excel文件":
-                    TransactionResponse.Response(7201);
+                    TransactionResponse.Response(TransactionCodeTree.Output.Export.ExportToExcel);
                     break;
                 case "课表网上发布":
-                    TransactionResponse.Response(740);
+                    TransactionResponse.Response(TransactionCodeTree.Output.WebPublish);
                     break;
                 case "教师课时统计":
-                    TransactionResponse.Response(7301);
+                    TransactionResponse.Response(TransactionCodeTree.Output.Statistics.TeacherLsnActCount);
                     break;
                 case "班级课时统计":
-                    TransactionResponse.Response(7302);
+                    TransactionResponse.Response(TransactionCodeTree.Output.Statistics.SquadLsnActCount);
                     break;
                 // A caption with no case here does nothing.
                 default:

@@ -26,28 +26,28 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
             switch (e.Value)
             {
                 case "年级课务安排":
-                    TransactionResponse.Response(3001);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.Manage);
                     break;
                 case "年级固定课":
-                    TransactionResponse.Response(3002);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.Fix);
                     break;
                 case "安排教师":
-                    TransactionResponse.Response(3003);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.AppointTeacher);
                     break;
                 case "安排场地":
-                    TransactionResponse.Response(3004);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.AppointClassroom);
                     break;
                 case "年级课务导出":
-                    TransactionResponse.Response(3005);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.Export);
                     break;
                 case "年级课务导入":
-                    TransactionResponse.Response(3006);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.Import);
                     break;
                 case "特殊课务安排":
-                    TransactionResponse.Response(4001);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.CommonLesson.Manage);
                     break;
                 case "特殊课务导出":
-                    TransactionResponse.Response(4002);
+                    TransactionResponse.Response(TransactionCodeTree.Lesson.CommonLesson.Export);
                     break;
             }
         }

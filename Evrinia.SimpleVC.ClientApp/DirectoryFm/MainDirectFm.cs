@@ -43,7 +43,7 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
 
         private void DataImportPb_Click(object sender, EventArgs e)
         {
-            TransactionResponse.Response(3006);
+            TransactionResponse.Response(TransactionCodeTree.Lesson.GradeLesson.Import);
         }
 
         private void AutoSchedulePb_Click(object sender, EventArgs e)

@@ -17,10 +17,10 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
             switch (e.Value)
             {
                 case "调课":
-                    TransactionResponse.Response(811);
+                    TransactionResponse.Response(TransactionCodeTree.ProcessManage.ActExchangeMng);
                     break;
                 case "代课":
-                    TransactionResponse.Response(812);
+                    TransactionResponse.Response(TransactionCodeTree.ProcessManage.TchReplaceMng);
                     break;
             }
         }

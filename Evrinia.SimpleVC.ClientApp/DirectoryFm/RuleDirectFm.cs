@@ -27,22 +27,22 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
             switch (e.Value)
             {
                 case "课务类型规则":
-                    TransactionResponse.Response(5101);
+                    TransactionResponse.Response(TransactionCodeTree.Rule.Absolute.LessonKind);
                     break;
                 case "基础数据规则":
-                    TransactionResponse.Response(5102);
+                    TransactionResponse.Response(TransactionCodeTree.Rule.Absolute.BaseData);
                     break;
                 case "基础数据分组及规则":
-                    TransactionResponse.Response(5103);
+                    TransactionResponse.Response(TransactionCodeTree.Rule.Absolute.BaseDataGroup);
                     break;
                 case "年级课务规则":
-                    TransactionResponse.Response(5104);
+                    TransactionResponse.Response(TransactionCodeTree.Rule.Absolute.GradeLesson);
                     break;
                 case "特殊课务规则":
-                    TransactionResponse.Response(5105);
+                    TransactionResponse.Response(TransactionCodeTree.Rule.Absolute.CommonLesson);
                     break;
                 case "连堂课开始时间":
-                    TransactionResponse.Response(5001);
+                    TransactionResponse.Response(TransactionCodeTree.Rule.DblLessonActStatrTime);
                     break;
             }
         }

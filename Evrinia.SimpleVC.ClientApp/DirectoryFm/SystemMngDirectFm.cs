@@ -17,19 +17,19 @@ namespace Evrinia.SimpleVC.ClientApp.DirectoryFm
             switch (e.Value)
             {
                 case "查看注册信息":
-                    TransactionResponse.Response(10001);
+                    TransactionResponse.Response(TransactionCodeTree.System.UserInfo);
                     break;
                 case "修改注册信息":
-                    TransactionResponse.Response(10002);
+                    TransactionResponse.Response(TransactionCodeTree.System.ModifyUserInfo);
                     break;
                 case "修改口令":
-                    TransactionResponse.Response(10003);
+                    TransactionResponse.Response(TransactionCodeTree.System.ModifyPassword);
                     break;
                 case "显示与操作习惯配置":
-                    TransactionResponse.Response(10004);
+                    TransactionResponse.Response(TransactionCodeTree.System.ViewConfig);
                     break;
                 case "配色":
-                    TransactionResponse.Response(10005);
+                    TransactionResponse.Response(TransactionCodeTree.System.ColorConfig);
                     break;
             }
         }
