@@ -137,13 +137,13 @@ namespace Evrinia.SimpleVC.ClientApp
                             // IList<T> is invariant. Each act is copied into a list of the base
                             // type instead, so the copy receives the engine's modified lesson
                             // acts.
-                            List<EnVCLessonAct> der = new List<EnVCLessonAct>();
-                            IList<VcLsnAct> c = VCApp.BizLogic.Engine.GetModifiedActs();
-                            foreach (VcLsnAct i in c)
+                            List<EnVCLessonAct> acts = new List<EnVCLessonAct>();
+                            IList<VcLsnAct> modifiedActs = VCApp.BizLogic.Engine.GetModifiedActs();
+                            foreach (VcLsnAct act in modifiedActs)
                             {
-                                der.Add(i);
+                                acts.Add(act);
                             }
-                            ValueText<EnVCSolution> s = VCApp.BizLogic.SolutionMng.CloneSolution(VCApp.BizLogic.NowSolution, fm.SolutionName, der);
+                            ValueText<EnVCSolution> s = VCApp.BizLogic.SolutionMng.CloneSolution(VCApp.BizLogic.NowSolution, fm.SolutionName, acts);
                             if (s.Value == null)
                             {
                                 ExUI.ShowErrInfo("另存排课方案失败, 信息: " + s.Text);
@@ -471,13 +471,13 @@ namespace Evrinia.SimpleVC.ClientApp
             }
             HashSet20<long> ids = new HashSet20<long>();
             List<EntitySchedule<IViewEntity>> li = new List<EntitySchedule<IViewEntity>>();
-            foreach (EnVCTeacher sqd in fm.Values)
+            foreach (EnVCTeacher tch in fm.Values)
             {
                 // Duplicate teachers are skipped by AutoId, keeping the first occurrence.
-                if (!ids.Contains(sqd.AutoId))
+                if (!ids.Contains(tch.AutoId))
                 {
-                    ids.Add(sqd.AutoId);
-                    li.Add(ScheduleFmComm.GetPrintSchedule(sqd));
+                    ids.Add(tch.AutoId);
+                    li.Add(ScheduleFmComm.GetPrintSchedule(tch));
                 }
             }
             try
