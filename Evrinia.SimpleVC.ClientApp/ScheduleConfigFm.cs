@@ -171,13 +171,13 @@ namespace Evrinia.SimpleVC.ClientApp {
 		private void ResetGridBtn_Click(object sender,EventArgs e) {
 			// Acts at once and on its own. A later Cancel does not undo the reset, because it is
 			// not part of the OK save.
-			var log = VCApp.BizLogic.ResetUserConfig();
+			var rp = VCApp.BizLogic.ResetUserConfig();
 			// Value is true on success. The message asks the user to save the timetable and
 			// restart the program.
-			if(log.Value)
+			if(rp.Value)
 				ExUI.ShowInfo("所有表格已重置，清保存课表并重新启动此程序");
 			else
-				ExUI.ShowErrInfo("表格重置失败，信息：" + log.Text);
+				ExUI.ShowErrInfo("表格重置失败，信息：" + rp.Text);
 			return;
 		}
 		/// <summary>
