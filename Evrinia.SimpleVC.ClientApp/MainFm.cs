@@ -752,7 +752,7 @@ namespace Evrinia.SimpleVC.ClientApp
             treeNodeCollection.Add(node);
             if (item.Items != null && item.Items.Count > 0)
             {
-                foreach (var loop in item.Items) BuileTransactionTreeNode(node.Nodes, loop);
+                foreach (var child in item.Items) BuileTransactionTreeNode(node.Nodes, child);
             }
         }
 
@@ -777,12 +777,12 @@ namespace Evrinia.SimpleVC.ClientApp
                     childExists = RefreshTransactionTreeNode(node.Nodes, bizScene);
 
                 // 自身可用或下级有可用项，则当前节点可用
-                bool fontExists = (childExists || constNode.IsEnabled(bizScene));
-                if (fontExists) exists = true;
+                bool nodeEnabled = (childExists || constNode.IsEnabled(bizScene));
+                if (nodeEnabled) exists = true;
 
                 // Unavailable nodes are drawn in the GrayText colour so they appear greyed out.
                 // Their double-click is still blocked by IsEnabled.
-                node.ForeColor = fontExists ? SystemColors.ControlText : SystemColors.GrayText;
+                node.ForeColor = nodeEnabled ? SystemColors.ControlText : SystemColors.GrayText;
             }
             return exists;
         }
