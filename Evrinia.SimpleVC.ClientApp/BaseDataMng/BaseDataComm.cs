@@ -100,13 +100,13 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
             // Rows are written as EtpClassroom, the same type ImportPlane<EtpClassroom> reads, so
             // one row type serves both directions.
-            List<EtpClassroom> teacherEntityList = new List<EtpClassroom>();
+            List<EtpClassroom> classroomEntityList = new List<EtpClassroom>();
             foreach (EnVCClassroom value in values)
             {
-                teacherEntityList.Add(new EtpClassroom { Value = value });
+                classroomEntityList.Add(new EtpClassroom { Value = value });
             }
 
-            ValueText<bool> resultValue = VCApp.ExcelImportExport.ExportPlane<EtpClassroom>(fileName, teacherEntityList);
+            ValueText<bool> resultValue = VCApp.ExcelImportExport.ExportPlane<EtpClassroom>(fileName, classroomEntityList);
             if (resultValue.Value)
             {
                 // The count reported is the number of input records passed in.
@@ -161,13 +161,13 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 return null;
             }
 
-            List<EtpCourse> teacherEntityList = new List<EtpCourse>();
+            List<EtpCourse> courseEntityList = new List<EtpCourse>();
             foreach (EnVCCourse value in values)
             {
-                teacherEntityList.Add(new EtpCourse { Value = value });
+                courseEntityList.Add(new EtpCourse { Value = value });
             }
 
-            ValueText<bool> resultValue = VCApp.ExcelImportExport.ExportPlane<EtpCourse>(fileName, teacherEntityList);
+            ValueText<bool> resultValue = VCApp.ExcelImportExport.ExportPlane<EtpCourse>(fileName, courseEntityList);
             if (resultValue.Value)
             {
                 return new ValueText<bool>(true, "导出数据 " + values.Count + "行到文件：" + fileName);
@@ -220,13 +220,13 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 return null;
             }
 
-            List<EtpSquad> teacherEntityList = new List<EtpSquad>();
+            List<EtpSquad> squadEntityList = new List<EtpSquad>();
             foreach (EnVCSquad value in values)
             {
-                teacherEntityList.Add(new EtpSquad { Value = value });
+                squadEntityList.Add(new EtpSquad { Value = value });
             }
 
-            ValueText<bool> resultValue = VCApp.ExcelImportExport.ExportPlane<EtpSquad>(fileName, teacherEntityList);
+            ValueText<bool> resultValue = VCApp.ExcelImportExport.ExportPlane<EtpSquad>(fileName, squadEntityList);
             if (resultValue.Value)
             {
                 return new ValueText<bool>(true, "导出数据 " + values.Count + "行到文件：" + fileName);
