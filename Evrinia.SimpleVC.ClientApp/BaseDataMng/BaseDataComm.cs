@@ -351,8 +351,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
 
             //最后返回数据导入成功的页面提示
-            ValueText<bool> resultValue = new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
-            return resultValue;
+            return new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
         }
         #endregion
         #region 导入课程
@@ -402,8 +401,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
 
             //最后返回数据导入成功的页面提示
-            ValueText<bool> resultValue = new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
-            return resultValue;
+            return new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
         }
         #endregion
         #region 导入年级
@@ -455,9 +453,8 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
             List<EnVCGrade> gradeList = new List<EnVCGrade>();
             // This pass trims Name and GradeName on the row objects themselves. The class loop
             // below relies on those trimmed values and does not trim again.
-            foreach (EtpSquad item in values)
+            foreach (EtpSquad entity in values)
             {
-                EtpSquad entity = item;
                 entity.Name = entity.Name.SafeTrim();
                 entity.GradeName = entity.GradeName.SafeTrim();
                 gradeList.Add(new EnVCGrade()
@@ -480,9 +477,8 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
             #region 循环导入班级
             int addCount = 0;
-            foreach (EtpSquad item in values)
+            foreach (EtpSquad entity in values)
             {
-                EtpSquad entity = item;
                 // Rows with a blank name are skipped but still counted in the total.
                 if (string.IsNullOrEmpty(entity.Name))
                 {
@@ -522,8 +518,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
             #endregion
 
             //最后返回数据导入成功的页面提示
-            ValueText<bool> resultValue = new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
-            return resultValue;
+            return new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
         }
         #endregion
         #region 导入教师
@@ -572,8 +567,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
 
             //最后返回数据导入成功的页面提示
-            ValueText<bool> resultValue = new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
-            return resultValue;
+            return new ValueText<bool>(true, "总数据行：" + values.Count + ", 成功导入：" + addCount);
         }
         #endregion
         #endregion

@@ -17,15 +17,13 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
         {
             get
             {
-                var value = new EnVCSquad
+                return new EnVCSquad
                 {
                     Name = this.Name,
                     ShortName = this.ShortName,
                     Sequence = this.Sequence,
                     GradeName = this.GradeName
                 };
-
-                return value;
             }
             set
             {
