@@ -78,11 +78,11 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
                 return;
             // Each selected item is removed on its own; a failed removal only shows its message
             // and the loop goes on with the rest.
-            foreach (var subitem in Bind.SelectedObjects)
+            foreach (var item in Bind.SelectedObjects)
             {
-                var ret = VCApp.BizLogic.BaseDataMng.ClassroomMng.Remove(subitem);
+                var ret = VCApp.BizLogic.BaseDataMng.ClassroomMng.Remove(item);
                 if (ret.Value)
-                    Bind.Remove(subitem);
+                    Bind.Remove(item);
                 else
                     ExUI.ShowErrInfo("删除失败，信息: " + ret.Text);
             }
@@ -115,26 +115,26 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataMng
 
         private void ImportTs_Click(object sender, EventArgs e)
         {
-            var retTl = BaseDataComm.ImportClassroom();
+            var ret = BaseDataComm.ImportClassroom();
             // A null result returns silently, with no success or failure message.
-            if (retTl == null) return;
-            if (retTl.Value)
+            if (ret == null) return;
+            if (ret.Value)
             {
-                ExUI.ShowInfo("导入数据成功，信息：" + retTl.Text);
+                ExUI.ShowInfo("导入数据成功，信息：" + ret.Text);
                 QueryUc.DoQuery();
             }
             else
-                ExUI.ShowErrInfo("导入数据失败，信息：" + retTl.Text);
+                ExUI.ShowErrInfo("导入数据失败，信息：" + ret.Text);
         }
 
         private void ExportTs_Click(object sender, EventArgs e)
         {
-            var retTl = BaseDataComm.ExportClassroom(Bind.DataSource, Bind.DataSourceName);
-            if (retTl == null) return;
-            if (retTl.Value)
-                ExUI.ShowInfo("导出数据成功，信息：" + retTl.Text);
+            var ret = BaseDataComm.ExportClassroom(Bind.DataSource, Bind.DataSourceName);
+            if (ret == null) return;
+            if (ret.Value)
+                ExUI.ShowInfo("导出数据成功，信息：" + ret.Text);
             else
-                ExUI.ShowErrInfo("导出数据失败，信息：" + retTl.Text);
+                ExUI.ShowErrInfo("导出数据失败，信息：" + ret.Text);
         }
 
         private void MainGrid_DoubleClick(object sender, EventArgs e)
