@@ -240,14 +240,14 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                     // The new id is copied back so the member rows below reference it, and a later
                     // Save modifies this group instead of adding it again. If the add returns no
                     // value, its reason is shown and rules and members for this group are skipped.
-                    var temp = VCApp.BizLogic.RuleGroupMng.AddGroup(rg.Clone());
-                    if (temp.Value == null)
+                    var added = VCApp.BizLogic.RuleGroupMng.AddGroup(rg.Clone());
+                    if (added.Value == null)
                     {
-                        ExUI.ShowErrInfo(temp.Text);
+                        ExUI.ShowErrInfo(added.Text);
                         continue;
                     }
 
-                    rg.AutoId = temp.Value.AutoId;
+                    rg.AutoId = added.Value.AutoId;
                 }
                 else
                     VCApp.BizLogic.RuleGroupMng.ModifyGroup(rg.Clone());
