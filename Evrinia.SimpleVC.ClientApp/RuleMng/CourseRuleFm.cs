@@ -16,7 +16,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
         #region 属性
 
         /// <summary>
-        /// Cache of rules edited in this form, keyed by GetRultListKey. Only courses that have an
+        /// Cache of rules edited in this form, keyed by GetRuleListKey. Only courses that have an
         /// entry here are written on save.
         /// </summary>
         protected ListDictionary<string, IList<VcTimeValue<AbsRule>>> RulesList
@@ -51,14 +51,14 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
         {
             EnVCCourse entity = Bind.Current;
             if (entity == null) return;
-            string rulesKey = GetRultListKey(entity);
+            string rulesKey = GetRuleListKey(entity);
             if (RulesList.ContainsKey(rulesKey))
                 RulesList[rulesKey] = ruleEdit1.Values;
             else
                 RulesList.Add(rulesKey, ruleEdit1.Values);
         }
 
-        private string GetRultListKey(EnVCCourse entity)
+        private string GetRuleListKey(EnVCCourse entity)
         {
             // The key is the entity type name plus AutoId, for example "EnVCCourse 12".
             return entity.GetType().Name + " " + entity.AutoId;
@@ -68,7 +68,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
         {
             EnVCCourse entity = Bind.Current;
             if (entity == null) return;
-            string rulesKey = GetRultListKey(entity);
+            string rulesKey = GetRuleListKey(entity);
             IList<VcTimeValue<AbsRule>> values;
             // Cached edits take priority over stored rules, so returning to a course shows its
             // unsaved changes.
@@ -84,7 +84,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
             string rulesKey;
             foreach (EnVCCourse item in Bind.DataSource)
             {
-                rulesKey = GetRultListKey(item);
+                rulesKey = GetRuleListKey(item);
                 if (RulesList.ContainsKey(rulesKey))
                     VCApp.BizLogic.RuleValueMng.SetEntityRule(item, RulesList[rulesKey]);
             }

@@ -61,7 +61,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
             MainGrid_SelectionChanged(null, null);
         }
 
-        static string GetRultListKey(ISlnEntity entity)
+        static string GetRuleListKey(ISlnEntity entity)
         {
             return entity.GetType().Name + " " + entity.AutoId;
         }
@@ -69,7 +69,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
         void KeepShown()
         {
             if (Shown != null)
-                RulesList[GetRultListKey(Shown)] = new KeyValuePair<ISlnEntity, IList<VcTimeValue<AbsRule>>>(Shown, ruleEdit1.Values);
+                RulesList[GetRuleListKey(Shown)] = new KeyValuePair<ISlnEntity, IList<VcTimeValue<AbsRule>>>(Shown, ruleEdit1.Values);
         }
 
         void EntityListRuleFm_Load(object sender, EventArgs e)
@@ -88,7 +88,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
             KeyValuePair<ISlnEntity, IList<VcTimeValue<AbsRule>>> kept;
             if (Shown == null)
                 ruleEdit1.Values = null;
-            else if (RulesList.TryGetValue(GetRultListKey(Shown), out kept))
+            else if (RulesList.TryGetValue(GetRuleListKey(Shown), out kept))
                 ruleEdit1.Values = kept.Value;
             else
                 ruleEdit1.Values = VCApp.BizLogic.RuleValueMng.GetEntityRule(Shown);
