@@ -45,7 +45,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         {
             Source.Loading();
             Bind = new GridCheckBind<T>(MainGrid, VCApp.UserConfig, VCApp.BindToExcel);
-            Bind.Comparison = BaseDataSelectCommon.BaseDateComparison;
+            Bind.Comparison = BaseDataSelectCommon.BaseDataComparison;
             new FormMemoryImpl(this, EMClientApp.ClientConfig);
             Bind.Binding(Source.Query(""), Source.BindName);
             if (Values != null)

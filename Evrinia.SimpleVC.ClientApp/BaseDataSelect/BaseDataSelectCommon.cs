@@ -18,7 +18,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// Comparison&lt;T&gt; that orders entities by the difference of their AutoId values cast
         /// to int.
         /// </summary>
-        public static int BaseDateComparison<T>(T x, T y)
+        public static int BaseDataComparison<T>(T x, T y)
             where T : ISlnEntity
         {
             return (int)(x.AutoId - y.AutoId);
@@ -46,7 +46,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// <summary>
         /// 选择多个教室
         /// </summary>
-        public static IList<EnVCClassroom> SelectClassroomes(string title, IList<EnVCClassroom> oldValues, int maxCount)
+        public static IList<EnVCClassroom> SelectClassrooms(string title, IList<EnVCClassroom> oldValues, int maxCount)
         {
             using (ClassroomMultiSltFm dlg = new ClassroomMultiSltFm())
             {
@@ -193,7 +193,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         /// <summary>
         /// 选择多位老师
         /// </summary>
-        public static IList<EnVCTeacher> SelectTeaches(string title, EnVCCourse mainCourse, IList<EnVCTeacher> oldValues, int maxCount)
+        public static IList<EnVCTeacher> SelectTeachers(string title, EnVCCourse mainCourse, IList<EnVCTeacher> oldValues, int maxCount)
         {
             using (TeacherMultiSltFm dlg = new TeacherMultiSltFm())
             {
@@ -210,10 +210,10 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         }
 
         /// <summary>
-        /// Tree-based teacher picker. Unlike SelectTeaches it takes no main course. It returns null
+        /// Tree-based teacher picker. Unlike SelectTeachers it takes no main course. It returns null
         /// unless closed with OK.
         /// </summary>
-        public static IList<EnVCTeacher> TreeSelectTeaches(string title, IList<EnVCTeacher> oldValues, int maxCount)
+        public static IList<EnVCTeacher> TreeSelectTeachers(string title, IList<EnVCTeacher> oldValues, int maxCount)
         {
             using (TreeMultiSltFm_Teacher dlg = new TreeMultiSltFm_Teacher())
             {

@@ -44,7 +44,7 @@ namespace Evrinia.SimpleVC.ClientApp.BaseDataSelect
         private void CourseMultiSltFm_Load(object sender, EventArgs e)
         {
             Bind = new GridCheckBind<EnVCCourse>(MainGrid, VCApp.UserConfig, VCApp.BindToExcel);
-            Bind.Comparison = BaseDataSelectCommon.BaseDateComparison;
+            Bind.Comparison = BaseDataSelectCommon.BaseDataComparison;
             new FormMemoryImpl(this, EMClientApp.ClientConfig);
             Bind.Binding(VCApp.BizLogic.BaseDataMng.CourseMng.ListCourse(), VCApp.BizLogic.NowSolution.Name + "_课程");
             

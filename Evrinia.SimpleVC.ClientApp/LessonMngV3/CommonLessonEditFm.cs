@@ -112,7 +112,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 oldSelect.Add(new EnVCTeacher() { AutoId = autoId });
 
             var course = TmpValue.CourseId == 0 ? null : VCApp.BizLogic.BaseDataMng.BaseDataProvider.TryGetCourse(TmpValue.CourseId);
-            var slt = BaseDataSelectCommon.SelectTeaches(null, course, oldSelect, 4);
+            var slt = BaseDataSelectCommon.SelectTeachers(null, course, oldSelect, 4);
             if (slt != null)
             {
                 var newSelIds = new List<long>();
@@ -131,7 +131,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             foreach (var autoId in TmpValue.EachClassroomId())
                 oldSelect.Add(new EnVCClassroom() { AutoId = autoId });
 
-            var slt = BaseDataSelectCommon.SelectClassroomes(null, oldSelect, 4);
+            var slt = BaseDataSelectCommon.SelectClassrooms(null, oldSelect, 4);
             if (slt != null)
             {
                 var newSelIds = new List<long>();

@@ -123,7 +123,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 List<EnVCTeacher> inValue = new List<EnVCTeacher>();
                 foreach (var x in oldValues) inValue.Add(new EnVCTeacher() { AutoId = x.Value.AutoId });
 
-                var values = BaseDataSelectCommon.SelectTeaches("选择组成员", null, inValue, 0);
+                var values = BaseDataSelectCommon.SelectTeachers("选择组成员", null, inValue, 0);
 
                 if (values == null) return null;
 
@@ -134,7 +134,7 @@ namespace Evrinia.SimpleVC.ClientApp.RuleMng
                 List<EnVCClassroom> inValue = new List<EnVCClassroom>();
                 foreach (var x in oldValues) inValue.Add(new EnVCClassroom() { AutoId = x.Value.AutoId });
 
-                var values = BaseDataSelectCommon.SelectClassroomes("选择组成员", inValue, 0);
+                var values = BaseDataSelectCommon.SelectClassrooms("选择组成员", inValue, 0);
 
                 if (values == null) return null;
 
