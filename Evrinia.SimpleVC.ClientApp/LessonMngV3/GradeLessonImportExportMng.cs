@@ -43,8 +43,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             //获取课程列
             IList<EnVCCourse> allCourses = VCApp.BizLogic.BaseDataMng.BaseDataProvider.ListCourse();
             string columnName;
-            IList<EnVCGradeLesson> gradelesoons = VCApp.BizLogic.LessonMng.ListGradeLesson();
-            HashSet20<string> CourseNameSetter = new HashSet20<string>();
+            IList<EnVCGradeLesson> gradelessons = VCApp.BizLogic.LessonMng.ListGradeLesson();
+            HashSet20<string> CourseNameSet = new HashSet20<string>();
             for (int j = 0; j < allCourses.Count; j++)
             {
                 var course = allCourses[j];
@@ -57,10 +57,10 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 
                 // Only the first course with a given name keeps the bare name. Later ones get
                 // their AutoId appended, e.g. a second "数学" with AutoId 12 becomes "数学12".
-                if (CourseNameSetter.Contains(columnName))
+                if (CourseNameSet.Contains(columnName))
                     columnName += course.AutoId.ToString();
                 else
-                    CourseNameSetter.Add(course.Name);
+                    CourseNameSet.Add(course.Name);
 
                 dt1.Columns.Add(new DataColumn(columnName, typeof(int)));
                 dt2.Columns.Add(new DataColumn(columnName, typeof(string)));
@@ -71,7 +71,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 dr[0] = grade.Name;
                 for (int j = 0; j < allCourses.Count; j++)
                 {
-                    var cl = gradelesoons.FirstOrDefault(x => x.GradeId == grade.AutoId && x.CourseId == allCourses[j].AutoId);
+                    var cl = gradelessons.FirstOrDefault(x => x.GradeId == grade.AutoId && x.CourseId == allCourses[j].AutoId);
                     // Column 0 holds the grade, so course j sits at j + 1. A missing grade lesson
                     // is written as 0, which the importer drops.
                     dr[j + 1] = cl == null ? 0 : cl.LessonActCount;
@@ -85,7 +85,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             IList<EnVCSquadLesson> squadlessons = VCApp.BizLogic.LessonMng.ListNotCommonLsn();
             //得到教师实体对象
             IList<EnVCTeacher> teachers = VCApp.BizLogic.BaseDataMng.BaseDataProvider.ListTeacher();
-            Dictionary<long, EnVCTeacher> teacherSetter = teachers.ToDictionary(x => x.AutoId);
+            Dictionary<long, EnVCTeacher> teacherById = teachers.ToDictionary(x => x.AutoId);
             foreach (var grade in VCApp.BizLogic.BaseDataMng.BaseDataProvider.EachGrade())
             {
                 foreach (var squad in squads.Where(x => x.GradeId == grade.AutoId))
@@ -97,7 +97,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                     {
                         var sl = squadlessons.FirstOrDefault(x => x.Squad1Id == squad.AutoId && x.CourseId == allCourses[j].AutoId);
                         if (sl != null && sl.Teacher1Id > 0)
-                            dr[j + 2] = teacherSetter[sl.Teacher1Id].Name;
+                            dr[j + 2] = teacherById[sl.Teacher1Id].Name;
                     }
                     dt2.Rows.Add(dr);
                 }
@@ -133,14 +133,14 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             dt2.Columns.Add(new DataColumn("年级", typeof(string)));
             dt2.Columns.Add(new DataColumn("班级全称", typeof(string)));
             string columnName;
-            HashSet20<string> CourseNameSetter = new HashSet20<string>();
+            HashSet20<string> CourseNameSet = new HashSet20<string>();
             foreach (var course in allCourses)
             {
                 columnName = course.Name;
-                if (CourseNameSetter.Contains(columnName))
+                if (CourseNameSet.Contains(columnName))
                     columnName += course.AutoId.ToString();
                 else
-                    CourseNameSetter.Add(course.Name);
+                    CourseNameSet.Add(course.Name);
 
                 dt1.Columns.Add(new DataColumn(columnName, typeof(int)));
                 dt2.Columns.Add(new DataColumn(columnName, typeof(string)));
@@ -380,8 +380,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             {
                 // Grades match on Name only; courses, classes and teachers also match on
                 // ShortName.
-                var thetGrade = grades.FirstOrDefault(x => x.Name == item.GradeName);
-                if (thetGrade == null)
+                var theGrade = grades.FirstOrDefault(x => x.Name == item.GradeName);
+                if (theGrade == null)
                 {
                     // Each missing entity is queued once per name, however many rows mention it.
                     if (!ImportBaseData.Any(x => (x.Value is EnVCGrade) && x.Name == item.GradeName))
@@ -398,11 +398,11 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                         });
                 }
                 else
-                    item.GradeId = thetGrade.AutoId;
+                    item.GradeId = theGrade.AutoId;
                 // A course found by ShortName gets its Id here, so Import never needs a lookup by
                 // that text.
-                var thetCourse = courses.FirstOrDefault(x => (x.Name == item.CourseName) || (x.ShortName == item.CourseName));
-                if (thetCourse == null)
+                var theCourse = courses.FirstOrDefault(x => (x.Name == item.CourseName) || (x.ShortName == item.CourseName));
+                if (theCourse == null)
                 {
                     if (!ImportBaseData.Any(x => (x.Value is EnVCCourse) && x.Name == item.CourseName))
                         ImportBaseData.Add(new ViewEntity()
@@ -419,7 +419,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                         });
                 }
                 else
-                    item.CourseId = thetCourse.AutoId;
+                    item.CourseId = theCourse.AutoId;
 
                 item.IsEnabled = true;
 
@@ -451,8 +451,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                     continue;
                 }
                 //班级列
-                var thetSquad = squads.FirstOrDefault(x => (x.Name == item.SquadName) || (x.ShortName == item.SquadName));
-                if (thetSquad == null)
+                var theSquad = squads.FirstOrDefault(x => (x.Name == item.SquadName) || (x.ShortName == item.SquadName));
+                if (theSquad == null)
                 {
                     if (!ImportBaseData.Any(x => (x.Value is EnVCSquad) && x.Name == item.SquadName))
                         ImportBaseData.Add(new ViewEntity()
@@ -474,12 +474,12 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 {
                     // An existing class that belongs to another grade is skipped with a message
                     // and never enabled.
-                    if (thetSquad.GradeId != theGradeCls.GradeId)
+                    if (theSquad.GradeId != theGradeCls.GradeId)
                     {
                         item.Changing = "年级不一致";
                         continue;
                     }
-                    item.SquadId = thetSquad.AutoId;
+                    item.SquadId = theSquad.AutoId;
                 }
                 // expand
                 item.GradeName = theGradeCls.GradeName;
@@ -489,8 +489,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 //班级的教师可能为独立教师，故在前面不认为Changing的状态，下面没有数据就抛掉上面正确匹配的数据信息。
                 if (!string.IsNullOrEmpty(item.TeacherName))
                 {
-                    var thetTcher = teachers.FirstOrDefault(x => (x.Name == item.TeacherName) || (x.ShortName == item.TeacherName));
-                    if (thetTcher == null)
+                    var theTcher = teachers.FirstOrDefault(x => (x.Name == item.TeacherName) || (x.ShortName == item.TeacherName));
+                    if (theTcher == null)
                     {
                         if (!ImportBaseData.Any(x => (x.Value is EnVCTeacher) && x.Name == item.TeacherName))
                             ImportBaseData.Add(new ViewEntity()
@@ -506,7 +506,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                             });
                     }
                     else
-                        item.TeacherId = thetTcher.AutoId;
+                        item.TeacherId = theTcher.AutoId;
                 }
                 item.IsEnabled = true;
             }
@@ -519,9 +519,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
 
             // 先导入基础数据 -----
             List<EnVCGrade> grades = new List<EnVCGrade>();
-            foreach (var it in ImportBaseData)
+            foreach (var item in ImportBaseData)
             {
-                var item = it as ViewEntity;
                 if (item.Value is EnVCGrade)
                     grades.Add(item.Value as EnVCGrade);
             }
@@ -530,27 +529,24 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             BaseDataComm.ImportGrade(grades);
 
             List<EtpSquad> squads = new List<EtpSquad>();
-            foreach (var it in ImportBaseData)
+            foreach (var item in ImportBaseData)
             {
-                var item = it as ViewEntity;
                 if (item.Value is EnVCSquad)
                     squads.Add(new EtpSquad() { Value = item.Value as EnVCSquad, GradeName = (item.Value as EnVCSquad).GradeName });
             }
             BaseDataComm.ImportSquad(squads);
 
             List<EtpCourse> courses = new List<EtpCourse>();
-            foreach (var it in ImportBaseData)
+            foreach (var item in ImportBaseData)
             {
-                var item = it as ViewEntity;
                 if (item.Value is EnVCCourse)
                     courses.Add(new EtpCourse() { Value = item.Value as EnVCCourse });
             }
             BaseDataComm.ImportCourse(courses);
 
             List<EtpTeacher> teachers = new List<EtpTeacher>();
-            foreach (var it in ImportBaseData)
+            foreach (var item in ImportBaseData)
             {
-                var item = it as ViewEntity;
                 if (item.Value is EnVCTeacher)
                     teachers.Add(new EtpTeacher() { Value = item.Value as EnVCTeacher });
             }
@@ -560,21 +556,21 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             // The managers are read, not BaseDataProvider, which is refused once base data was
             // added. ToDictionary throws on duplicate names, so grade, class, course and teacher
             // names must each be unique.
-            Dictionary<string, EnVCGrade> gradeSetter = VCApp.BizLogic.BaseDataMng.GradeMng.ListGrade().ToDictionary(x => x.Name);
-            Dictionary<string, EnVCSquad> squadSetter = VCApp.BizLogic.BaseDataMng.SquadMng.ListSquad().ToDictionary(x => x.Name);
-            Dictionary<string, EnVCCourse> courseSetter = VCApp.BizLogic.BaseDataMng.CourseMng.ListCourse().ToDictionary(x => x.Name);
-            Dictionary<string, EnVCTeacher> teacherSetter = VCApp.BizLogic.BaseDataMng.TeacherMng.ListTeacher().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCGrade> gradeByName = VCApp.BizLogic.BaseDataMng.GradeMng.ListGrade().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCSquad> squadByName = VCApp.BizLogic.BaseDataMng.SquadMng.ListSquad().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCCourse> courseByName = VCApp.BizLogic.BaseDataMng.CourseMng.ListCourse().ToDictionary(x => x.Name);
+            Dictionary<string, EnVCTeacher> teacherByName = VCApp.BizLogic.BaseDataMng.TeacherMng.ListTeacher().ToDictionary(x => x.Name);
 
             // 导入年级课时
             List<EnVCGradeLesson> gradelessons = new List<EnVCGradeLesson>();
-            foreach (var item1 in GradeCorseActCountData)
-                if (item1.IsEnabled)
+            foreach (var item in GradeCorseActCountData)
+                if (item.IsEnabled)
                 {
                     gradelessons.Add(new EnVCGradeLesson()
                     {
-                        CourseId = item1.CourseId == 0 ? courseSetter[item1.CourseName].AutoId : item1.CourseId,
-                        GradeId = item1.GradeId == 0 ? gradeSetter[item1.GradeName].AutoId : item1.GradeId,
-                        LessonActCount = item1.LessonActCount,
+                        CourseId = item.CourseId == 0 ? courseByName[item.CourseName].AutoId : item.CourseId,
+                        GradeId = item.GradeId == 0 ? gradeByName[item.GradeName].AutoId : item.GradeId,
+                        LessonActCount = item.LessonActCount,
                         SolutionId = VCApp.BizLogic.NowSolution.AutoId
                     });
                 }
@@ -588,20 +584,20 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                     // Ids are resolved in place so the squad-lesson comparison below can match on
                     // CourseId and SquadId.
                     if (item.SquadId == 0)
-                        item.SquadId = squadSetter[item.SquadName].AutoId;
+                        item.SquadId = squadByName[item.SquadName].AutoId;
 
                     if (item.CourseId == 0)
-                        item.CourseId = courseSetter[item.CourseName].AutoId;
+                        item.CourseId = courseByName[item.CourseName].AutoId;
 
                     if (item.TeacherId == 0)
                     {
                         if (!string.IsNullOrEmpty(item.TeacherName))
-                            item.TeacherId = teacherSetter[item.TeacherName].AutoId;
+                            item.TeacherId = teacherByName[item.TeacherName].AutoId;
                     }
                 }
             // squadlessons ----------------------------------
             var squadlessons = VCApp.BizLogic.LessonMng.ListNotCommonLsn();
-            List<EnVCSquadLesson> squadlsons2 = new List<EnVCSquadLesson>();
+            List<EnVCSquadLesson> changedSquadlessons = new List<EnVCSquadLesson>();
 
             // Only squad lessons that already exist are updated; this loop never creates one. A
             // lesson is sent only when the imported teacher differs. An empty teacher cell
@@ -609,16 +605,16 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             foreach (var oldSquadlesson in squadlessons)
             {
                 // The first enabled row for the class and course wins if the sheet repeats a pair.
-                var item1 = SquadCorseTeacherData.FirstOrDefault(x => x.IsEnabled && x.CourseId == oldSquadlesson.CourseId && x.SquadId == oldSquadlesson.Squad1Id);
-                if (item1 == null || item1.TeacherId == oldSquadlesson.Teacher1Id)
+                var item = SquadCorseTeacherData.FirstOrDefault(x => x.IsEnabled && x.CourseId == oldSquadlesson.CourseId && x.SquadId == oldSquadlesson.Squad1Id);
+                if (item == null || item.TeacherId == oldSquadlesson.Teacher1Id)
                     continue;
-                oldSquadlesson.Teacher1Id = item1.TeacherId;
-                squadlsons2.Add(oldSquadlesson);
+                oldSquadlesson.Teacher1Id = item.TeacherId;
+                changedSquadlessons.Add(oldSquadlesson);
             }
 
 
 
-            return VCApp.BizLogic.LessonMng.AppointLessonTeacher(squadlsons2);
+            return VCApp.BizLogic.LessonMng.AppointLessonTeacher(changedSquadlessons);
         }
         #endregion
     }
