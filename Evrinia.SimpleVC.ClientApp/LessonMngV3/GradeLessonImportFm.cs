@@ -638,8 +638,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             }
             // These table names are looked up by exact match. If the file has no table by that
             // name, DataTableCollection returns null and the grid shows nothing.
-            GradeCorseActCountGrid.DataSource = Mng.SourceData.Tables["年级课程课时"];
-            SquadCorseTeacherGrid.DataSource = Mng.SourceData.Tables["班级课程教师"];
+            GradeCorseActCountGrid.DataSource = Mng.SourceData.Tables[GradeLessonImportExportMng.GradeCorseActCount];
+            SquadCorseTeacherGrid.DataSource = Mng.SourceData.Tables[GradeLessonImportExportMng.SquadCorseTeacher];
             SetControlEnabled();
         }
 
