@@ -147,7 +147,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         public IList<ViewEntity> ConvertToView(IList<EnVCGradeFixedLsnAct> values)
         {
             IList<EnVCGradeLesson> lsns = VCApp.BizLogic.LessonMng.ListGradeLesson();
-            Dictionary<long, EnVCGradeLesson> lsns1 = SGLinq.ToDictionary<long, EnVCGradeLesson>(lsns, x => x.AutoId);
+            Dictionary<long, EnVCGradeLesson> lsnById = SGLinq.ToDictionary<long, EnVCGradeLesson>(lsns, x => x.AutoId);
 
             List<ViewEntity> r = new List<ViewEntity>();
 
@@ -155,14 +155,14 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
             {
                 // The indexer throws if an act's lesson is missing from the full grade lesson
                 // list.
-                EnVCGradeLesson lsn = lsns1[x.GradeLessonId];
-                EnVCCourse cur = VCApp.BizLogic.BaseDataMng.BaseDataProvider.TryGetCourse(lsn.CourseId);
+                EnVCGradeLesson lsn = lsnById[x.GradeLessonId];
+                EnVCCourse course = VCApp.BizLogic.BaseDataMng.BaseDataProvider.TryGetCourse(lsn.CourseId);
                 r.Add(new ViewEntity()
                 {
                     TheTypeText = x.IsDblLessonAct?"连堂" : null,
-                    Name = cur.Name,
-                    ShortName = cur.ShortName,
-                    Sequence = cur.Sequence,
+                    Name = course.Name,
+                    ShortName = course.ShortName,
+                    Sequence = course.Sequence,
                     Value = x
                 });
             }

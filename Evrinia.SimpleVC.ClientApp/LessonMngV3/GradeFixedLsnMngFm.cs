@@ -246,7 +246,7 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
                 if (Solution.TimeIsEnabled(act.TimeValue)) //分配至课表
                 {
                     gradeFixedLsnEditGrid1[act.Time].Act = viewActList[i];
-                    if ((viewActList[i].Value as EnVCGradeFixedLsnAct).IsDblLessonAct)
+                    if (act.IsDblLessonAct)
                         gradeFixedLsnEditGrid1[act.Time.GetNext()].Act = viewActList[i];
                     viewActList.RemoveAt(i);
                 }
