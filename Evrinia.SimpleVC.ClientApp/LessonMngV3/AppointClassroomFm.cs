@@ -285,23 +285,23 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         private void ClassroomGrid_DoubleClick(object sender, EventArgs e)
         {
             // With no current classroom row nothing changes.
-            var ai = ClassroomBind.Current;
-            if (ai == null) return;
+            var classroom = ClassroomBind.Current;
+            if (classroom == null) return;
             foreach (var a in SquadLessonBind.SelectedObjects)
             {
-                a.ClassroomId = ai.AutoId;
+                a.ClassroomId = classroom.AutoId;
                 // AutoId 0 is the "空" row, and picking it clears the room name.
-                a.ClassroomName = ai.AutoId == 0 ? null : ai.Name;
+                a.ClassroomName = classroom.AutoId == 0 ? null : classroom.Name;
             }
             SquadLessonBind.Refresh();
         }
 
         private void QueryUc_Query(object sender, QueryEventArgs e)
         {
-            var ai = VCApp.BizLogic.BaseDataMng.ClassroomMng.Query(e.Value);
+            var classrooms = VCApp.BizLogic.BaseDataMng.ClassroomMng.Query(e.Value);
             // The "空" row always sits first as the choice for no room.
-            ai.Insert(0, new EnVCClassroom() { Name = "空" });
-            ClassroomBind.Binding(ai, VCApp.BizLogic.NowSolution.Name+"_场地");
+            classrooms.Insert(0, new EnVCClassroom() { Name = "空" });
+            ClassroomBind.Binding(classrooms, VCApp.BizLogic.NowSolution.Name+"_场地");
         }
         #endregion Event
 

@@ -84,8 +84,8 @@ namespace Evrinia.SimpleVC.ClientApp.LessonMngV3
         /// </summary>
         private void GradeWc_WhereChanged(object sender, TorsaRen.Framework.Criterion.WhereNodeEventArgs e)
         {
-            var gradeItem = GradeWc.WhereAtom as TorsaRen.Framework.Criterion.WhereNodeCodeInt;
-            var courseItem = CourseWc.WhereAtom as TorsaRen.Framework.Criterion.WhereNodeCodeInt;
+            var gradeItem = GradeWc.WhereAtom;
+            var courseItem = CourseWc.WhereAtom;
 
             var es = Mng.ViewValues;
 
