@@ -46,11 +46,11 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             new DefMemoryFormImpl(this).SetRemValue(Value, true);
         }
 
-        private EnVCClassroom be;
+        private EnVCClassroom classroom;
         public EnVCClassroom Classroom
         {
-            get { return be; }
-            set { be = value; }
+            get { return classroom; }
+            set { classroom = value; }
         }
 
         public ISlnEntity Entity
@@ -129,13 +129,12 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             if (Classroom.TheType != ClassroomType.ProfessionalClassroom) return; 
             ClassroomScheduleViewCell Cell = sender as ClassroomScheduleViewCell;
             if (Cell.ViewActs == null) return;
-            long lessonId;
+            long squadId;
             EnVCSquad s;
             foreach (ViewSquadLessonAct act in Cell.ViewActs)
             {
-                // lessonId holds the class id taken from Squad1Id, not a lesson id.
-                lessonId = VCApp.BizLogic.LessonMng.LessonProvider.TryGetSquadLesson(act.Value.SquadLessonId).Squad1Id;
-                s = VCApp.BizLogic.BaseDataMng.BaseDataProvider.TryGetSquad(lessonId);
+                squadId = VCApp.BizLogic.LessonMng.LessonProvider.TryGetSquadLesson(act.Value.SquadLessonId).Squad1Id;
+                s = VCApp.BizLogic.BaseDataMng.BaseDataProvider.TryGetSquad(squadId);
                 VCApp.OpenScheduleFm(null, new EventArgs<ISlnEntity>(s));
             }
         }
