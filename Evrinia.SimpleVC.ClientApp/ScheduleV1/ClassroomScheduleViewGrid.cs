@@ -1,8 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Conv = System.Convert;
-using Event = System.EventArgs;
 using TorsaRen.Extend;
 using TorsaRen.Extend.ControlEx;
 using TorsaRen.ExcelImportExport;
@@ -60,8 +58,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         #region DrawGridCells  GetNewBorderCell
         private IScheduleBorderCell GetNewBorderCell()
         {
-            var newBorder = new ScheduleBorderCell() { Parent = this };
-            return newBorder;
+            return new ScheduleBorderCell() { Parent = this };
         }
 
         #endregion
@@ -77,7 +74,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             }
         }
 
-        private void ClassroomScheduleGrid_Resize(object sender, Event e)
+        private void ClassroomScheduleGrid_Resize(object sender, EventArgs e)
         {
             // Resize can fire in the designer or before DrawGridCells has built Grid; both cases
             // are skipped.
