@@ -55,8 +55,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             }
             else
             {
-                // Every act's Value must be an EnVCLessonAct, or this cast throws.
-                int lockCount = ViewActs.Count(x => ((EnVCLessonAct)x.Value).IsLocked);
+                int lockCount = ViewActs.Count(x => x.Value.IsLocked);
                 // With 3 acts and 1 locked this shows "3 ( θ 1)"; all 3 locked gives "θ 3"; none
                 // locked gives "3". A null or empty list leaves the cell blank.
                 Text = lockCount == ViewActs.Count

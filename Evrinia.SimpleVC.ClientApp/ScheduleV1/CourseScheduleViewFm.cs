@@ -96,7 +96,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             SquadLsnGridBind = new GridViewBind<ViewEntity>(SquadLsnGrid, VCApp.UserConfig, VCApp.BindToExcel);
             NowCellSquadLsnGridBind = new GridViewBind<ViewEntity>(NowCellSquadLsnGrid, VCApp.UserConfig, VCApp.BindToExcel);
             ReLoadSchedule();
-            FormMemoryImpl mem = new FormMemoryImpl(this, EMClientApp.ClientConfig, "FormRem");
+            new FormMemoryImpl(this, EMClientApp.ClientConfig, "FormRem");
         }
 
 
