@@ -116,16 +116,16 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
         void CellClickHandler(object sender, MouseEventArgs e)
         {
             CourseScheduleViewCell cell = sender as CourseScheduleViewCell;
-            List<ViewEntity> vvs = new List<ViewEntity>();
+            List<ViewEntity> views = new List<ViewEntity>();
             if (cell.ViewActs != null && cell.ViewActs.Count > 0)
             {
                 foreach (ViewSquadLessonAct item in cell.ViewActs)
                 {
-                    vvs.Add(ViewBuilder.GetViewEntity(VCApp.BizLogic.BaseDataMng.BaseDataProvider, 
+                    views.Add(ViewBuilder.GetViewEntity(VCApp.BizLogic.BaseDataMng.BaseDataProvider, 
                                                       item.Value.SquadLesson));
                 }
             }
-            NowCellSquadLsnGridBind.Binding(vvs);
+            NowCellSquadLsnGridBind.Binding(views);
         }
 
         private void SquadLsnGrid_DoubleClick(object sender, EventArgs e)
@@ -230,12 +230,12 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             //装载班级课绑定
             System.Collections.Generic.IList <EnVCSquadLesson> sls=   VCApp.BizLogic.Engine.ListSquadLesson(Entity);
 
-            List<ViewEntity> vvs=new List<ViewEntity>();
+            List<ViewEntity> views=new List<ViewEntity>();
             foreach (EnVCSquadLesson item in sls)
             {
-                vvs.Add(ViewBuilder.GetViewEntity(VCApp.BizLogic.BaseDataMng.BaseDataProvider, item)); 
+                views.Add(ViewBuilder.GetViewEntity(VCApp.BizLogic.BaseDataMng.BaseDataProvider, item)); 
             }
-            SquadLsnGridBind.Binding(vvs);
+            SquadLsnGridBind.Binding(views);
 
             ReLoadScheduleData();
         }
