@@ -175,7 +175,7 @@ namespace Evrinia.SimpleVC.ClientApp.ScheduleV1
             // The font size is recomputed from the cell height and the number of text lines, so
             // the lesson text keeps fitting after a resize; the font it replaces is disposed.
             Font last = SizedFont;
-            this.Font = SizedFont = new Font(Font.FontFamily, DrawComm.SuitFontSize((double)this.Height,
+            this.Font = SizedFont = new Font(Font.FontFamily, DrawComm.SuitFontSize(this.Height,
                    ViewBuilder.GetTextLineNum(typeof(EnVCSquad), StyleMng.UICfg)), FontStyle.Bold);
             if (last != null) last.Dispose();
         }
